@@ -1,0 +1,76 @@
+using UnityEngine;
+
+/// <summary>
+/// Damages every target within GamePlayOptions.acidDamageRadius (2D) each frame, credited to
+/// emmiter as acid damage.
+/// </summary>
+[System.Serializable]
+public class AcidScript: MonoBehaviour {
+    public float damageInSecond = 20;
+    /// <summary>
+    /// A value of 0 means no timed removal. Any other value destroys the pool after that many
+    /// seconds.
+    /// </summary>
+    public float timeToCleanUp;
+    public bool isDamaging = true;
+    
+    public GameObject emmiter;
+    public RigidAssign emiterRA;
+    
+    private Transform[] targetsObjects;
+
+    public void Start() {
+        if(timeToCleanUp!=0)
+           Invoke("DeleteObject", timeToCleanUp);
+        // The target list is captured once at Start. Targets that appear later are not damaged by
+        // this pool.
+        if(NetworkOptions.isNetworkGame){
+            NetworkManager NM = GameSingleton.NM;
+            GameObject[] gos = NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN);
+            targetsObjects = (Transform[])new UnityScript.Lang.Array(gos.Length).ToBuiltin(typeof(Transform));
+            for(int i=0; i<gos.Length; i++){
+                GameObject go = gos[i];
+                targetsObjects[i] = go.transform;
+            }
+        }else {
+            targetsObjects = AIManager.targetsObjects;
+            if(targetsObjects==null)
+                targetsObjects = (Transform[])new UnityScript.Lang.Array().ToBuiltin(typeof(Transform));
+        }
+    }
+
+	public void DeleteObject(){
+		Destroy(this.gameObject);
+	}
+
+	public void Update () {
+	    if (isDamaging == false)
+	        return;
+	    for(int i=0; i<targetsObjects.Length; i++){
+	        if(targetsObjects[i].gameObject.active==false)
+				continue;
+				
+	        BallHealthSystem ball1 = (BallHealthSystem)targetsObjects[i].gameObject.GetComponent(typeof(BallHealthSystem));
+	        if(ball1.healthPoints<=0)
+				continue;
+	        else if(BaseAStarAlgorythm.DistanceIn2D(transform.position, targetsObjects[i].position) > GamePlayOptions.acidDamageRadius)
+				continue;
+	        else if(targetsObjects[i].gameObject.tag=="Enemy"){
+	            // A bot standing in acid is switched into turning movement even when it takes no
+	            // damage below.
+	            BaseAI script = (BaseAI)targetsObjects[i].gameObject.GetComponent(typeof(BaseAI));
+	            if(script.startTurningMovement==false)
+	                script.StartTurningMovement();
+                //for hard bot don't damage itself
+	            if(script.BotComplexity==BOT_COMPLEXITY_TYPES.HARD_BOT && targetsObjects[i].gameObject==emmiter)
+	                continue;
+	        }
+	        // Damage is per second scaled by frame time. With no emitter, the network call passes
+	        // an unassigned view ID.
+	        if(NetworkOptions.isNetworkGame)
+                ball1.NetApplyDamage(damageInSecond*Time.deltaTime, Vector3.zero, emmiter==null?NetworkViewID.unassigned:emmiter.networkView.viewID, (int)WEAPON_TYPE.WEAPON_ACID, true);
+	        else
+	            ball1.StartCoroutine(ball1.ApplyDamage(damageInSecond*Time.deltaTime, emmiter, (int)WEAPON_TYPE.WEAPON_ACID, true));
+	    }
+	}
+}

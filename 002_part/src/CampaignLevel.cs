@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CampaignLevel : MonoBehaviour
+{
+	public GameObject bonusPrefab;
+	
+	public void Main () {}
+}

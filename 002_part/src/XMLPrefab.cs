@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class XMLPrefab : MonoBehaviour
+{
+    public TextAsset file;
+    
+    public XMLPrefab()
+    {
+    }
+    
+    public override void Main()
+    {
+    }
+}

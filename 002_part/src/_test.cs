@@ -1,0 +1,22 @@
+using UnityEngine;
+
+[System.Serializable]
+public class _test : MonoBehaviour
+{
+    public _test()
+    {
+    }
+    
+    public override void OnGUI()
+    {
+        var e = Event.current;
+        if (e.isKey && e.type == EventType.KeyDown)
+        {
+            Debug.Log("Detected key code: " + e.keyCode + " " + e.type);
+        }
+    }
+    
+    public override void Main()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class test_keyboard : MonoBehaviour
+{
+    public test_keyboard()
+    {
+    }
+    
+    public override void Main()
+    {
+    }
+}
