@@ -80,7 +80,7 @@ public class GameAchievments {
     }
     
     /// <summary>
-    /// weaponType is compared against WEAPON_TYPE values. Other values still count toward the
+    /// weaponType is compared against WEAPON_TYPES values. Other values still count toward the
     /// overall, quick-succession and no-death totals, but toward no weapon counter.
     /// </summary>
     public static void KillingEvent(int weaponType){
@@ -114,13 +114,13 @@ public class GameAchievments {
         AnalyzeKillingHistory();
         
         //настройка ACHIEVEMENT_TYPE.KILLING_BY_WEAPON 
-        if(weaponType==(int)WEAPON_TYPE.WEAPON_PISTOL)
+        if(weaponType==(int)WEAPON_TYPES.PISTOL)
             killingsByPistol++;
-        else if(weaponType==(int)WEAPON_TYPE.WEAPON_ACID)
+        else if(weaponType==(int)WEAPON_TYPES.ACID)
             killingsByAcid++;
-        else if(weaponType==(int)WEAPON_TYPE.WEAPON_PLASMA)
+        else if(weaponType==(int)WEAPON_TYPES.PLASMA)
             killingsByPlasma++;
-        else if(weaponType==(int)WEAPON_TYPE.WEAPON_TARAN)
+        else if(weaponType==(int)WEAPON_TYPES.TARAN)
             killingsByTaran++;
         // Called after the weapon counter was incremented, so the thresholds see the count that
         // includes this kill.
@@ -194,67 +194,67 @@ public class GameAchievments {
     /// own (1, 3, 7, 15). Any other weaponType unlocks nothing.
     /// </summary>
     public static void AnalyzeKillingsByWeaponANDTaran(int weaponType) {
-        if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL || weaponType == (int)WEAPON_TYPE.WEAPON_ACID || weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA){
+        if(weaponType == (int)WEAPON_TYPES.PISTOL || weaponType == (int)WEAPON_TYPES.ACID || weaponType == (int)WEAPON_TYPES.PLASMA){
             int weaponKilled = 0;
-            if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+            if(weaponType == (int)WEAPON_TYPES.PISTOL)
                 weaponKilled = killingsByPistol;
-            else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+            else if(weaponType == (int)WEAPON_TYPES.ACID)
                 weaponKilled = killingsByAcid;
-            else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+            else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                 weaponKilled = killingsByPlasma;
             // Exact-count match on the counter for the weapon just used. Each case repeats the
             // lower tiers for that weapon.
             switch(weaponKilled){
                 case 3: 
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievement(ACHIEVEMENT.THATSITPISTOL);
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievement(ACHIEVEMENT.THATSITACID);
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievement(ACHIEVEMENT.THATSITPLASMA);
                     break;
                 case 10:
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPISTOL, ACHIEVEMENT.JUSTMYSIZEPISTOL});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITACID, ACHIEVEMENT.JUSTMYSIZEACID});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPLASMA, ACHIEVEMENT.JUSTMYSIZEPLASMA});
                     break;
                 case 25:
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPISTOL, ACHIEVEMENT.JUSTMYSIZEPISTOL, ACHIEVEMENT.WHOSTHEDADDYPISTOL});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITACID, ACHIEVEMENT.JUSTMYSIZEACID, ACHIEVEMENT.WHOSTHEDADDYACID});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPLASMA, ACHIEVEMENT.JUSTMYSIZEPLASMA, ACHIEVEMENT.WHOSTHEDADDYPLASMA}); 
                     break; 
                 case 50:
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPISTOL, ACHIEVEMENT.JUSTMYSIZEPISTOL, ACHIEVEMENT.WHOSTHEDADDYPISTOL, ACHIEVEMENT.SNIPERPISTOL});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITACID, ACHIEVEMENT.JUSTMYSIZEACID, ACHIEVEMENT.WHOSTHEDADDYACID, ACHIEVEMENT.SNIPERACID});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPLASMA, ACHIEVEMENT.JUSTMYSIZEPLASMA, ACHIEVEMENT.WHOSTHEDADDYPLASMA, ACHIEVEMENT.SNIPERPLASMA});
                     break;
                 case 100:
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPISTOL, ACHIEVEMENT.JUSTMYSIZEPISTOL, ACHIEVEMENT.WHOSTHEDADDYPISTOL, ACHIEVEMENT.SNIPERPISTOL, ACHIEVEMENT.MYMEATPISTOL});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITACID, ACHIEVEMENT.JUSTMYSIZEACID, ACHIEVEMENT.WHOSTHEDADDYACID, ACHIEVEMENT.SNIPERACID, ACHIEVEMENT.MYMEATACID});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPLASMA, ACHIEVEMENT.JUSTMYSIZEPLASMA, ACHIEVEMENT.WHOSTHEDADDYPLASMA, ACHIEVEMENT.SNIPERPLASMA, ACHIEVEMENT.MYMEATPLASMA});
                     break;
                 case 200:
-                    if(weaponType == (int)WEAPON_TYPE.WEAPON_PISTOL)
+                    if(weaponType == (int)WEAPON_TYPES.PISTOL)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPISTOL, ACHIEVEMENT.JUSTMYSIZEPISTOL, ACHIEVEMENT.WHOSTHEDADDYPISTOL, ACHIEVEMENT.SNIPERPISTOL, ACHIEVEMENT.MYMEATPISTOL, ACHIEVEMENT.IMTHELEGENDPISTOL});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_ACID)
+                    else if(weaponType == (int)WEAPON_TYPES.ACID)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITACID, ACHIEVEMENT.JUSTMYSIZEACID, ACHIEVEMENT.WHOSTHEDADDYACID, ACHIEVEMENT.SNIPERACID, ACHIEVEMENT.MYMEATACID, ACHIEVEMENT.IMTHELEGENDACID});
-                    else if(weaponType == (int)WEAPON_TYPE.WEAPON_PLASMA)
+                    else if(weaponType == (int)WEAPON_TYPES.PLASMA)
                         PlayerProgressIronWars.UnlockAchievements( new ACHIEVEMENT[] {ACHIEVEMENT.THATSITPLASMA, ACHIEVEMENT.JUSTMYSIZEPLASMA, ACHIEVEMENT.WHOSTHEDADDYPLASMA, ACHIEVEMENT.SNIPERPLASMA, ACHIEVEMENT.MYMEATPLASMA, ACHIEVEMENT.IMTHELEGENDPLASMA});
                     break;
             }
-        }else if(weaponType==(int)WEAPON_TYPE.WEAPON_TARAN){
+        }else if(weaponType==(int)WEAPON_TYPES.TARAN){
             // Taran thresholds are lower. The first taran kill already unlocks the first tier.
             int weaponKilled2 = killingsByTaran;
             switch(weaponKilled2){

@@ -68,9 +68,9 @@ public class AcidScript: MonoBehaviour {
 	        // Damage is per second scaled by frame time. With no emitter, the network call passes
 	        // an unassigned view ID.
 	        if(NetworkOptions.isNetworkGame)
-                ball1.NetApplyDamage(damageInSecond*Time.deltaTime, Vector3.zero, emmiter==null?NetworkViewID.unassigned:emmiter.networkView.viewID, (int)WEAPON_TYPE.WEAPON_ACID, true);
+                ball1.NetApplyDamage(damageInSecond*Time.deltaTime, Vector3.zero, emmiter==null?NetworkViewID.unassigned:emmiter.networkView.viewID, (int)WEAPON_TYPES.ACID, true);
 	        else
-	            ball1.StartCoroutine(ball1.ApplyDamage(damageInSecond*Time.deltaTime, emmiter, (int)WEAPON_TYPE.WEAPON_ACID, true));
+	            ball1.StartCoroutine(ball1.ApplyDamage(damageInSecond*Time.deltaTime, emmiter, (int)WEAPON_TYPES.ACID, true));
 	    }
 	}
 }

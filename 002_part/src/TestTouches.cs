@@ -11,12 +11,12 @@ public class TestTouches : MonoBehaviour
     {
     }
     
-    public override void Start()
+    public virtual void Start()
     {
         _cam = Camera.main;
     }
     
-    public override void Update()
+    public virtual void Update()
     {
         // A key counts as held only when GetKey equals this true flag; the branches are checked in
         // order, so Return wins over Escape, Home and Menu.
@@ -75,7 +75,7 @@ public class TestTouches : MonoBehaviour
         }
     }
     
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
         var touchCount = Input.touchCount;
         for (var i = 0; i < touchCount; i++)
@@ -89,7 +89,7 @@ public class TestTouches : MonoBehaviour
         }
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -26,14 +26,14 @@ public class UpdateJoinList : MonoBehaviour
         "level_04mNET",
         "level_05mNET"};
     
-    public override void Awake()
+    public virtual void Awake()
     {
         // Do, StartLevel and GetMinimumSupportingVersion work through this static, so they need
         // Awake to have run on an instance first.
         _updateJoinList = this;
     }
     
-    public override void LocalDo()
+    public virtual void LocalDo()
     {
         Do();
     }
@@ -151,7 +151,7 @@ public class UpdateJoinList : MonoBehaviour
         return 0;
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

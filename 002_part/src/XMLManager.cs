@@ -55,12 +55,12 @@ public class XMLManager : MonoBehaviour
         }
     }
     
-    public override void Awake()
+    public virtual void Awake()
     {
         _xmlManager = this;
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -9,7 +9,7 @@ public class XMLPrefab : MonoBehaviour
     {
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

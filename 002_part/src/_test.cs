@@ -7,7 +7,7 @@ public class _test : MonoBehaviour
     {
     }
     
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
         var e = Event.current;
         if (e.isKey && e.type == EventType.KeyDown)
@@ -16,7 +16,7 @@ public class _test : MonoBehaviour
         }
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -7,7 +7,7 @@ public class test_keyboard : MonoBehaviour
     {
     }
     
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

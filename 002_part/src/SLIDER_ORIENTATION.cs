@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public enum SLIDER_ORIENTATION
+{
+	HORISONTAL, VERTICAL
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public enum SPINNER_ORIENTATION
+{
+	VERTICAL, HORISONTAL
+}

@@ -1,0 +1,145 @@
+// One run of the game: settings, the scene to start in, and the typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+namespace GameHost {
+	public class Session {
+		public const string Help = "commands: frames [N] | wait SECONDS | tap X Y | down X Y [FINGER] | move X Y [FINGER] | up [FINGER] | swipe X1 Y1 X2 Y2 [FRAMES] | click X Y | key NAME | show | objects | load SCENE | quit";
+
+		// Settings: GAME_SCREEN (WIDTHxHEIGHT, default 480x320), GAME_PREFS (the PlayerPrefs file),
+		// GAME_SEED (the random seed, default 0).
+		public void Configure(Func<string, string> setting) {
+			string screen = setting("GAME_SCREEN");
+			if (!string.IsNullOrEmpty(screen)) {
+				string[] size = screen.Split('x');
+				Screen.width = int.Parse(size[0]);
+				Screen.height = int.Parse(size[1]);
+			}
+			string prefs = setting("GAME_PREFS");
+			if (!string.IsNullOrEmpty(prefs)) PlayerPrefs.FilePath = prefs;
+			string seed = setting("GAME_SEED");
+			UnityEngine.Random.seed = string.IsNullOrEmpty(seed) ? 0 : int.Parse(seed);
+		}
+
+		public void Start(string scene) {
+			Action build = Scenes.Builder(scene);
+			if (build == null) throw new ArgumentException("no scene named " + scene);
+			Engine.Reset();
+			Engine.SceneBuilder = Scenes.Builder;
+			Application.loadedLevelName = scene;
+			Engine.Build(build);
+		}
+
+		public void Stop() { PlayerPrefs.Save(); }
+
+		static Vector2 Point(string x, string y) {
+			return new Vector2(float.Parse(x, CultureInfo.InvariantCulture), Screen.height - float.Parse(y, CultureInfo.InvariantCulture));
+		}
+		static Vector2 GuiPoint(Vector2 p) { return new Vector2(p.x, Screen.height - p.y); }
+
+		// Runs one command; the reply is what it prints, or null to quit.
+		public string Execute(string line) {
+			string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (a.Length == 0 || a[0].StartsWith("#")) return "";
+			int Arg(int i, int fallback) { return a.Length > i ? int.Parse(a[i]) : fallback; }
+			switch (a[0]) {
+				case "frames":
+					Engine.Frames(Arg(1, 1));
+					return "";
+				case "wait":
+					Engine.Frames((int)Math.Ceiling(float.Parse(a[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime - 1e-3));
+					return "";
+				case "tap": {
+					Vector2 p = Point(a[1], a[2]);
+					Input.PressFinger(0, p);
+					GUI.QueueClick(GuiPoint(p));
+					Engine.Frame();
+					Input.LiftFinger(0);
+					Engine.Frame();
+					return "";
+				}
+				case "down":
+					Input.PressFinger(Arg(3, 0), Point(a[1], a[2]));
+					Engine.Frame();
+					return "";
+				case "move":
+					Input.MoveFinger(Arg(3, 0), Point(a[1], a[2]));
+					Engine.Frame();
+					return "";
+				case "up":
+					Input.LiftFinger(Arg(1, 0));
+					Engine.Frame();
+					return "";
+				case "swipe": {
+					Vector2 from = Point(a[1], a[2]), to = Point(a[3], a[4]);
+					int steps = Arg(5, 10);
+					Input.PressFinger(0, from);
+					Engine.Frame();
+					for (int i = 1; i <= steps; i++) {
+						Input.MoveFinger(0, Vector2.Lerp(from, to, (float)i / steps));
+						Engine.Frame();
+					}
+					Input.LiftFinger(0);
+					Engine.Frame();
+					return "";
+				}
+				case "click":
+					GUI.QueueClick(GuiPoint(Point(a[1], a[2])));
+					Engine.Frame();
+					return "";
+				case "key": {
+					KeyCode key = Input.KeyByName(a[1]);
+					Input.PressKey(key);
+					Engine.Frame();
+					Input.ReleaseKey(key);
+					Engine.Frame();
+					return "";
+				}
+				case "show":
+					return Show();
+				case "objects":
+					return Objects();
+				case "load":
+					Application.LoadLevel(a[1]);
+					Engine.Frame();
+					return "";
+				case "quit":
+					return null;
+				default:
+					return Help;
+			}
+		}
+
+		// What the screen shows: the scene, the GUI of the last frame, and the screen-space pictures and texts.
+		public string Show() {
+			StringBuilder b = new StringBuilder();
+			b.AppendFormat(CultureInfo.InvariantCulture, "scene {0} frame {1} time {2:0.00}", Application.loadedLevelName, Time.frameCount, Time.time);
+			foreach (string s in GUI.Shown) b.Append("\ngui ").Append(s);
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture))) {
+				GUITexture t = (GUITexture)o;
+				if (!t.enabled) continue;
+				Rect r = t.GetScreenRect();
+				b.AppendFormat(CultureInfo.InvariantCulture, "\npicture {0} alpha {1:0.00} at {2:0},{3:0} {4:0}x{5:0}", t.texture ? t.texture.name : "-", t.color.a, r.x, Screen.height - r.yMax, r.width, r.height);
+			}
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) {
+				GUIText t = (GUIText)o;
+				if (t.enabled && t.text.Length > 0) b.Append("\ntext ").Append(t.text);
+			}
+			return b.ToString();
+		}
+
+		public string Objects() {
+			StringBuilder b = new StringBuilder();
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) {
+				GameObject go = (GameObject)o;
+				Vector3 p = go.transform.position;
+				if (b.Length > 0) b.Append('\n');
+				b.AppendFormat(CultureInfo.InvariantCulture, "{0} [{1}] at {2:0.0},{3:0.0},{4:0.0}", go.name, go.tag, p.x, p.y, p.z);
+			}
+			return b.ToString();
+		}
+	}
+}

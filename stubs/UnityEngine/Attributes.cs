@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine: the attributes the scripts carry.
+using System;
+
+namespace UnityEngine {
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute {
+		public Type m_Type0, m_Type1;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+	}
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute {}
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : Attribute {}
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class RPC : Attribute {}
+}

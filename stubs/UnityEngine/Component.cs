@@ -1,0 +1,48 @@
+// Stand-in for the Unity engine: Component and Behaviour, the parts a GameObject holds.
+using System;
+
+namespace UnityEngine {
+	public class Component : Object {
+		GameObject _gameObject;
+
+		internal virtual void Attach(GameObject go) { _gameObject = go; }
+
+		public GameObject gameObject { get { return _gameObject; } }
+		public Transform transform { get { return _gameObject.transform; } }
+		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
+		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
+
+		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
+		public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
+		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
+		public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
+		public Component GetComponentInChildren(Type type) { return _gameObject.GetComponentInChildren(type); }
+
+		public Rigidbody rigidbody { get { return _gameObject.rigidbody; } }
+		public Renderer renderer { get { return _gameObject.renderer; } }
+		public Collider collider { get { return _gameObject.collider; } }
+		public Camera camera { get { return _gameObject.camera; } }
+		public GUITexture guiTexture { get { return _gameObject.guiTexture; } }
+		public GUIText guiText { get { return _gameObject.guiText; } }
+		public AudioSource audio { get { return _gameObject.audio; } }
+		public NetworkView networkView { get { return _gameObject.networkView; } }
+
+		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
+		public void BroadcastMessage(string methodName, object value = null) { _gameObject.BroadcastMessage(methodName, value); }
+	}
+
+	public class Behaviour : Component {
+		bool _enabled = true;
+		public bool enabled {
+			get { return _enabled; }
+			set {
+				if (_enabled == value) return;
+				_enabled = value;
+				Engine.EnabledChanged(this);
+			}
+		}
+	}
+}

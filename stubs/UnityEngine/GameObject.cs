@@ -1,0 +1,122 @@
+// Stand-in for the Unity engine: GameObject, a named, tagged holder of components.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine {
+	public sealed class GameObject : Object {
+		internal readonly List<Component> components = new List<Component>();
+		internal bool keep;
+		internal bool asset;
+		bool _active = true;
+		string _tag = "Untagged";
+
+		public GameObject() : this("New Game Object") {}
+		public GameObject(string name, params Type[] components) {
+			this.name = name;
+			Transform t = new Transform();
+			t.Attach(this);
+			this.components.Add(t);
+			Engine.Register(this);
+			foreach (Type type in components) AddComponent(type);
+		}
+
+		public Transform transform { get { return (Transform)components[0]; } }
+		public GameObject gameObject { get { return this; } }
+		public int layer { get; set; }
+		public string tag { get { return _tag; } set { _tag = value; } }
+
+		// Unity 3 semantics: each object has its own flag; a parent's flag does not switch its children.
+		public bool active {
+			get { return _active; }
+			set {
+				if (_active == value) return;
+				_active = value;
+				if (!asset) Engine.ActiveChanged(this);
+			}
+		}
+		public void SetActiveRecursively(bool state) {
+			active = state;
+			foreach (Transform child in transform.Children()) child.gameObject.SetActiveRecursively(state);
+		}
+
+		public Component AddComponent(Type type) {
+			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type needed in new[] { req.m_Type0, req.m_Type1 })
+					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+			Component c = (Component)Activator.CreateInstance(type);
+			c.Attach(this);
+			components.Add(c);
+			Engine.Added(c);
+			return c;
+		}
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(string className) { return AddComponent(Engine.TypeByName(className)); }
+
+		public Component GetComponent(Type type) {
+			if (type == null) return null;
+			foreach (Component c in components) if (c && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public Component GetComponent(string type) {
+			foreach (Component c in components) if (c && c.GetType().Name == type) return c;
+			return null;
+		}
+		public Component[] GetComponents(Type type) {
+			return components.FindAll(c => c && type.IsInstanceOfType(c)).ToArray();
+		}
+		public Component GetComponentInChildren(Type type) {
+			Component c = GetComponent(type);
+			if (c) return c;
+			foreach (Transform child in transform.Children()) {
+				c = child.gameObject.GetComponentInChildren(type);
+				if (c) return c;
+			}
+			return null;
+		}
+
+		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
+		public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
+		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
+		public Camera camera { get { return (Camera)GetComponent(typeof(Camera)); } }
+		public GUITexture guiTexture { get { return (GUITexture)GetComponent(typeof(GUITexture)); } }
+		public GUIText guiText { get { return (GUIText)GetComponent(typeof(GUIText)); } }
+		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
+		public NetworkView networkView { get { return (NetworkView)GetComponent(typeof(NetworkView)); } }
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+			bool received = false;
+			foreach (Component c in components.ToArray()) {
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b) received |= b.Receive(methodName, value);
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+		}
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
+			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+			foreach (Transform child in transform.Children()) child.gameObject.BroadcastMessage(methodName, value, options);
+		}
+
+		public static GameObject Find(string name) {
+			foreach (GameObject go in Engine.Objects()) if (go.active && go.name == name) return go;
+			return null;
+		}
+		public static GameObject FindWithTag(string tag) {
+			foreach (GameObject go in Engine.Objects()) if (go.active && go.tag == tag) return go;
+			return null;
+		}
+		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) {
+			List<GameObject> found = new List<GameObject>();
+			foreach (GameObject go in Engine.Objects()) if (go.active && go.tag == tag) found.Add(go);
+			return found.ToArray();
+		}
+	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}

@@ -1,0 +1,314 @@
+// Stand-in for the Unity engine: colliders, rigidbodies, the character controller, ray and line
+// casts, and trigger messages. Spheres, boxes (oriented) and upright capsules only.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public abstract class Collider : Component {
+		public bool isTrigger;
+		bool _enabled = true;
+		public bool enabled { get { return _enabled; } set { _enabled = value; } }
+		public Rigidbody attachedRigidbody { get { return rigidbody; } }
+
+		internal bool Live { get { return this && _enabled && gameObject.active && !gameObject.asset; } }
+
+		// The point of the collider nearest to p (p itself when inside).
+		internal abstract Vector3 Closest(Vector3 p);
+		// A core segment and a radius for spheres and capsules; boxes have none.
+		internal virtual bool Core(out Vector3 a, out Vector3 b, out float radius) { a = b = Vector3.zero; radius = 0; return false; }
+		internal abstract bool Ray(Vector3 origin, Vector3 direction, float maxDistance, out float distance, out Vector3 normal);
+	}
+
+	public class SphereCollider : Collider {
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+
+		float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
+		internal override bool Core(out Vector3 a, out Vector3 b, out float r) {
+			a = b = transform.TransformPoint(center);
+			r = WorldRadius;
+			return true;
+		}
+		internal override Vector3 Closest(Vector3 p) {
+			Core(out Vector3 c, out _, out float r);
+			Vector3 d = p - c;
+			return d.magnitude <= r ? p : c + d.normalized * r;
+		}
+		internal override bool Ray(Vector3 o, Vector3 d, float max, out float t, out Vector3 n) {
+			Core(out Vector3 c, out _, out float r);
+			return Shapes.RaySphere(o, d, c, r, max, out t, out n);
+		}
+	}
+
+	public class BoxCollider : Collider {
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+
+		internal override Vector3 Closest(Vector3 p) {
+			Vector3 local = transform.InverseTransformPoint(p) - center, h = size * 0.5f;
+			Vector3 q = new Vector3(Mathf.Clamp(local.x, -h.x, h.x), Mathf.Clamp(local.y, -h.y, h.y), Mathf.Clamp(local.z, -h.z, h.z));
+			return transform.TransformPoint(q + center);
+		}
+		internal override bool Ray(Vector3 o, Vector3 d, float max, out float t, out Vector3 n) {
+			t = 0;
+			n = Vector3.zero;
+			Vector3 scale = transform.lossyScale, h = size * 0.5f;
+			Vector3 lo = transform.InverseTransformPoint(o) - center;
+			Vector3 ld = transform.InverseTransformPoint(o + d) - center - lo;
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			int axis = -1;
+			for (int i = 0; i < 3; i++) {
+				if (Mathf.Abs(ld[i]) < 1e-9f) {
+					if (lo[i] < -h[i] || lo[i] > h[i]) return false;
+					continue;
+				}
+				float t1 = (-h[i] - lo[i]) / ld[i], t2 = (h[i] - lo[i]) / ld[i];
+				if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+				if (t1 > near) { near = t1; axis = i; }
+				far = Mathf.Min(far, t2);
+				if (near > far) return false;
+			}
+			if (far < 0) return false;
+			t = Mathf.Max(near, 0);
+			if (t > max) return false;
+			Vector3 ln = Vector3.zero;
+			if (axis >= 0) ln[axis] = ld[axis] > 0 ? -1 : 1;
+			n = transform.TransformDirection(ln).normalized;
+			return true;
+		}
+	}
+
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+
+	// An upright capsule that Move slides out of other solid colliders.
+	public class CharacterController : Collider {
+		public float radius = 0.5f;
+		public float height = 2f;
+		public Vector3 center = Vector3.zero;
+		public Vector3 velocity { get; private set; }
+		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
+		public CollisionFlags collisionFlags { get; private set; }
+
+		internal override bool Core(out Vector3 a, out Vector3 b, out float r) {
+			Vector3 c = transform.position + center;
+			r = radius;
+			float half = Mathf.Max(height * 0.5f - radius, 0);
+			a = c - Vector3.up * half;
+			b = c + Vector3.up * half;
+			return true;
+		}
+		internal override Vector3 Closest(Vector3 p) {
+			Core(out Vector3 a, out Vector3 b, out float r);
+			Vector3 c = Shapes.OnSegment(a, b, p), d = p - c;
+			return d.magnitude <= r ? p : c + d.normalized * r;
+		}
+		internal override bool Ray(Vector3 o, Vector3 d, float max, out float t, out Vector3 n) {
+			Core(out Vector3 a, out Vector3 b, out float r);
+			return Shapes.RayCapsule(o, d, a, b, r, max, out t, out n);
+		}
+
+		public CollisionFlags Move(Vector3 motion) {
+			Vector3 start = transform.position;
+			transform.position = start + motion;
+			CollisionFlags flags = CollisionFlags.None;
+			for (int pass = 0; pass < 3; pass++) {
+				bool moved = false;
+				foreach (Collider other in Physics.Colliders()) {
+					if (other == this || other.isTrigger || other.transform.IsChildOf(transform)) continue;
+					if (!Shapes.Penetration(this, other, out Vector3 push)) continue;
+					transform.position += push;
+					moved = true;
+					Vector3 n = push.normalized;
+					flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
+				}
+				if (!moved) break;
+			}
+			collisionFlags = flags;
+			velocity = (transform.position - start) / Time.deltaTime;
+			return flags;
+		}
+		public bool SimpleMove(Vector3 speed) {
+			Move((speed + Physics.gravity) * Time.deltaTime);
+			return isGrounded;
+		}
+	}
+
+	public class Rigidbody : Component {
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public bool isKinematic;
+		public bool useGravity = true;
+		public float mass = 1f;
+		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
+	}
+
+	public struct RaycastHit {
+		public Vector3 point;
+		public Vector3 normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider ? collider.transform : null; } }
+		public Rigidbody rigidbody { get { return collider ? collider.rigidbody : null; } }
+	}
+
+	public static class LayerMask {
+		// The project's layer names; the host fills the user layers (8 and up).
+		public static readonly string[] names = new string[32];
+		static LayerMask() {
+			names[0] = "Default";
+			names[1] = "TransparentFX";
+			names[2] = "Ignore Raycast";
+			names[4] = "Water";
+		}
+		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
+		public static string LayerToName(int layer) { return names[layer] ?? ""; }
+	}
+
+	public static class Physics {
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		internal static List<Collider> Colliders() {
+			List<Collider> list = new List<Collider>();
+			foreach (Object o in Engine.FindAll(typeof(Collider))) {
+				Collider c = (Collider)o;
+				if (c.Live) list.Add(c);
+			}
+			return list;
+		}
+
+		internal static void Reset() { touching.Clear(); }
+
+		// After FixedUpdate: rigidbodies move by their velocity, then trigger messages go out.
+		internal static void Step() {
+			foreach (Object o in Engine.FindAll(typeof(Rigidbody))) {
+				Rigidbody r = (Rigidbody)o;
+				if (r.isKinematic) continue;
+				if (r.useGravity) r.velocity += gravity * Time.deltaTime;
+				r.transform.position += r.velocity * Time.deltaTime;
+			}
+			List<Collider> all = Colliders();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < all.Count; i++) {
+				for (int j = i + 1; j < all.Count; j++) {
+					Collider a = all[i], b = all[j];
+					if (!a.isTrigger && !b.isTrigger) continue;
+					if (a.gameObject == b.gameObject || !Moves(a) && !Moves(b)) continue;
+					if (Shapes.Penetration(a, b, out _)) now.Add((a, b));
+				}
+			}
+			foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+			foreach (var pair in touching) if (!now.Contains(pair) && pair.Item1 && pair.Item2) Send(pair, "OnTriggerExit");
+			touching.Clear();
+			touching.UnionWith(now);
+		}
+
+		static bool Moves(Collider c) { return c is CharacterController || c.rigidbody; }
+
+		static void Send((Collider a, Collider b) pair, string message) {
+			if (pair.a && pair.b) pair.a.gameObject.SendMessage(message, pair.b, SendMessageOptions.DontRequireReceiver);
+			if (pair.a && pair.b) pair.b.gameObject.SendMessage(message, pair.a, SendMessageOptions.DontRequireReceiver);
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) {
+			hitInfo = new RaycastHit();
+			direction = direction.normalized;
+			float best = distance;
+			bool found = false;
+			foreach (Collider c in Colliders()) {
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (!c.Ray(origin, direction, best, out float t, out Vector3 n)) continue;
+				best = t;
+				found = true;
+				hitInfo = new RaycastHit { point = origin + direction * t, normal = n, distance = t, collider = c };
+			}
+			return found;
+		}
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Linecast(start, end, out hitInfo, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) {
+			return Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
+		}
+	}
+
+	static class Shapes {
+		internal static Vector3 OnSegment(Vector3 a, Vector3 b, Vector3 p) {
+			Vector3 ab = b - a;
+			float len = Vector3.Dot(ab, ab);
+			if (len < 1e-12f) return a;
+			return a + ab * Mathf.Clamp01(Vector3.Dot(p - a, ab) / len);
+		}
+
+		static void SegmentsClosest(Vector3 p1, Vector3 q1, Vector3 p2, Vector3 q2, out Vector3 c1, out Vector3 c2) {
+			c1 = p1;
+			c2 = OnSegment(p2, q2, c1);
+			for (int i = 0; i < 4; i++) {
+				c1 = OnSegment(p1, q1, c2);
+				c2 = OnSegment(p2, q2, c1);
+			}
+		}
+
+		// Whether a and b overlap, and the push that moves a out of b.
+		internal static bool Penetration(Collider a, Collider b, out Vector3 push) {
+			push = Vector3.zero;
+			bool aRound = a.Core(out Vector3 a1, out Vector3 a2, out float ar);
+			bool bRound = b.Core(out Vector3 b1, out Vector3 b2, out float br);
+			if (aRound && bRound) {
+				SegmentsClosest(a1, a2, b1, b2, out Vector3 ca, out Vector3 cb);
+				Vector3 d = ca - cb;
+				float dist = d.magnitude;
+				if (dist >= ar + br) return false;
+				push = (dist > 1e-6f ? d / dist : Vector3.up) * (ar + br - dist);
+				return true;
+			}
+			if (aRound || bRound) {
+				bool flip = !aRound;
+				Vector3 s1 = flip ? b1 : a1, s2 = flip ? b2 : a2;
+				float r = flip ? br : ar;
+				Collider box = flip ? a : b;
+				Vector3 onSeg = OnSegment(s1, s2, box.transform.position), onBox = onSeg;
+				for (int i = 0; i < 4; i++) {
+					onBox = box.Closest(onSeg);
+					onSeg = OnSegment(s1, s2, onBox);
+				}
+				Vector3 d = onSeg - onBox;
+				float dist = d.magnitude;
+				if (dist >= r) return false;
+				if (dist > 1e-6f) push = d / dist * (r - dist);
+				else push = (onSeg - box.transform.position).normalized * r;
+				if (flip) push = -push;
+				return true;
+			}
+			Vector3 pa = a.Closest(b.transform.position), pb = b.Closest(a.transform.position);
+			if (b.Closest(pa) == pa || a.Closest(pb) == pb) {
+				push = (a.transform.position - b.transform.position).normalized * 0.01f;
+				return true;
+			}
+			return false;
+		}
+
+		internal static bool RaySphere(Vector3 o, Vector3 d, Vector3 c, float r, float max, out float t, out Vector3 n) {
+			t = 0;
+			n = Vector3.zero;
+			Vector3 m = o - c;
+			float b = Vector3.Dot(m, d), k = Vector3.Dot(m, m) - r * r;
+			if (k > 0 && b > 0) return false;
+			float disc = b * b - k;
+			if (disc < 0) return false;
+			t = Mathf.Max(-b - Mathf.Sqrt(disc), 0);
+			if (t > max) return false;
+			n = (o + d * t - c).normalized;
+			return true;
+		}
+
+		internal static bool RayCapsule(Vector3 o, Vector3 d, Vector3 a, Vector3 b, float r, float max, out float t, out Vector3 n) {
+			// Closest approach of the ray to the core segment, then a sphere test there.
+			float span = Mathf.Min(max, 1e6f);
+			SegmentsClosest(o, o + d * span, a, b, out _, out Vector3 onCore);
+			return RaySphere(o, d, onCore, r, max, out t, out n);
+		}
+	}
+}
