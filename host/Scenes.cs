@@ -11,8 +11,15 @@ namespace GameHost {
 
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> {
 			{ First, Splash },
-			{ MainMenu, () => {} },
+			{ MainMenu, GameHost.MainMenu.Build },
 		};
+
+		static Scenes() {
+			for (int map = 0; map < Levels.Maps.Length; map++) {
+				builders[Levels.Maps[map]] = () => {};
+				builders[Levels.Net(map)] = () => {};
+			}
+		}
 
 		public static Action Builder(string name) {
 			return builders.TryGetValue(name, out Action build) ? build : null;

@@ -124,11 +124,37 @@ namespace GameHost {
 				Rect r = t.GetScreenRect();
 				b.AppendFormat(CultureInfo.InvariantCulture, "\npicture {0} alpha {1:0.00} at {2:0},{3:0} {4:0}x{5:0}", t.texture ? t.texture.name : "-", t.color.a, r.x, Screen.height - r.yMax, r.width, r.height);
 			}
+			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(amGUIManager))) {
+				amGUIManager manager = (amGUIManager)o;
+				foreach (amGUIElement e in amGUIElement.ChildElements(manager.transform)) ShowElement(b, manager, e);
+			}
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) {
 				GUIText t = (GUIText)o;
 				if (t.enabled && t.text.Length > 0) b.Append("\ntext ").Append(t.text);
 			}
 			return b.ToString();
+		}
+
+		// A shown element of the mesh GUI: its id, kind, name and where it takes touches on the
+		// screen; a label's text. Then the shown elements inside it.
+		static void ShowElement(StringBuilder b, amGUIManager manager, amGUIElement e) {
+			if (!e.gameObject.active) return;
+			Rect r = ScreenRect(e);
+			if (e is amGUILabel label) {
+				if (label.text.Length > 0 && label.color.a > 0)
+					b.AppendFormat(CultureInfo.InvariantCulture, "\nlabel {0} at {1:0},{2:0}: {3}", label.elementID, r.x, r.y, label.text.Replace("\n", " / "));
+			} else if (r.width > 0 && r.height > 0) {
+				b.AppendFormat(CultureInfo.InvariantCulture, "\n{0} {1} \"{2}\" at {3:0},{4:0} {5:0}x{6:0}", e.GetType().Name, e.elementID, e.name, r.x, r.y, r.width, r.height);
+			}
+			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, manager, child);
+		}
+
+		// Where an element takes touches, in screen pixels from the top left: the inverse of
+		// amGUIElement.ConvertPosition.
+		public static Rect ScreenRect(amGUIElement e) {
+			Vector3 at = amGUIElement._manager.transform.InverseTransformPoint(e.transform.position) / amGUIManager.PIXEL_SIZE;
+			float mul = amGUIManager.iPhoneMul;
+			return new Rect((e.rect.x + at.x) / mul + amGUIManager.SCREEN_WIDTH * 0.5f, (e.rect.y + at.y) / mul + amGUIManager.SCREEN_HEIGHT * 0.5f, e.rect.width / mul, e.rect.height / mul);
 		}
 
 		public string Objects() {

@@ -119,6 +119,33 @@ public class PlayerProgress : MonoBehaviour
 
 	#endregion
 
+	#region Online
+
+	/// <summary>
+	/// Switches to another user's progress: the id is kept for the next start and every stored
+	/// value is read again under it.
+	/// </summary>
+	protected virtual void UserLogin(string name, string userId)
+	{
+		_current_user_id = userId;
+		PlayerPrefs.SetString(PLAYER_PREFS_PREFIX + USER_ID_KEY, userId);
+		Reset();
+		Load();
+	}
+
+	/// <summary>
+	/// Called once the user's blobs have arrived from the online service.
+	/// </summary>
+	protected virtual void DownloadedBlob()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	#endregion
+
 	public static string GetKeyPefix()
 	{
 		// Keys are prefix, user id, underscore, so each user's saved values stay apart; with an

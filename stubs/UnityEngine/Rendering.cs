@@ -47,8 +47,17 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled = true;
 		public Material[] materials = new Material[] { new Material((Shader)null) };
-		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
+		bool ownMaterial;
+		// The first read gives this renderer its own copy of the shared material, as the engine does.
+		public Material material {
+			get {
+				if (!ownMaterial && materials[0] != null) materials[0] = new Material(materials[0]);
+				ownMaterial = true;
+				return materials[0];
+			}
+			set { materials[0] = value; ownMaterial = true; }
+		}
+		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; ownMaterial = false; } }
 	}
 
 	public class MeshRenderer : Renderer {}

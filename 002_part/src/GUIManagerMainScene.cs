@@ -1,0 +1,180 @@
+using UnityEngine;
+
+/// <summary>
+/// The main menu. Its menus: 0 title, 1 campaign, 2 quick game, 3 multiplayer, 4 store,
+/// 5 achievements, 6 options, 28 loading. A title button 101 to 106 opens menu 1 to 6, and
+/// button 100 in each menu goes back to the title. The player's settings live in PlayerPrefs.
+/// </summary>
+[System.Serializable]
+public class GUIManagerMainScene : amGUIManager
+{
+	public GameObject click;
+
+	// Quick game: type 0 deathmatch, 1 team deathmatch, 2 domination; the map is the entry of
+	// list 21; bots and complexity from spinner 202 and button 203; limit and time from the
+	// discrete sliders 204 and 205.
+	private int _gameType;
+	private int _map;
+	private int _bots = 3;
+	private int _complexity;
+	private int _limit = 50;
+	private int _time = 50;
+
+	// Hosting: the map is the entry of list 26, players from spinner 302, the rest shared with
+	// the quick game.
+	private int _hostMap;
+	private int _players = 4;
+
+	public static string GetPlayerName()
+	{
+		return PlayerPrefs.GetString("playerName", "Player");
+	}
+
+	public static void SetPlayerName(string name)
+	{
+		PlayerPrefs.SetString("playerName", name);
+	}
+
+	public static int GetPlayerIcon()
+	{
+		return PlayerPrefs.GetInt("playerIcon", 0);
+	}
+
+	public static bool GetScoreSharing()
+	{
+		return PlayerPrefs.GetInt("scoreSharing", 0) == 1;
+	}
+
+	public static int GetCampaignLevel()
+	{
+		return PlayerPrefs.GetInt("campaignLevel", 0);
+	}
+
+	public static void SetCampaignLevel(int level)
+	{
+		PlayerPrefs.SetInt("campaignLevel", level);
+	}
+
+	/// <summary>
+	/// The purchase state as stored by a purchase; below 2 the extra maps stay locked.
+	/// </summary>
+	public static int GetPurType()
+	{
+		return PlayerPrefs.GetInt("purType", 0);
+	}
+
+	public override void InitElements()
+	{
+		base.InitElements();
+		ActivateMenu(0);
+		SendMsg(23, PlayerProgressIronWars.GetCampaignMaxLevel());
+		SendMsg(203, _complexity);
+		SendMsg(204, _limit);
+		SendMsg(205, _time);
+		SendMsg(202, _bots);
+		SendMsg(302, _players);
+		SendMsg(601, GetScoreSharing() ? 1 : 0);
+		SendMsg(602, GetPlayerIcon());
+	}
+
+	public override void Click()
+	{
+		Instantiate(click);
+	}
+
+	/// <summary>
+	/// The store's confirm box hands the chosen cell's key on to the store.
+	/// </summary>
+	public override void ClickStore(int elementID, float value)
+	{
+		Click();
+		STORE.Buy(value);
+	}
+
+	public override void Click(int elementID, int value)
+	{
+		if (elementID >= 100 && elementID <= 106)
+		{
+			Click();
+			ActivateMenu(elementID - 100);
+			return;
+		}
+		switch (elementID)
+		{
+			case 23:
+				// Only levels up to the one reached start; a locked entry does nothing.
+				if (value >= 0 && value <= PlayerProgressIronWars.GetCampaignMaxLevel())
+				{
+					Click();
+					SetCampaignLevel(value);
+					ActivateMenu(28);
+					GameManager.StartCampaign(value);
+				}
+				break;
+			case 21:
+				// A picked entry reports its index; a locked one -1 and a scroll -entry - 1, which
+				// change nothing.
+				if (value >= 0) _map = value;
+				break;
+			case 26:
+				if (value >= 0) _hostMap = value;
+				break;
+			case 201:
+				_gameType = value;
+				break;
+			case 202:
+				_bots = value;
+				break;
+			case 203:
+				_complexity = value;
+				break;
+			case 204:
+				_limit = value;
+				break;
+			case 205:
+				_time = value;
+				break;
+			case 206:
+				StartQuickGame();
+				break;
+			case 208:
+				SendMsg(207, 0);
+				break;
+			case 302:
+				_players = value;
+				break;
+			case 305:
+				Click();
+				ActivateMenu(28);
+				GameManager.StartHostGame(_gameType, _hostMap, _players, Limit(), Seconds());
+				break;
+			case 601:
+				PlayerPrefs.SetInt("scoreSharing", value);
+				break;
+			case 602:
+				PlayerPrefs.SetInt("playerIcon", value);
+				break;
+		}
+	}
+
+	// Frags from 0 to 50, or domination points from 0 to 500; 0 is no limit.
+	private int Limit()
+	{
+		return _gameType == 2 ? _limit * 5 : _limit / 2;
+	}
+
+	// Whole minutes from 0 to 10, in seconds; 0 is no time limit.
+	private float Seconds()
+	{
+		return Mathf.Round(_time / 10.0f) * 60;
+	}
+
+	private void StartQuickGame()
+	{
+		// Bots fill the level up to its player limit.
+		int bots = Mathf.Min(_bots, GameManager.GetMaxAllowedPlayersAmount(_gameType, _map, false) - 1);
+		Click();
+		ActivateMenu(28);
+		GameManager.StartQuickGame(_gameType, _map, bots, (BOT_COMPLEXITY_TYPES)_complexity, Limit(), Seconds());
+	}
+}

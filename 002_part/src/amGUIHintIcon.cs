@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The campaign hint picture: icon n is cell n of a grid of pictureRect-sized cells, iconColumns
+/// to a row.
+/// </summary>
+[System.Serializable]
+public class amGUIHintIcon : amGUIPictire
+{
+	public int iconColumns = 8;
+
+	public int iconId;
+
+	public void SetIcon(int iconId)
+	{
+		this.iconId = iconId;
+		SetUV(new Rect(iconId % iconColumns * pictureRect.width, iconId / iconColumns * pictureRect.height, pictureRect.width, pictureRect.height));
+	}
+}
