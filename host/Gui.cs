@@ -18,7 +18,7 @@ namespace GameHost {
 			go.transform.position = new Vector3(0, 100, 0);
 			T manager = (T)go.AddComponent(typeof(T));
 			manager.materialList = Materials();
-			manager.layer = 8;
+			manager.layer = LayerMask.NameToLayer("GUI");
 			return manager;
 		}
 

@@ -15,8 +15,15 @@ namespace GameHost {
 		};
 
 		static Scenes() {
+			// The project's layers.
+			LayerMask.names[8] = "bullet";
+			LayerMask.names[9] = "oilspot";
+			LayerMask.names[10] = "DieLayer";
+			LayerMask.names[11] = "GUI";
+			LayerMask.names[13] = "BallLayer";
+			LayerMask.names[14] = "Ground";
 			for (int map = 0; map < Levels.Maps.Length; map++) {
-				builders[Levels.Maps[map]] = () => {};
+				builders[Levels.Maps[map]] = Arena.Build;
 				builders[Levels.Net(map)] = () => {};
 			}
 		}

@@ -47,7 +47,7 @@ public class FragsSystemScript : MonoBehaviour
         else
         {
             timerAmount += 1.0f;
-            GameElements.SetTime(timerAmount);
+            GameElements.@object.SetTime(timerAmount);
         }
 
     }
@@ -65,7 +65,7 @@ public class FragsSystemScript : MonoBehaviour
             // the clock shows 2, 1, 0 and expires on the fourth tick.
             if (timerAmount > -0.5f)
             {
-                GameElements.SetTime(timerAmount);
+                GameElements.@object.SetTime(timerAmount);
             }
             else
             {
@@ -93,7 +93,7 @@ public class FragsSystemScript : MonoBehaviour
             timerAmount = GamePlayOptions.gameTimeAmount;
 
             Debug.Log("In StartGameTimer() timerAmount=" + timerAmount);
-            GameElements.SetTime(timerAmount);
+            GameElements.@object.SetTime(timerAmount);
             // Network games wait 4 seconds before the first tick, offline games 1.
             InvokeRepeating("UpdateTimer", NetworkOptions.isNetworkGame ? 4.0f : 1.0f, 1.0f);
         }
@@ -255,7 +255,7 @@ public class FragsSystemScript : MonoBehaviour
             dbCell = GamePlayOptions.database.GetNetworkCellAtIndex(myPos);
 
             dbCell.playerID = DatabaseInterface.UID;
-            dbCell.points = PlayerProgressIronWars.GetScoreValue(SCORECODES.MULTIPLAYER_GAMES_COUNT) + GamePlayOptions.currentGamePoints;
+            dbCell.points = PlayerProgressIronWars.GetScoreValue((int)SCORECODES.MULTIPLAYER_GAMES_COUNT) + GamePlayOptions.currentGamePoints;
             dbCell.playerName = GUIManagerMainScene.GetPlayerName();
 
             GamePlayOptions.database.SaveNetwork(dbCell);
@@ -278,13 +278,13 @@ public class FragsSystemScript : MonoBehaviour
         {
             // The fill is the value over the limit, or 0 without a limit, so a zero limit never
             // divides. 7 of 20 fills 0.35, and the label shows the floored value.
-            GameElements.SetLeftBar(Mathf.FloorToInt(leftValue), (GamePlayOptions.targetDominationPoints >= 1) ? leftValue / GamePlayOptions.targetDominationPoints : 0);
-            GameElements.SetRightBar(Mathf.FloorToInt(rightValue), (GamePlayOptions.targetDominationPoints >= 1) ? rightValue / GamePlayOptions.targetDominationPoints : 0);
+            GameElements.@object.SetLeftBar(Mathf.FloorToInt(leftValue), (GamePlayOptions.targetDominationPoints >= 1) ? leftValue / GamePlayOptions.targetDominationPoints : 0);
+            GameElements.@object.SetRightBar(Mathf.FloorToInt(rightValue), (GamePlayOptions.targetDominationPoints >= 1) ? rightValue / GamePlayOptions.targetDominationPoints : 0);
         }
         else
         {
-            GameElements.SetLeftBar(Mathf.FloorToInt(leftValue), (GamePlayOptions.countOfFragsToEndLevel != 0) ? leftValue / GamePlayOptions.countOfFragsToEndLevel : 0);
-            GameElements.SetRightBar(Mathf.FloorToInt(rightValue), (GamePlayOptions.countOfFragsToEndLevel != 0) ? rightValue / GamePlayOptions.countOfFragsToEndLevel : 0);
+            GameElements.@object.SetLeftBar(Mathf.FloorToInt(leftValue), (GamePlayOptions.countOfFragsToEndLevel != 0) ? leftValue / GamePlayOptions.countOfFragsToEndLevel : 0);
+            GameElements.@object.SetRightBar(Mathf.FloorToInt(rightValue), (GamePlayOptions.countOfFragsToEndLevel != 0) ? rightValue / GamePlayOptions.countOfFragsToEndLevel : 0);
         }
 
     }

@@ -33,7 +33,7 @@ public class NetAI : BaseAI
 					float closestDistance = 1E+30f;
 					foreach (GameObject myPartner in myPartners)
 					{
-						BallHealthSystem otherHealthCompoenet = (BallHealthSystem)((Component)myPartner).GetComponent(typeof(BallHealthSystem));
+						BallHealthSystem otherHealthCompoenet = (BallHealthSystem)myPartner.GetComponent(typeof(BallHealthSystem));
 						float distance = BaseAStarAlgorythm.DistanceIn2D(((Component)this).transform.position, myPartner.transform.position);
 						// The null check on myPartner comes after myPartner.transform is read, so
 						// a destroyed entry fails before that check is reached.

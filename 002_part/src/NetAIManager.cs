@@ -15,7 +15,7 @@ public class NetAIManager : BaseAIManager
 
 	public NetAIManager() {}
 
-	public override void Start()
+	public new void Start()
 	{
 		easyNamesArray = new UnityScript.Lang.Array(GamePlayOptions.botsEasyNamesArray);
 		mediumNamesArray = new UnityScript.Lang.Array(GamePlayOptions.botsMediumNamesArray);

@@ -45,7 +45,7 @@ public class NetWarBallManager : MonoBehaviour {
 		
 		yield return new WaitForSeconds (1);
 		
-		FMs.CreateFade (newObject.transform.position + new Vector3(0, 0.7f, 0));
+		FMs.CreateFade (newObject.transform.position + new Vector3(0, 0.7f, 0), newObject.transform);
 		
 		yield return new WaitForSeconds (0.3f);
 		

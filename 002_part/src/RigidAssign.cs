@@ -9,8 +9,8 @@ public class RigidAssign : MonoBehaviour
 {
 	public NetworkManager NM;
 	public NetworkRigidbody NR;
-	private Array shoots;
-	private Array remoteShoots;
+	private UnityScript.Lang.Array shoots;
+	private UnityScript.Lang.Array remoteShoots;
 	public WeaponScript weaponScript;
 	public int RPCCounterSend;
 	private float EPS;
@@ -20,6 +20,8 @@ public class RigidAssign : MonoBehaviour
 	private Vector3 lastSentVelocity;
 	private GameObject[] warBalls;
 	public bool initialPositionSet;
+	// Set by NetWarBallManager.Rebirth while the killed ball waits to come back; nothing here reads it.
+	public bool waitForRebirth;
 	private long sendCounter;
 	public bool isRemoteBTBall;
 	public string BTName;
@@ -41,10 +43,10 @@ public class RigidAssign : MonoBehaviour
 		RPCCounterSend = 0;
 		NM = (NetworkManager)FindObjectOfType(typeof(NetworkManager));
 		NR = (NetworkRigidbody)gameObject.GetComponent("NetworkRigidbody");
-		shoots = new Array();
-		remoteShoots = new Array();
+		shoots = new UnityScript.Lang.Array();
+		remoteShoots = new UnityScript.Lang.Array();
 		// Starts empty; updateWarBalls fills it.
-		warBalls = (GameObject[])(object)new Array().ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])(object)new UnityScript.Lang.Array().ToBuiltin(typeof(GameObject));
 		character = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
 		lastSentPosition = Vector3.zero;
 		lastSentRotation = Quaternion.identity;
@@ -141,7 +143,7 @@ public class RigidAssign : MonoBehaviour
 	public virtual void updateWarBalls()
 	{
 		// Replaces the whole list, so later relays only reach balls returned here.
-		warBalls = (GameObject[])(object)new Array((IEnumerable)NM.getTargetsObjectsForTeam((int) 0)).ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])(object)new UnityScript.Lang.Array((IEnumerable)NM.getTargetsObjectsForTeam((int) 0)).ToBuiltin(typeof(GameObject));
 	}
 
 	public virtual void SendPositionsByNetToClients()

@@ -269,7 +269,7 @@ public class WeaponScript : MonoBehaviour
         vector = (new int[] {weaponType, newWeapon});
         weaponType = newWeapon;
         if (this.gameObject.tag == "PlayerWeapon")
-            GameElements.script.SelectWeapon(weaponType - 1);
+            GameElements.@object.SelectWeapon(weaponType - 1);
     }
 
     public virtual void CommonInitialize()
@@ -705,7 +705,7 @@ public class WeaponScript : MonoBehaviour
         }
 
         if (this.gameObject.tag == "PlayerWeapon")
-            GameElements.script.Reset();
+            GameElements.@object.Reset();
         
     }
 
@@ -909,7 +909,7 @@ public class WeaponScript : MonoBehaviour
 
     public virtual void setAmmoLevelForWeaponOfType(int weapType)
     {
-        GameElements.script.SetAmmo(weapType - 1, getAmmoPercent(weapType));
+        GameElements.@object.SetAmmo(weapType - 1, getAmmoPercent(weapType));
     }
 
     public virtual void addAmmoToWeaponOfType(int ammoAmmount, int weapType)
@@ -1148,7 +1148,7 @@ public class WeaponScript : MonoBehaviour
                 Instantiate(GameSingleton.SM.shotsSounds[7], transform.position, Quaternion.identity);
                 makeOneSimpleShootInDirection(directionForSimpleShoot,
                                               Bullets[7]);
-                GameElements.script.DropWeapon(7);
+                GameElements.@object.DropWeapon(7);
                 // Plasma is a one-shot weapon: the GUI slot is dropped and ownership is removed
                 // once it fires.
                 haveWeapons[7] = false;

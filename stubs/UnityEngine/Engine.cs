@@ -64,6 +64,7 @@ namespace UnityEngine {
 			Input.Reset();
 			GUI.Reset();
 			Physics.Reset();
+			Network.Reset();
 			Application.loadedLevelName = "";
 		}
 
@@ -139,8 +140,19 @@ namespace UnityEngine {
 			return list;
 		}
 
+		// A behaviour switched on during the frame gets its Start before its first message.
 		static void Broadcast(List<MonoBehaviour> list, string message) {
-			foreach (MonoBehaviour b in list) if (Runs(b)) Call(b, message);
+			foreach (MonoBehaviour b in list) {
+				if (!Runs(b)) continue;
+				StartOnce(b);
+				if (Runs(b)) Call(b, message);
+			}
+		}
+
+		static void StartOnce(MonoBehaviour b) {
+			if (b.started) return;
+			b.started = true;
+			Call(b, "Start");
 		}
 
 		// One frame of the engine.
@@ -148,14 +160,8 @@ namespace UnityEngine {
 			Time.Advance();
 			Input.BeginFrame();
 			Network.Poll();
+			foreach (MonoBehaviour b in Behaviours()) if (Runs(b)) StartOnce(b);
 			List<MonoBehaviour> list = Behaviours();
-			foreach (MonoBehaviour b in list) {
-				if (Runs(b) && !b.started) {
-					b.started = true;
-					Call(b, "Start");
-				}
-			}
-			list = Behaviours();
 			Broadcast(list, "FixedUpdate");
 			Physics.Step();
 			Broadcast(list, "Update");
@@ -163,6 +169,7 @@ namespace UnityEngine {
 			GUI.Passes(() => {
 				foreach (MonoBehaviour b in Behaviours()) {
 					if (!Runs(b)) continue;
+					StartOnce(b);
 					GUI.BeginScript();
 					Call(b, "OnGUI");
 				}
@@ -235,6 +242,7 @@ namespace UnityEngine {
 			invokes.RemoveAll(i => !i.target);
 			Application.loadedLevelName = name;
 			Time.LevelLoaded();
+			Network.LevelLoaded();
 			Build(SceneBuilder(name));
 		}
 

@@ -43,8 +43,12 @@ namespace UnityEngine {
 			foreach (Object o in Engine.FindAll(type)) return o;
 			return null;
 		}
+		// The array's element type is the type asked for, so callers may cast it to that array.
 		public static Object[] FindObjectsOfType(Type type) {
-			return new List<Object>(Engine.FindAll(type)).ToArray();
+			List<Object> found = new List<Object>(Engine.FindAll(type));
+			Object[] result = (Object[])System.Array.CreateInstance(type, found.Count);
+			found.CopyTo(result);
+			return result;
 		}
 	}
 

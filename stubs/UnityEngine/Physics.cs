@@ -68,8 +68,8 @@ namespace UnityEngine {
 				far = Mathf.Min(far, t2);
 				if (near > far) return false;
 			}
-			if (far < 0) return false;
-			t = Mathf.Max(near, 0);
+			if (far < 0 || near < 0) return false;
+			t = near;
 			if (t > max) return false;
 			Vector3 ln = Vector3.zero;
 			if (axis >= 0) ln[axis] = ld[axis] > 0 ? -1 : 1;
@@ -107,21 +107,26 @@ namespace UnityEngine {
 			return Shapes.RayCapsule(o, d, a, b, r, max, out t, out n);
 		}
 
+		// Moves in steps of at most half the radius, sliding out of solid colliders after each,
+		// so a fast move does not pass through them.
 		public CollisionFlags Move(Vector3 motion) {
 			Vector3 start = transform.position;
-			transform.position = start + motion;
+			List<Collider> solids = Physics.Colliders().FindAll(c => c != this && !c.isTrigger && !c.transform.IsChildOf(transform));
+			int steps = Math.Max(1, (int)Math.Ceiling(motion.magnitude / (radius * 0.5f)));
 			CollisionFlags flags = CollisionFlags.None;
-			for (int pass = 0; pass < 3; pass++) {
-				bool moved = false;
-				foreach (Collider other in Physics.Colliders()) {
-					if (other == this || other.isTrigger || other.transform.IsChildOf(transform)) continue;
-					if (!Shapes.Penetration(this, other, out Vector3 push)) continue;
-					transform.position += push;
-					moved = true;
-					Vector3 n = push.normalized;
-					flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
+			for (int step = 0; step < steps; step++) {
+				transform.position += motion / steps;
+				for (int pass = 0; pass < 3; pass++) {
+					bool moved = false;
+					foreach (Collider other in solids) {
+						if (!Shapes.Penetration(this, other, out Vector3 push)) continue;
+						transform.position += push;
+						moved = true;
+						Vector3 n = push.normalized;
+						flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
+					}
+					if (!moved) break;
 				}
-				if (!moved) break;
 			}
 			collisionFlags = flags;
 			velocity = (transform.position - start) / Time.deltaTime;
@@ -278,7 +283,7 @@ namespace UnityEngine {
 				float dist = d.magnitude;
 				if (dist >= r) return false;
 				if (dist > 1e-6f) push = d / dist * (r - dist);
-				else push = (onSeg - box.transform.position).normalized * r;
+				else push = OutOfBox((BoxCollider)box, onSeg) + OutOfBoxNormal((BoxCollider)box, onSeg) * r;
 				if (flip) push = -push;
 				return true;
 			}
@@ -290,12 +295,40 @@ namespace UnityEngine {
 			return false;
 		}
 
+		// From a point inside a box to its nearest face, and that face's outward normal.
+		static int NearestFace(BoxCollider box, Vector3 p, out Vector3 local, out Vector3 half) {
+			local = box.transform.InverseTransformPoint(p) - box.center;
+			half = box.size * 0.5f;
+			int axis = 0;
+			float least = Mathf.Infinity;
+			for (int i = 0; i < 3; i++) {
+				float gap = half[i] - Mathf.Abs(local[i]);
+				if (gap < least) { least = gap; axis = i; }
+			}
+			return axis;
+		}
+
+		static Vector3 OutOfBox(BoxCollider box, Vector3 p) {
+			int axis = NearestFace(box, p, out Vector3 local, out Vector3 half);
+			Vector3 face = local;
+			face[axis] = local[axis] >= 0 ? half[axis] : -half[axis];
+			return box.transform.TransformPoint(face + box.center) - p;
+		}
+
+		static Vector3 OutOfBoxNormal(BoxCollider box, Vector3 p) {
+			int axis = NearestFace(box, p, out Vector3 local, out _);
+			Vector3 n = Vector3.zero;
+			n[axis] = local[axis] >= 0 ? 1 : -1;
+			return box.transform.TransformDirection(n).normalized;
+		}
+
 		internal static bool RaySphere(Vector3 o, Vector3 d, Vector3 c, float r, float max, out float t, out Vector3 n) {
 			t = 0;
 			n = Vector3.zero;
 			Vector3 m = o - c;
 			float b = Vector3.Dot(m, d), k = Vector3.Dot(m, m) - r * r;
-			if (k > 0 && b > 0) return false;
+			// A ray that starts inside a collider does not hit it, as in the engine.
+			if (k <= 0 || b > 0) return false;
 			float disc = b * b - k;
 			if (disc < 0) return false;
 			t = Mathf.Max(-b - Mathf.Sqrt(disc), 0);

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// The network twin of CleanUp, for a shot another peer fired and this one only shows. Bullet
+/// prefabs carry it disabled; RigidAssign.RemoteShoot removes the CleanUp of the copy, enables this
+/// and sets the weapon, the shooter or, for a high shot, where it lands. It flies and vanishes as
+/// CleanUp's shot does but deals no damage: the shooter's own peer does that.
+/// </summary>
+[System.Serializable]
+public class NetCleanUp : MonoBehaviour
+{
+	public Transform Emmiter;
+	public int weaponType = 0;
+	public Vector3 finishPosition;
+
+	private float timer = 0.0f;
+	private float secondsLeft;
+	private bool dontTrigger;
+
+	// The high shot's arc, as in CleanUp.
+	private float aOfHighShoot;
+	private float bOfHighShoot;
+	private float cOfHighShoot;
+	private float tOfHighShoot;
+	private Vector2 firstPointOfHightShot;
+
+	// Read by RemoteShoot right after it sets weaponType, before Start.
+	public float bulletVelocity
+	{
+		get { return GamePlayOptions.BulletsVelocitys[weaponType]; }
+	}
+
+	public virtual void Start()
+	{
+		secondsLeft = GamePlayOptions.BulletsLifeTime[weaponType];
+		dontTrigger = weaponType == 3 || weaponType == 5;
+		if (dontTrigger)
+		{
+			float h = (weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH;
+			aOfHighShoot = -4 * h;
+			bOfHighShoot = 4 * h;
+			cOfHighShoot = transform.position.y;
+			tOfHighShoot = 0;
+			firstPointOfHightShot = new Vector2(transform.position.x, transform.position.z);
+		}
+	}
+
+	public virtual void Update()
+	{
+		timer += Time.deltaTime;
+		if (dontTrigger)
+		{
+			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
+			if (tOfHighShoot < 1)
+			{
+				Vector2 tempPos = Vector2.Lerp(firstPointOfHightShot, new Vector2(finishPosition.x, finishPosition.z), tOfHighShoot);
+				transform.position = new Vector3(tempPos.x, aOfHighShoot * tOfHighShoot * tOfHighShoot + bOfHighShoot * tOfHighShoot + cOfHighShoot, tempPos.y);
+				return;
+			}
+			// The arc has landed, where the shooter's own shot explodes.
+			transform.position = finishPosition;
+			Destroy(gameObject);
+			return;
+		}
+		if (timer > secondsLeft) Destroy(gameObject);
+	}
+
+	// Trigger messages reach disabled scripts too, so a local shot, whose copy of this is off, is
+	// left to its CleanUp.
+	public virtual void OnTriggerEnter(Collider hit)
+	{
+		if (!enabled || dontTrigger || hit.transform == Emmiter || hit.tag == "BulletTag") return;
+		bool ball = hit.tag == "Player" || hit.tag == "Enemy";
+		// Weapon 6 passes through everything but gravi walls and balls, as in CleanUp.
+		if (ball || (weaponType == 6 ? hit.tag == "WallsForGravi" : hit.tag == "CollidingWall"))
+			Destroy(gameObject);
+	}
+}

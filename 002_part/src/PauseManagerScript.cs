@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// Stops and restarts the match (object "PauseManagerScript"). A pause freezes the player, the
+/// bots and the clock and hides the joysticks; the end of the match does the same for good and
+/// shows the end screen.
+/// </summary>
+[System.Serializable]
+public class PauseManagerScript : MonoBehaviour
+{
+	public GameObject DualJoysticks;
+
+	// While true the bots stand still and hold fire.
+	public static bool isPaused;
+
+	public virtual void Awake()
+	{
+		isPaused = false;
+	}
+
+	public virtual void PauseGame()
+	{
+		SetPlaying(false);
+	}
+
+	public virtual void ResumeGame()
+	{
+		if (WarBallManager.endOfGame) return;
+		SetPlaying(true);
+		FragsSystemScript fss = (FragsSystemScript)FindObjectOfType(typeof(FragsSystemScript));
+		if (fss && fss.isOnPause) fss.ResumeTimerAfterPause();
+	}
+
+	public virtual void ExitGame()
+	{
+		Application.LoadLevel("MainMenu");
+	}
+
+	/// <summary>
+	/// The match is over: everything stops, every object hears OnEndGame, and the GUI shows
+	/// the end screen.
+	/// </summary>
+	public virtual void EndGame(bool isPlayerWon)
+	{
+		WarBallManager.endOfGame = true;
+		SetPlaying(false);
+		foreach (GameObject go in FindObjectsOfType(typeof(GameObject)))
+			go.SendMessage("OnEndGame", SendMessageOptions.DontRequireReceiver);
+		amGUIManager gui = (amGUIManager)FindObjectOfType(typeof(amGUIManager));
+		gui.EndGame(isPlayerWon);
+	}
+
+	void SetPlaying(bool playing)
+	{
+		if (DualJoysticks) Active.SetRecursive(DualJoysticks, playing);
+		PlayerRelativeControl prc = GameSingleton.PRC;
+		if (prc)
+		{
+			prc.stopMoving = !playing;
+			prc.rotateJoystick1.stopMoving = !playing;
+		}
+		isPaused = !playing;
+		FragsSystemScript fss = (FragsSystemScript)FindObjectOfType(typeof(FragsSystemScript));
+		if (fss && !playing) fss.isOnPause = true;
+	}
+}

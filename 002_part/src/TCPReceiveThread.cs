@@ -1,0 +1,190 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+/// <summary>
+/// The receiving half of the game's own channel for ball states and shots (SendInformation, one
+/// line each). The server listens on its port (emptyPortNumber + 10) for the clients AddClientWithIp
+/// admitted, and passes what one client sends on to all of them through TCPSendThread; a client
+/// connects to the server's sending port (emptyPortNumber + 5). Background threads read and add to
+/// LastReceived, which is also the lock its readers take. Only the configured address
+/// (Network.address) is used.
+/// </summary>
+public static class TCPReceiveThread
+{
+	public static readonly ArrayList LastReceived = new ArrayList();
+
+	private class Link
+	{
+		public TcpClient client;
+		public string ip;
+	}
+
+	private static readonly List<Link> links = new List<Link>();
+	private static readonly Dictionary<string, int> clientIps = new Dictionary<string, int>();
+	private static TcpListener listener;
+	private static bool isServer;
+	private static int generation;
+
+	public static void InitializeServer(int port)
+	{
+		Disconnect();
+		IPAddress address = TCPSendThread.Configured(Network.address);
+		if (address == null) return;
+		TcpListener l = new TcpListener(address, port);
+		try
+		{
+			l.Start();
+		}
+		catch (SocketException e)
+		{
+			Debug.LogError("TCPReceiveThread can't listen on port " + port + ": " + e.Message);
+			return;
+		}
+		listener = l;
+		isServer = true;
+		int gen = generation;
+		Background(() => {
+			try
+			{
+				while (true)
+				{
+					TcpClient client = l.AcceptTcpClient();
+					Read(new Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() }, gen);
+				}
+			}
+			catch (Exception)
+			{
+				// The listener was stopped.
+			}
+		});
+	}
+
+	// A client's side: connects to the server's sending port.
+	public static void InitializeClient(string ip, int port)
+	{
+		Disconnect();
+		IPAddress address = TCPSendThread.Configured(ip);
+		if (address == null) return;
+		isServer = false;
+		int gen = generation;
+		Background(() => {
+			TcpClient client = ConnectTo(address, port, () => gen == generation);
+			if (client != null) Read(new Link { client = client, ip = ip }, gen);
+		});
+	}
+
+	// Tries for a few seconds, as the server may open its ports a little later; null if it can't.
+	internal static TcpClient ConnectTo(IPAddress address, int port, Func<bool> wanted)
+	{
+		for (int attempt = 0; attempt < 20 && wanted(); attempt++)
+		{
+			TcpClient client = new TcpClient(address.AddressFamily);
+			try
+			{
+				client.Connect(address, port);
+				return client;
+			}
+			catch (SocketException)
+			{
+				client.Close();
+				Thread.Sleep(250);
+			}
+		}
+		return null;
+	}
+
+	private static void Background(ThreadStart work)
+	{
+		Thread t = new Thread(work);
+		t.IsBackground = true;
+		t.Start();
+	}
+
+	private static void Read(Link link, int gen)
+	{
+		lock (links)
+		{
+			if (gen != generation)
+			{
+				link.client.Close();
+				return;
+			}
+			links.Add(link);
+		}
+		Background(() => {
+			try
+			{
+				StreamReader reader = new StreamReader(link.client.GetStream(), Encoding.UTF8);
+				string line;
+				while ((line = reader.ReadLine()) != null && gen == generation)
+				{
+					SendInformation info = SendInformation.Parse(line);
+					if (info == null) continue;
+					if (isServer)
+					{
+						bool admitted;
+						lock (links) admitted = clientIps.ContainsKey(link.ip);
+						if (!admitted) continue;
+						TCPSendThread.AddSendInformation(info);
+					}
+					lock (LastReceived) LastReceived.Add(info);
+				}
+			}
+			catch (Exception)
+			{
+				// The connection was closed.
+			}
+			lock (links) links.Remove(link);
+			link.client.Close();
+		});
+	}
+
+	public static void AddClientWithIp(string ip)
+	{
+		lock (links)
+		{
+			int count;
+			clientIps.TryGetValue(ip, out count);
+			clientIps[ip] = count + 1;
+		}
+	}
+
+	// When the last client of that address leaves, its connections are closed.
+	public static void RemoveClientWithIp(string ip)
+	{
+		lock (links)
+		{
+			int count;
+			if (!clientIps.TryGetValue(ip, out count)) return;
+			if (count > 1)
+			{
+				clientIps[ip] = count - 1;
+				return;
+			}
+			clientIps.Remove(ip);
+			foreach (Link link in links.FindAll(l => l.ip == ip)) link.client.Close();
+			links.RemoveAll(l => l.ip == ip);
+		}
+	}
+
+	public static void Disconnect()
+	{
+		if (listener != null) listener.Stop();
+		listener = null;
+		lock (links)
+		{
+			generation++;
+			foreach (Link link in links) link.client.Close();
+			links.Clear();
+			clientIps.Clear();
+		}
+		lock (LastReceived) LastReceived.Clear();
+	}
+}

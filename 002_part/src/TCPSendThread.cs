@@ -1,0 +1,196 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+/// <summary>
+/// The sending half of the game's own channel for ball states and shots (SendInformation, one line
+/// each). The server listens on its port (emptyPortNumber + 5) and sends every queued message to
+/// each connected client whose address AddClientWithIp admitted; a client connects to the server's
+/// receiving port (emptyPortNumber + 10) and sends there. AddSendInformation only queues; a
+/// background thread writes. Only the configured address (Network.address) is used.
+/// </summary>
+public static class TCPSendThread
+{
+	// The number of balls the channel serves; the UDP managers set it in RecollectAllObjects.
+	public static int clientsCount;
+
+	private class Link
+	{
+		public TcpClient client;
+		public string ip;
+	}
+
+	private static readonly Queue<SendInformation> queue = new Queue<SendInformation>();
+	private static readonly List<Link> links = new List<Link>();
+	private static readonly Dictionary<string, int> clientIps = new Dictionary<string, int>();
+	private static TcpListener listener;
+	private static bool isServer;
+	private static bool running;
+	private static int generation;
+
+	public static void InitializeServer(int port)
+	{
+		Disconnect();
+		IPAddress address = Configured(Network.address);
+		if (address == null) return;
+		TcpListener l = new TcpListener(address, port);
+		try
+		{
+			l.Start();
+		}
+		catch (SocketException e)
+		{
+			Debug.LogError("TCPSendThread can't listen on port " + port + ": " + e.Message);
+			return;
+		}
+		listener = l;
+		isServer = true;
+		Start(() => {
+			try
+			{
+				while (true)
+				{
+					TcpClient client = l.AcceptTcpClient();
+					lock (links) links.Add(new Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() });
+				}
+			}
+			catch (Exception)
+			{
+				// The listener was stopped.
+			}
+		});
+	}
+
+	// A client's side: connects to the server's receiving port.
+	public static void InitializeClient(string ip, int port)
+	{
+		Disconnect();
+		IPAddress address = Configured(ip);
+		if (address == null) return;
+		isServer = false;
+		int gen = generation;
+		Start(() => {
+			TcpClient client = TCPReceiveThread.ConnectTo(address, port, () => gen == generation);
+			if (client == null) return;
+			lock (links)
+			{
+				if (gen == generation) links.Add(new Link { client = client, ip = ip });
+				else client.Close();
+			}
+		});
+	}
+
+	private static void Start(ThreadStart work)
+	{
+		running = true;
+		int gen = generation;
+		Thread worker = new Thread(work);
+		worker.IsBackground = true;
+		worker.Start();
+		Thread sender = new Thread(() => SendLoop(gen));
+		sender.IsBackground = true;
+		sender.Start();
+	}
+
+	private static void SendLoop(int gen)
+	{
+		while (true)
+		{
+			SendInformation[] items;
+			lock (queue)
+			{
+				while (gen == generation && queue.Count == 0) Monitor.Wait(queue);
+				if (gen != generation) return;
+				items = queue.ToArray();
+				queue.Clear();
+			}
+			StringBuilder text = new StringBuilder();
+			foreach (SendInformation item in items) text.Append(item.ToLine()).Append('\n');
+			byte[] data = Encoding.UTF8.GetBytes(text.ToString());
+			Link[] targets;
+			lock (links) targets = links.FindAll(l => !isServer || clientIps.ContainsKey(l.ip)).ToArray();
+			foreach (Link link in targets)
+			{
+				try
+				{
+					link.client.GetStream().Write(data, 0, data.Length);
+				}
+				catch (Exception)
+				{
+					lock (links) links.Remove(link);
+					link.client.Close();
+				}
+			}
+		}
+	}
+
+	public static void AddSendInformation(SendInformation info)
+	{
+		if (!running) return;
+		lock (queue)
+		{
+			queue.Enqueue(info);
+			Monitor.Pulse(queue);
+		}
+	}
+
+	public static void AddClientWithIp(string ip)
+	{
+		lock (links)
+		{
+			int count;
+			clientIps.TryGetValue(ip, out count);
+			clientIps[ip] = count + 1;
+		}
+	}
+
+	// When the last client of that address leaves, its connections are closed.
+	public static void RemoveClientWithIp(string ip)
+	{
+		lock (links)
+		{
+			int count;
+			if (!clientIps.TryGetValue(ip, out count)) return;
+			if (count > 1)
+			{
+				clientIps[ip] = count - 1;
+				return;
+			}
+			clientIps.Remove(ip);
+			foreach (Link link in links.FindAll(l => l.ip == ip)) link.client.Close();
+			links.RemoveAll(l => l.ip == ip);
+		}
+	}
+
+	public static void Disconnect()
+	{
+		lock (queue)
+		{
+			generation++;
+			running = false;
+			queue.Clear();
+			Monitor.PulseAll(queue);
+		}
+		if (listener != null) listener.Stop();
+		listener = null;
+		lock (links)
+		{
+			foreach (Link link in links) link.client.Close();
+			links.Clear();
+			clientIps.Clear();
+		}
+	}
+
+	// The configured address when ip is it; null (and the error logged) otherwise.
+	internal static IPAddress Configured(string ip)
+	{
+		IPAddress configured, asked;
+		if (IPAddress.TryParse(Network.address, out configured) && IPAddress.TryParse(ip ?? "", out asked) && asked.Equals(configured)) return configured;
+		Debug.LogError("The game's channel only uses the configured address " + Network.address + ", not " + ip);
+		return null;
+	}
+}

@@ -1,0 +1,90 @@
+using UnityEngine;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+
+/// <summary>
+/// Starts the network side of a LAN level; it sits on the NetworkLevelLoad object. The host
+/// (NetworkOptions.amIServer) opens the server on NetworkOptions.emptyPortNumber and announces
+/// the game every second, by UDP to the configured address (Network.address) on
+/// LookForServer.DiscoveryPort, until StopBroadcast; a client connects to NetworkOptions.serverName
+/// on that port. Both happen in Awake, before the level's scripts start.
+/// </summary>
+[System.Serializable]
+public class UDPConnectionGUI : MonoBehaviour
+{
+	// The number of balls in the game, bots included; NetworkManager keeps it.
+	public static int CurrentConnectedPlayers;
+
+	// The host's name as the announcement gives it; NetworkLevelLoad sets it.
+	public string playerName = "";
+
+	private UdpClient announcer;
+
+	public virtual void Awake()
+	{
+		NetworkConnectionError result;
+		if (NetworkOptions.amIServer)
+			result = Network.InitializeServer(GamePlayOptions.currentMaximumPlayers - 1, NetworkOptions.emptyPortNumber);
+		else
+			result = Network.Connect(NetworkOptions.serverName, NetworkOptions.emptyPortNumber);
+		Debug.Log("UDPConnectionGUI " + (NetworkOptions.amIServer ? "InitializeServer" : "Connect") + " on port " + NetworkOptions.emptyPortNumber + ": " + result);
+	}
+
+	public virtual void OnServerInitialized()
+	{
+		InvokeRepeating("Announce", 0, 1);
+	}
+
+	// The eleven fields MenuItemScript.setServerNameAndLevel reads, one a line: a tag, the address,
+	// the level, the mode, the time, the points or frags, the most players, the port, the host's
+	// name, this version and the oldest version that may join.
+	public virtual string Announcement()
+	{
+		string mode = NetworkOptions.isDominationGame ? "DomGame" : (NetworkOptions.isTeamDeathmatch ? "TeamGame" : "DMGame");
+		int goal = NetworkOptions.isDominationGame ? (int)NetworkOptions.targetDominationPoints : NetworkOptions.countOfFragsToEndLevel;
+		string version = NetworkOptions.currentVersion.ToString(CultureInfo.InvariantCulture);
+		// serverLevelName keeps the level with the newline that comes before it here.
+		return LookForServer.AnnouncementTag + "\n" + Network.player.ipAddress + NetworkOptions.serverLevelName
+			+ "\n" + mode + "\n" + (int)NetworkOptions.gameTimeAmount + "\n" + goal + "\n" + GamePlayOptions.currentMaximumPlayers
+			+ "\n" + NetworkOptions.emptyPortNumber + "\n" + playerName + "\n" + version + "\n" + version;
+	}
+
+	public virtual void Announce()
+	{
+		IPAddress address;
+		if (!IPAddress.TryParse(Network.address, out address)) return;
+		if (announcer == null)
+		{
+			announcer = new UdpClient(address.AddressFamily);
+			announcer.EnableBroadcast = true;
+		}
+		byte[] data = Encoding.UTF8.GetBytes(Announcement());
+		try
+		{
+			announcer.Send(data, data.Length, new IPEndPoint(address, LookForServer.DiscoveryPort));
+		}
+		catch (SocketException e)
+		{
+			Debug.Log("The game's announcement was not sent: " + e.Message);
+		}
+	}
+
+	public virtual void StopBroadcast()
+	{
+		CancelInvoke("Announce");
+		if (announcer != null) announcer.Close();
+		announcer = null;
+	}
+
+	// Leaves the network game for the main menu.
+	public virtual void DisconnectFromGame()
+	{
+		StopBroadcast();
+		NetworkOptions.isNetworkGame = false;
+		Network.Disconnect();
+		Application.LoadLevel("MainMenu");
+		Destroy(gameObject);
+	}
+}
