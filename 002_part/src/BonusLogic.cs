@@ -57,6 +57,11 @@ public class BonusLogic : MonoBehaviour
 				ball.DeactivateInvulIn(effectTime);
 				break;
 		}
+		if (hit.tag == "Player")
+		{
+			GameAchievments.IncreaseBonusAmount();
+			if (kind == BonusKind.Weapon) GameAchievments.GunPickUp();
+		}
 		if (NetworkOptions.isNetworkGame) GameSingleton.NM.DestructBonus(gameObject.tag, transform.position);
 		SimpleDestroyBonus();
 	}

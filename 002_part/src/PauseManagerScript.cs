@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stops and restarts the match (object "PauseManagerScript"). A pause freezes the player, the
 /// bots and the clock and hides the joysticks; the end of the match does the same for good and
-/// shows the end screen.
+/// shows the end screen. The achievement session runs from the level's start to the match's end.
 /// </summary>
 [System.Serializable]
 public class PauseManagerScript : MonoBehaviour
@@ -16,6 +16,11 @@ public class PauseManagerScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		isPaused = false;
+	}
+
+	public virtual void Start()
+	{
+		GameAchievments.StartSession();
 	}
 
 	public virtual void PauseGame()
@@ -44,6 +49,7 @@ public class PauseManagerScript : MonoBehaviour
 	{
 		WarBallManager.endOfGame = true;
 		SetPlaying(false);
+		GameAchievments.EndSession();
 		foreach (GameObject go in FindObjectsOfType(typeof(GameObject)))
 			go.SendMessage("OnEndGame", SendMessageOptions.DontRequireReceiver);
 		amGUIManager gui = (amGUIManager)FindObjectOfType(typeof(amGUIManager));

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GameTests {
 	public class MainMenuTests {
-		static bool Shown(int id) { return Play.Element(id).gameObject.active; }
+		static bool Shown(int menu) { return amGUIElement._manager.GetElement(menu).gameObject.active; }
 
 		static Session Menu(string prefs = null) {
 			Session s = Play.Start(Scenes.MainMenu, prefs);

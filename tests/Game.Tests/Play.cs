@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -21,7 +22,36 @@ namespace GameTests {
 			foreach (string c in commands) session.Execute(c);
 		}
 
-		public static amGUIElement Element(int id) { return amGUIElement._manager.GetElement(id); }
+		// The shown element with that id, else the first one.
+		public static amGUIElement Element(int id) {
+			amGUIElement[] all = UnityEngine.Object.FindObjectsOfType(typeof(amGUIElement)).Cast<amGUIElement>().Where(e => e.elementID == id).ToArray();
+			return all.FirstOrDefault(e => e.gameObject.active) ?? amGUIElement._manager.GetElement(id);
+		}
+
+		// A quick deathmatch on the first map started from the main menu, through the countdown.
+		public static Session Match(int bots, int fragLimit, float seconds, string prefs = null) {
+			Session s = Start(Scenes.MainMenu, prefs);
+			s.Run("frames 2");
+			GameManager.StartQuickGame(0, 0, bots, BOT_COMPLEXITY_TYPES.EASY_BOT, fragLimit, seconds);
+			s.Run("frames 2", "wait 3.5");
+			return s;
+		}
+
+		public static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
+		public static BallHealthSystem Health(GameObject ball) { return (BallHealthSystem)ball.GetComponent(typeof(BallHealthSystem)); }
+		public static GameObject[] Bots { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
+
+		// Puts a bot in front of the player and lets it stand still there.
+		public static GameObject Victim(Vector3 at) {
+			GameObject bot = Bots[0];
+			((BaseAI)bot.GetComponent(typeof(BaseAI))).StopAllInvokesAfterDie();
+			GameSingleton.AIM.deleteEnemyObject(bot);
+			Health(bot).bodyObject.SetActiveRecursively(true);
+			bot.layer = LayerMask.NameToLayer("BallLayer");
+			bot.transform.position = at;
+			AIManager.refreshTargetObjects(null, false);
+			return bot;
+		}
 
 		// The screen point of an element's rect at fractions of its width and height.
 		public static string At(int id, float x = 0.5f, float y = 0.5f) { return At(Element(id), x, y); }
