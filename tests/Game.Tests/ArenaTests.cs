@@ -11,14 +11,7 @@ namespace GameTests {
 			return Object.FindObjectsOfType(typeof(CleanUp)).Cast<CleanUp>().Where(c => c.Emmiter == from.transform).ToArray();
 		}
 
-		// The three digits the HUD draws from a vertex on (health 104, armour 120).
-		static int HudNumber(int vertex) {
-			GameElements hud = GameElements.@object;
-			Vector2[] uv = ((MeshFilter)hud.GetComponent(typeof(MeshFilter))).sharedMesh.uv;
-			int n = 0;
-			for (int i = 0; i < 3; i++) n = n * 10 + (int)System.Math.Round((1 - uv[vertex + i * 4 + 1].y) / hud._mulUV.y / 24);
-			return n;
-		}
+		static int HudNumber(int vertex) { return Session.HudNumber(GameElements.@object, vertex); }
 
 		[Fact]
 		public void AQuickDeathmatchCountsDownThenItsBotsSpawnHuntAndShoot() {
