@@ -163,8 +163,31 @@ namespace GameHost {
 			return texture;
 		}
 
+		// The domination points with their control zones, under one object AIManager switches on
+		// in domination games.
+		static GameObject Domination() {
+			GameObject all = new GameObject("DominationObject", typeof(DominationManager));
+			Material look = new Material((Shader)null) { name = "point", mainTexture = Scenes.Blank("point", 128, 128) };
+			foreach (Vector3 at in new[] { new Vector3(-8, 0.5f, 8), new Vector3(8, 0.5f, -8), new Vector3(0, 0.5f, 16) }) {
+				GameObject go = new GameObject("DominationPoint", typeof(MeshRenderer));
+				go.transform.parent = all.transform;
+				go.transform.position = at;
+				go.renderer.materials = new[] { look, look };
+				DominationPoint point = (DominationPoint)go.AddComponent(typeof(DominationPoint));
+				point.pointMaterial = look;
+				GameObject zone = Child(go, "DominationControlZone");
+				SphereCollider sphere = (SphereCollider)zone.AddComponent(typeof(SphereCollider));
+				sphere.radius = GamePlayOptions.radiusOfDominationpointsOwningZone;
+				sphere.isTrigger = true;
+				((DominationControlZone)zone.AddComponent(typeof(DominationControlZone))).dominationPoint = point;
+			}
+			all.SetActiveRecursively(false);
+			return all;
+		}
+
 		public static void Build() {
 			Hud.Build();
+			MainMenu.BuildGameManager();
 
 			// The floor and the pillars stop grenades; the outer walls stop the gravi gun too.
 			Box("Floor", "CollidingWall", new Vector3(0, -0.5f, 0), new Vector3(Size, 1, Size)).layer = LayerMask.NameToLayer("Ground");
@@ -249,6 +272,7 @@ namespace GameHost {
 
 			AIManager ai = (AIManager)new GameObject("AIManager").AddComponent(typeof(AIManager));
 			ai.enemyPrefabs = new[] { bot };
+			ai.DominationObject = Domination();
 			new GameObject("RespawnScript", typeof(RespawnScript));
 			((PauseManagerScript)new GameObject("PauseManagerScript").AddComponent(typeof(PauseManagerScript))).DualJoysticks = sticks;
 			new GameObject("FragsSystem", typeof(FragsSystemScript));

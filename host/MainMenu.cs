@@ -14,6 +14,13 @@ namespace GameHost {
 			BuildMenus();
 		}
 
+		// A campaign level's bots are named from the list of their complexity.
+		static string[] Names(string[] list, int count) {
+			string[] names = new string[count];
+			for (int i = 0; i < count; i++) names[i] = list[i % list.Length];
+			return names;
+		}
+
 		static MenuItemScript Item(Transform parent, string level, string action, int maxPlayers) {
 			GameObject go = new GameObject(level);
 			go.transform.parent = parent;
@@ -31,7 +38,9 @@ namespace GameHost {
 			return items;
 		}
 
-		static void BuildGameManager() {
+		// GameManager with the menu items of every level; the menu and each level hold one, as a
+		// launch leaves the manager unable to start another.
+		public static void BuildGameManager() {
 			GameObject go = new GameObject("GameManager");
 			GameManager manager = (GameManager)go.AddComponent(typeof(GameManager));
 			manager.campaignLevels = new MenuItemScript[Levels.Campaign.GetLength(0)];
@@ -47,6 +56,7 @@ namespace GameHost {
 				if (level < 11) item.easyBotsInLevel = bots;
 				else if (level < 22) item.mediumBotsInLevel = bots;
 				else item.hardBotsInLevel = bots;
+				item.botsNames = Names(level < 11 ? GamePlayOptions.botsEasyNamesArray : level < 22 ? GamePlayOptions.botsMediumNamesArray : GamePlayOptions.botsHardNamesArray, bots);
 				if (mode == 2) item.DominationPoints = Levels.Campaign[level, 3];
 				else item.FragsAmount = Levels.Campaign[level, 3];
 				item.TimeAmount = Levels.Campaign[level, 4];

@@ -145,16 +145,17 @@ namespace GameHost {
 					b.AppendFormat(CultureInfo.InvariantCulture, "\nlabel {0} at {1:0},{2:0}: {3}", label.elementID, r.x, r.y, label.text.Replace("\n", " / "));
 			} else if (r.width > 0 && r.height > 0) {
 				b.AppendFormat(CultureInfo.InvariantCulture, "\n{0} {1} \"{2}\" at {3:0},{4:0} {5:0}x{6:0}", e.GetType().Name, e.elementID, e.name, r.x, r.y, r.width, r.height);
-				if (e is GameElements hud) b.AppendFormat(" health {0} armour {1}", HudNumber(hud, 104), HudNumber(hud, 120));
+				if (e is GameElements hud) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
 			}
 			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, manager, child);
 		}
 
-		// The three digits the HUD draws from a vertex on (health 104, armour 120).
-		public static int HudNumber(GameElements hud, int vertex) {
+		// The three digits the HUD draws from a vertex on: health 104 and armour 120 in 24 pixel
+		// cells, the left and right score bars 140 and 168 in 30 pixel cells.
+		public static int HudNumber(GameElements hud, int vertex, int cell) {
 			Vector2[] uv = ((MeshFilter)hud.GetComponent(typeof(MeshFilter))).sharedMesh.uv;
 			int n = 0;
-			for (int i = 0; i < 3; i++) n = n * 10 + (int)Math.Round((1 - uv[vertex + i * 4 + 1].y) / hud._mulUV.y / 24);
+			for (int i = 0; i < 3; i++) n = n * 10 + (int)Math.Round((1 - uv[vertex + i * 4 + 1].y) / hud._mulUV.y / cell);
 			return n;
 		}
 

@@ -65,6 +65,8 @@ public class GUIManagerMainScene : amGUIManager
 
 	public override void InitElements()
 	{
+		// The leaderboards live as long as the program; the menu is where it starts.
+		if (GamePlayOptions.database == null) GamePlayOptions.database = new DatabaseInterface();
 		base.InitElements();
 		ActivateMenu(0);
 		SendMsg(23, PlayerProgressIronWars.GetCampaignMaxLevel());

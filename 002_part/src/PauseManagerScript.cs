@@ -50,6 +50,10 @@ public class PauseManagerScript : MonoBehaviour
 		WarBallManager.endOfGame = true;
 		SetPlaying(false);
 		GameAchievments.EndSession();
+		// A won campaign level opens the next one.
+		int next = GamePlayOptions.currentCampaignLevelNumber + 1;
+		if (GamePlayOptions.isCampaignGame && isPlayerWon && next > PlayerProgressIronWars.GetCampaignMaxLevel() && next < CampaignHints.list.Length)
+			PlayerProgressIronWars.SetCampaignMaxLevel(next);
 		foreach (GameObject go in FindObjectsOfType(typeof(GameObject)))
 			go.SendMessage("OnEndGame", SendMessageOptions.DontRequireReceiver);
 		amGUIManager gui = (amGUIManager)FindObjectOfType(typeof(amGUIManager));

@@ -173,6 +173,7 @@ namespace UnityEngine {
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static List<(Collider, Collider)> touchingOrder = new List<(Collider, Collider)>();
 
 		internal static List<Collider> Colliders() {
 			List<Collider> list = new List<Collider>();
@@ -183,7 +184,10 @@ namespace UnityEngine {
 			return list;
 		}
 
-		internal static void Reset() { touching.Clear(); }
+		internal static void Reset() {
+			touching.Clear();
+			touchingOrder.Clear();
+		}
 
 		// After FixedUpdate: rigidbodies move by their velocity, then trigger messages go out.
 		internal static void Step() {
@@ -193,8 +197,9 @@ namespace UnityEngine {
 				if (r.useGravity) r.velocity += gravity * Time.deltaTime;
 				r.transform.position += r.velocity * Time.deltaTime;
 			}
+			// Pairs go out in the colliders' scene order, so runs repeat.
 			List<Collider> all = Colliders();
-			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			List<(Collider, Collider)> now = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++) {
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
@@ -203,10 +208,12 @@ namespace UnityEngine {
 					if (Shapes.Penetration(a, b, out _)) now.Add((a, b));
 				}
 			}
+			HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>(now);
 			foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
-			foreach (var pair in touching) if (!now.Contains(pair) && pair.Item1 && pair.Item2) Send(pair, "OnTriggerExit");
+			foreach (var pair in touchingOrder) if (!current.Contains(pair) && pair.Item1 && pair.Item2) Send(pair, "OnTriggerExit");
 			touching.Clear();
 			touching.UnionWith(now);
+			touchingOrder = now;
 		}
 
 		static bool Moves(Collider c) { return c is CharacterController || c.rigidbody; }

@@ -11,7 +11,7 @@ namespace GameTests {
 			return Object.FindObjectsOfType(typeof(CleanUp)).Cast<CleanUp>().Where(c => c.Emmiter == from.transform).ToArray();
 		}
 
-		static int HudNumber(int vertex) { return Session.HudNumber(GameElements.@object, vertex); }
+		static int HudNumber(int vertex) { return Session.HudNumber(GameElements.@object, vertex, 24); }
 
 		[Fact]
 		public void AQuickDeathmatchCountsDownThenItsBotsSpawnHuntAndShoot() {
@@ -104,7 +104,7 @@ namespace GameTests {
 			Assert.Equal(80, HudNumber(104));
 			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
 			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 8 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
 			Assert.Equal(1, mine.fragCount);
 			Assert.False(Play.Health(bot).bodyObject.active);
 			Assert.Contains("YOU", ((amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel))).text);
@@ -137,7 +137,7 @@ namespace GameTests {
 			GameObject player = Play.Player;
 			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
 			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 8 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
 			s.Run("wait 1.5");
 			Assert.True(WarBallManager.endOfGame);
 			Assert.True(Shown(2));

@@ -42,8 +42,9 @@ namespace GameTests {
 		public static GameObject[] Bots { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
 
 		// Puts a bot in front of the player and lets it stand still there.
-		public static GameObject Victim(Vector3 at) {
-			GameObject bot = Bots[0];
+		public static GameObject Victim(Vector3 at) { return Victim(Bots[0], at); }
+
+		public static GameObject Victim(GameObject bot, Vector3 at) {
 			((BaseAI)bot.GetComponent(typeof(BaseAI))).StopAllInvokesAfterDie();
 			GameSingleton.AIM.deleteEnemyObject(bot);
 			Health(bot).bodyObject.SetActiveRecursively(true);

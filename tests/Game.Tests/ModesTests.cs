@@ -1,0 +1,145 @@
+using System.Linq;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests {
+	public class ModesTests {
+		static bool Shown(int id) { return amGUIElement._manager.GetElement(id).gameObject.active; }
+		static string Label(int id) { return ((amGUILabel)amGUIElement._manager.GetElement(id)).text; }
+		static int Bar(int vertex) { return Session.HudNumber(GameElements.@object, vertex, 30); }
+
+		static Session Quick(int type, int bots, int limit) {
+			Session s = Play.Start(Scenes.MainMenu);
+			s.Run("frames 2");
+			GameManager.StartQuickGame(type, 0, bots, BOT_COMPLEXITY_TYPES.EASY_BOT, limit, 0);
+			s.Run("frames 2", "wait 3.5");
+			return s;
+		}
+
+		// Kills a bot of the other team in front of the player.
+		static void Kill(Session s, GameObject bot) {
+			GameObject player = Play.Player;
+			Play.Victim(bot, player.transform.position + player.transform.forward * 3);
+			player.transform.LookAt(bot.transform.position);
+			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+		}
+
+		[Fact]
+		public void TeamDeathmatchSplitsTheBotsCountsOnlyFoesAndEndsWithTheWinningTeam() {
+			Session s = Quick(1, 4, 2);
+			GameObject[] bots = Play.Bots;
+			Assert.Equal(1, bots.Count(b => Play.Health(b).teamNumber == 1));
+			Assert.Equal(3, bots.Count(b => Play.Health(b).teamNumber == -1));
+			Assert.Equal(1, Play.Health(Play.Player).teamNumber);
+			Assert.All(bots, b => Assert.True(b.transform.Find("Body/" + (Play.Health(b).teamNumber == 1 ? "halo_red" : "halo_blue")).gameObject.active));
+			BallHealthSystem mate = Play.Health(bots.First(b => Play.Health(b).teamNumber == 1));
+			mate.StartCoroutine(mate.ApplyDamage(200, Play.Player, 0, false));
+			s.Run("wait 1.5");
+			Assert.Equal(0, Play.Health(Play.Player).fragCount);
+			GameObject[] foes = bots.Where(b => Play.Health(b).teamNumber == -1).ToArray();
+			Kill(s, foes[0]);
+			s.Run("wait 1.5");
+			Assert.Equal(1, Bar(140));
+			Kill(s, foes[1]);
+			s.Run("wait 1.5");
+			Assert.True(WarBallManager.endOfGame);
+			Assert.True(Shown(1));
+			Assert.Equal(" 02", Label(54));
+		}
+
+		[Fact]
+		public void APointHeldTurnsToTheTeamScoresEveryHalfSecondAndEndsTheGame() {
+			Session s = Quick(2, 0, 6);
+			DominationPoint point = (DominationPoint)Object.FindObjectsOfType(typeof(DominationPoint)).First();
+			DominationManager manager = (DominationManager)Object.FindObjectOfType(typeof(DominationManager));
+			Play.Player.transform.position = point.transform.position;
+			s.Run("wait 5");
+			Assert.InRange(point.owning, 0.4f, 0.6f);
+			Assert.Equal(0f, manager.redTeamPoints);
+			s.Run("wait 6");
+			Assert.Equal(1f, point.owning);
+			float before = manager.redTeamPoints;
+			s.Run("wait 1");
+			Assert.Equal(before + 1, manager.redTeamPoints);
+			s.Run("wait 6");
+			Assert.True(WarBallManager.endOfGame);
+			Assert.True(Shown(1));
+		}
+
+		[Fact]
+		public void DominationBotsHeadForThePoints() {
+			Session s = Quick(2, 3, 0);
+			s.Run("wait 2");
+			Vector3[] points = Object.FindObjectsOfType(typeof(DominationPoint)).Cast<DominationPoint>().Select(p => p.transform.position).ToArray();
+			Assert.All(Play.Bots, b => Assert.NotNull(((BaseAI)b.GetComponent(typeof(BaseAI))).dominationInfo.DomTarget));
+			float Nearest(GameObject b) { return points.Min(p => Vector3.Distance(p, b.transform.position)); }
+			float[] before = Play.Bots.Select(Nearest).ToArray();
+			s.Run("wait 4");
+			Assert.True(Play.Bots.Select(Nearest).Sum() < before.Sum());
+		}
+
+		[Fact]
+		public void ACampaignLevelOpensOnItsHintsAndAWinOpensTheNext() {
+			Session s = Play.Start(Scenes.MainMenu);
+			s.Run("frames 2");
+			s.Tap(101);
+			s.Tap(23);
+			s.Run("frames 3");
+			Assert.Equal(Levels.Maps[0], Application.loadedLevelName);
+			Assert.True(Shown(3));
+			Assert.Contains("1st level", Label(60));
+			Assert.Contains("TEMPLE RUINS", Label(64));
+			Assert.Equal(26, ((amGUIHintIcon)amGUIElement._manager.GetElement(61)).iconId);
+			Assert.False(Play.Element(63).gameObject.active);
+			s.Tap(62);
+			Assert.Contains("Moving", Label(60));
+			s.Tap(63);
+			Assert.Contains("1st level", Label(60));
+			s.Run("key Escape");
+			Assert.True(Shown(3));
+			s.Tap(12);
+			s.Run("wait 3.5");
+			Assert.True(Shown(0));
+			Play.Health(Play.Player).fragCount = 4;
+			Kill(s, Play.Bots[0]);
+			s.Run("wait 1.5");
+			Assert.True(Shown(35));
+			Assert.Equal(1, PlayerProgressIronWars.GetCampaignMaxLevel());
+			Assert.Equal(30000, PlayerProgressIronWars.GetScoreValue(0));
+			s.Tap(23);
+			s.Run("frames 3");
+			Assert.Equal(1, GamePlayOptions.currentCampaignLevelNumber);
+			Assert.Contains("2nd level", Label(60));
+		}
+
+		[Fact]
+		public void ALostCampaignLevelOffersARestartAndTheLastLevelEndsTheCampaign() {
+			Session s = Play.Start(Scenes.MainMenu);
+			s.Run("frames 2");
+			GameManager.StartCampaign(0);
+			s.Run("frames 3");
+			s.Tap(12);
+			s.Run("wait 3.5");
+			BallHealthSystem bot = Play.Health(Play.Bots[0]);
+			bot.fragCount = 5;
+			((FragsSystemScript)Object.FindObjectOfType(typeof(FragsSystemScript))).updateFragGUI = true;
+			s.Run("wait 1.5");
+			Assert.True(Shown(37));
+			Assert.Equal(0, PlayerProgressIronWars.GetCampaignMaxLevel());
+			s.Tap(22);
+			s.Run("frames 3");
+			Assert.Equal(0, GamePlayOptions.currentCampaignLevelNumber);
+			Assert.True(Shown(3));
+			GUIManagerMainScene.SetCampaignLevel(31);
+			GameManager.StartCampaign(31);
+			s.Run("frames 3");
+			s.Tap(12);
+			s.Run("wait 3.5");
+			// The last level is domination to 500 points.
+			((DominationManager)Object.FindObjectOfType(typeof(DominationManager))).redTeamPoints = 500;
+			s.Run("wait 1.5");
+			Assert.True(Shown(4));
+		}
+	}
+}
