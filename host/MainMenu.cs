@@ -136,6 +136,9 @@ namespace GameHost {
 			amGUIElement achievements = Gui.Menu(gui, "Achievements", 5);
 			Gui.Label(achievements, "Caption", 0, -100, -290, "ACHIEVEMENTS");
 			Back(achievements);
+			// The list draws each achievement's title, description and icon from PlayerProgress.
+			int count = System.Enum.GetValues(typeof(ACHIEVEMENT)).Length - 1;
+			amGUIList achievementList = Gui.List(achievements, "Achievement list", 543, -240, -200, new string[count], new string[count], new int[count], 1);
 
 			amGUIElement options = Gui.Menu(gui, "Options", 6);
 			Gui.Label(options, "Caption", 0, -100, -290, "OPTIONS");
@@ -147,7 +150,7 @@ namespace GameHost {
 			amGUIElement loading = Gui.Menu(gui, "Loading", 28);
 			Gui.Label(loading, "Caption", 0, -60, 0, "LOADING");
 
-			foreach (amGUIList list in new[] { campaignList, maps, hostMaps }) {
+			foreach (amGUIList list in new[] { campaignList, maps, hostMaps, achievementList }) {
 				list.menuQuick = quick.gameObject;
 				list.menuWifi = multiplayer.gameObject;
 			}

@@ -12,6 +12,8 @@ namespace GameTests {
 	public static class Play {
 		public static Session Start(string scene, string prefs = null) {
 			PlayerPrefs.FilePath = prefs ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+			// A new run of the program makes its leaderboards again.
+			GamePlayOptions.database = null;
 			Session session = new Session();
 			session.Configure(name => null);
 			session.Start(scene);

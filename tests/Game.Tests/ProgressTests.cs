@@ -1,0 +1,101 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests {
+	public class ProgressTests {
+		static string Label(int id) { return ((amGUILabel)amGUIElement._manager.GetElement(id)).text; }
+
+		static void Kill(Session s) {
+			GameObject player = Play.Player;
+			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
+			player.transform.LookAt(bot.transform.position);
+			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+		}
+
+		// Wins the first campaign level from the main menu and goes back to the menu.
+		static Session WinFirstLevel(string prefs) {
+			Session s = Play.Start(Scenes.MainMenu, prefs);
+			s.Run("frames 2");
+			GameManager.StartCampaign(0);
+			s.Run("frames 3");
+			s.Tap(12);
+			s.Run("wait 3.5");
+			Play.Health(Play.Player).fragCount = 4;
+			Kill(s);
+			s.Run("wait 1.5");
+			s.Tap(21);
+			s.Run("frames 3");
+			return s;
+		}
+
+		[Fact]
+		public void TheCampaignLevelTheCountersAndTheScoresLoadAgainAfterARestart() {
+			string prefs = Path.GetTempFileName();
+			WinFirstLevel(prefs).Stop();
+			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			Assert.Equal(1, PlayerProgressIronWars.GetCampaignMaxLevel());
+			Assert.Equal(1, PlayerProgressIronWars.GetAchievementValue((int)ACHIEVEMENT_TYPE.KILLING));
+			Assert.Equal(30000, PlayerProgressIronWars.GetScoreValue(0));
+		}
+
+		[Fact]
+		public void TheFirstKillsEarnAnAchievementThatStaysUnlocked() {
+			string prefs = Path.GetTempFileName();
+			Session s = Play.Match(1, 4, 0, prefs);
+			amGUILabel banner = (amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel));
+			Kill(s);
+			s.Run("wait 3.5");
+			Kill(s);
+			s.Run("wait 3.5");
+			Kill(s);
+			bool shown = false;
+			for (int i = 0; i < 20 && !shown; i++) {
+				shown = banner.text == "Rookie";
+				s.Run("wait 0.2");
+			}
+			Assert.True(shown);
+			Assert.True(PlayerProgress.IsUnlockAchievement((int)ACHIEVEMENT.ROCKIE));
+			s.Run("wait 3");
+			Kill(s);
+			s.Run("wait 1.5");
+			s.Tap(21);
+			s.Run("frames 3");
+			s.Tap(105);
+			Assert.Equal("Rookie\n\nKilled 3 enemies", ((amGUIList)amGUIElement._manager.GetElement(543)).lables[1].text);
+			s.Stop();
+			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			Assert.True(PlayerProgress.IsUnlockAchievement((int)ACHIEVEMENT.ROCKIE));
+			Assert.Equal(4, PlayerProgressIronWars.GetAchievementValue((int)ACHIEVEMENT_TYPE.KILLING));
+		}
+
+		[Fact]
+		public void TheLeaderboardStartsWithItsBotsAndTakesTheCampaignPointsInOrder() {
+			string prefs = Path.GetTempFileName();
+			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			DatabaseInterface db = GamePlayOptions.database;
+			DatabaseCell[] seeded = db.GetTenCellsFromDB(GAME_MODS.CAMPAIGN);
+			Assert.Equal("Slicky", seeded[0].playerName);
+			Assert.Equal("Rookie", seeded[9].playerName);
+			Assert.Equal("ME", db.GetNetworkCellAtIndex(10).playerName);
+			WinFirstLevel(prefs);
+			DatabaseCell[] cells = db.GetTenCellsFromDB(GAME_MODS.CAMPAIGN);
+			Assert.Equal(GUIManagerMainScene.GetPlayerName(), cells[0].playerName);
+			Assert.Equal(30000, cells[0].points);
+			Assert.Equal(0, db.GetMyCampaignPosition());
+			Assert.Equal(cells.Select(c => c.points).OrderByDescending(p => p), cells.Select(c => c.points));
+		}
+
+		[Fact]
+		public void ALoginChangesThePlayersNameAndId() {
+			Play.Start(Scenes.MainMenu).Run("frames 2");
+			PlayerProgressIronWars progress = (PlayerProgressIronWars)Object.FindObjectOfType(typeof(PlayerProgressIronWars));
+			typeof(PlayerProgressIronWars).GetMethod("UserLogin", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(progress, new object[] { "Ace", "id-42" });
+			Assert.Equal("Ace", GUIManagerMainScene.GetPlayerName());
+			Assert.Equal("id-42", DatabaseInterface.UID);
+		}
+	}
+}
