@@ -68,9 +68,9 @@ namespace GameHost {
 			manager.hostDeathMatchLevels = Quick(go.transform, 0, true);
 			manager.hostTeamDeathMatchLevels = Quick(go.transform, 1, true);
 			manager.hostDominationLevels = Quick(go.transform, 2, true);
-			manager.btDeathMatchLevels = new MenuItemScript[0];
-			manager.btTeamDeathMatchLevels = new MenuItemScript[0];
-			manager.btDominationLevels = new MenuItemScript[0];
+			manager.btDeathMatchLevels = Quick(go.transform, 0, false);
+			manager.btTeamDeathMatchLevels = Quick(go.transform, 1, false);
+			manager.btDominationLevels = Quick(go.transform, 2, false);
 		}
 
 		static void Back(Component menu) {
@@ -130,6 +130,7 @@ namespace GameHost {
 			amGUIList hostMaps = Gui.List(multiplayer, "Host maps", 26, -440, -200, (string[])Levels.MapNames.Clone(), mapContent, mapFrames, Levels.Maps.Length);
 
 			amGUIElement store = Gui.Menu(gui, "Store", 4);
+			StoreMenu.Build(gui, store);
 			Gui.Label(store, "Caption", 0, -100, -290, "STORE");
 			Back(store);
 

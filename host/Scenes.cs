@@ -12,6 +12,8 @@ namespace GameHost {
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> {
 			{ First, Splash },
 			{ MainMenu, GameHost.MainMenu.Build },
+			{ "IW_Tests", StoreMenu.PurchaseTests },
+			{ "TapjoyPluginSample", StoreMenu.TapjoySample },
 		};
 
 		static Scenes() {

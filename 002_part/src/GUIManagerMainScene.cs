@@ -25,6 +25,14 @@ public class GUIManagerMainScene : amGUIManager
 	private int _hostMap;
 	private int _players = 4;
 
+	// Store: goods list 157 shows the page picked by 158 (0 guns and charges, 1 armour and health,
+	// 2 maps, 3 coin packs); inventory list 164 the page picked by 165 (0 guns, 1 armour and
+	// health, 2 maps). Each page is a count of rows and the offset the lists know it by.
+	private static readonly int[] _goodsRows = { 7, 3, 1, 2 };
+	private static readonly int[] _goodsOffset = { 0, 7, 10, 11 };
+	private static readonly int[] _inventoryRows = { 6, 1, 1 };
+	private static readonly int[] _inventoryOffset = { 0, 6, 7 };
+
 	public static string GetPlayerName()
 	{
 		return PlayerPrefs.GetString("playerName", "Player");
@@ -155,6 +163,14 @@ public class GUIManagerMainScene : amGUIManager
 				break;
 			case 602:
 				PlayerPrefs.SetInt("playerIcon", value);
+				break;
+			case 158:
+				// Also sent by list 157: "GET $" in its not-enough-money box asks for the coin packs.
+				SendMsg(158, value);
+				amGUIListGun.SetElementCountAndOffset(157, _goodsRows[value], _goodsOffset[value]);
+				break;
+			case 165:
+				amGUIListPurchased.SetElementCountAndOffset(164, _inventoryRows[value], _inventoryOffset[value]);
 				break;
 		}
 	}
