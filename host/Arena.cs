@@ -188,6 +188,7 @@ namespace GameHost {
 		public static void Build() {
 			Hud.Build();
 			MainMenu.BuildGameManager();
+			Extras.LevelFiles();
 
 			// The floor and the pillars stop grenades; the outer walls stop the gravi gun too.
 			Box("Floor", "CollidingWall", new Vector3(0, -0.5f, 0), new Vector3(Size, 1, Size)).layer = LayerMask.NameToLayer("Ground");

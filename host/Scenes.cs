@@ -14,6 +14,11 @@ namespace GameHost {
 			{ MainMenu, GameHost.MainMenu.Build },
 			{ "IW_Tests", StoreMenu.PurchaseTests },
 			{ "TapjoyPluginSample", StoreMenu.TapjoySample },
+			{ "Menu3D", Extras.Menu3D },
+			{ "GameKitDemo", Extras.GameKitDemo },
+			{ "TestTouches", Extras.TestTouches },
+			{ "_test", Extras.KeyTest },
+			{ "test_keyboard", Extras.KeyboardTest },
 		};
 
 		static Scenes() {

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace GameHost {
 	public class Session {
-		public const string Help = "commands: frames [N] | wait SECONDS | tap X Y | down X Y [FINGER] | move X Y [FINGER] | up [FINGER] | swipe X1 Y1 X2 Y2 [FRAMES] | click X Y | key NAME | show | objects | load SCENE | quit";
+		public const string Help = "commands: frames [N] | wait SECONDS | tap X Y | down X Y [FINGER] | move X Y [FINGER] | up [FINGER] | swipe X1 Y1 X2 Y2 [FRAMES] | pinch X Y FROM TO [FRAMES] | click X Y | key NAME | show | objects | load SCENE | quit";
 
 		// Settings: GAME_SCREEN (WIDTHxHEIGHT, default 480x320), GAME_PREFS (the PlayerPrefs file),
 		// GAME_SEED (the random seed, default 0).
@@ -70,9 +70,29 @@ namespace GameHost {
 					Engine.Frame();
 					return "";
 				case "up":
-					Input.LiftFinger(Arg(1, 0));
+					if (a.Length > 1) Input.LiftFinger(Arg(1, 0));
+					else for (int finger = 0; finger < 5; finger++) Input.LiftFinger(finger);
 					Engine.Frame();
 					return "";
+				case "pinch": {
+					// Two fingers around a point, from one gap to another, down and up together.
+					Vector2 at = Point(a[1], a[2]);
+					float from = float.Parse(a[3], CultureInfo.InvariantCulture) / 2, to = float.Parse(a[4], CultureInfo.InvariantCulture) / 2;
+					int steps = Arg(5, 10);
+					Input.PressFinger(0, at - new Vector2(from, 0));
+					Input.PressFinger(1, at + new Vector2(from, 0));
+					Engine.Frame();
+					for (int i = 1; i <= steps; i++) {
+						float gap = from + (to - from) * i / steps;
+						Input.MoveFinger(0, at - new Vector2(gap, 0));
+						Input.MoveFinger(1, at + new Vector2(gap, 0));
+						Engine.Frame();
+					}
+					Input.LiftFinger(0);
+					Input.LiftFinger(1);
+					Engine.Frame();
+					return "";
+				}
 				case "swipe": {
 					Vector2 from = Point(a[1], a[2]), to = Point(a[3], a[4]);
 					int steps = Arg(5, 10);

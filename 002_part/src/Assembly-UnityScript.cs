@@ -226,7 +226,7 @@ public class CameraActions : UnityEngine.MonoBehaviour
                                     this.touchesID[1] = -1;
                                 }
                                 if (((this.touchesID[0] == -1) 
-                                            && (this.touchesID[0] == -1))) {
+                                            && (this.touchesID[1] == -1))) {
                                     float startDist = UnityEngine.Vector2.Distance(this.startPositionsPair[0], this.startPositionsPair[1]);
                                     float endDist = UnityEngine.Vector2.Distance(this.endPositionsPair[0], this.endPositionsPair[1]);
                                     // The fingers moving closer by more than 5 pixels zooms out to
