@@ -1,6 +1,7 @@
-// The arena every level name builds: a walled floor with pillars, the path points, respawn
+// The arena every offline level builds: a walled floor with pillars, the path points, respawn
 // points, two teleports and the pick-ups, the player's ball with its joysticks and camera, the
-// bot prefab, the managers the scripts find by name or type, and the HUD. Art is blank.
+// bot prefab, the managers the scripts find by name or type, and the HUD. Art is blank. LanArena
+// builds the LAN levels from its pieces.
 using UnityEngine;
 
 namespace GameHost {
@@ -61,8 +62,9 @@ namespace GameHost {
 		}
 
 		// A ball: its collider, health and weapon; the player's gets a placeholder body that
-		// WarBallManager swaps for the chosen one.
-		static GameObject Ball(string name, string tag, string weaponTag, Rigidbody[] bullets, GameObject[] effects) {
+		// WarBallManager swaps for the chosen one. A network ball (net) has its body and the
+		// network's domination info.
+		internal static GameObject Ball(string name, string tag, string weaponTag, Rigidbody[] bullets, GameObject[] effects, bool net = false) {
 			GameObject ball = new GameObject(name);
 			ball.tag = tag;
 			ball.layer = LayerMask.NameToLayer("BallLayer");
@@ -73,8 +75,8 @@ namespace GameHost {
 			health.explosionAnim = effects[0];
 			health.bloodAnim = effects[1];
 			health.taranEffectAnimation = effects[2];
-			ball.AddComponent(typeof(InfoForDomination));
-			if (tag == "Player") Child(ball, "BodyTemp");
+			ball.AddComponent(net ? typeof(NetInfoForDomination) : typeof(InfoForDomination));
+			if (tag == "Player" && !net) Child(ball, "BodyTemp");
 			else Body().transform.parent = ball.transform;
 			GameObject weapon = Child(ball, "Weapon");
 			weapon.tag = weaponTag;
@@ -100,7 +102,7 @@ namespace GameHost {
 			return go;
 		}
 
-		static GameObject Bonuses() {
+		internal static GameObject Bonuses() {
 			GameObject all = new GameObject("Bonuses");
 			Transform t = all.transform;
 			Bonus(t, "HealthRespawnPoint", BonusLogic.BonusKind.Health, 0, 50, -8, 0);
@@ -153,7 +155,7 @@ namespace GameHost {
 			teleport.connectedPoint = destination;
 		}
 
-		static GUITexture Stick(Transform parent, string name, Rect inset) {
+		internal static GUITexture Stick(Transform parent, string name, Rect inset) {
 			GameObject go = new GameObject(name, typeof(GUITexture));
 			go.transform.parent = parent;
 			go.transform.localScale = Vector3.zero;
@@ -165,7 +167,7 @@ namespace GameHost {
 
 		// The domination points with their control zones, under one object AIManager switches on
 		// in domination games.
-		static GameObject Domination() {
+		internal static GameObject Domination() {
 			GameObject all = new GameObject("DominationObject", typeof(DominationManager));
 			Material look = new Material((Shader)null) { name = "point", mainTexture = Scenes.Blank("point", 128, 128) };
 			foreach (Vector3 at in new[] { new Vector3(-8, 0.5f, 8), new Vector3(8, 0.5f, -8), new Vector3(0, 0.5f, 16) }) {
@@ -185,11 +187,8 @@ namespace GameHost {
 			return all;
 		}
 
-		public static void Build() {
-			Hud.Build();
-			MainMenu.BuildGameManager();
-			Extras.LevelFiles();
-
+		// The ground: floor, walls and pillars, the path points, the respawn points and the teleports.
+		internal static void Ground() {
 			// The floor and the pillars stop grenades; the outer walls stop the gravi gun too.
 			Box("Floor", "CollidingWall", new Vector3(0, -0.5f, 0), new Vector3(Size, 1, Size)).layer = LayerMask.NameToLayer("Ground");
 			for (int side = 0; side < 4; side++) {
@@ -213,8 +212,12 @@ namespace GameHost {
 				}
 			Teleport("TeleportA", new Vector3(-12, 0.5f, -12), points[0, 0], points[4, 4]);
 			Teleport("TeleportB", new Vector3(12, 0.5f, 12), points[4, 4], points[0, 0]);
+		}
 
-			GameObject[] effects = { Effect("explosion"), Effect("blood"), Effect("ram"), Effect("grenadeExplosion", 1, true), Effect("acidExplosion", 1, true) };
+		// The balls' effects (explosion, blood, ram, grenade and acid explosions), the shots, and the
+		// sound and fade managers.
+		internal static Rigidbody[] Shots(out GameObject[] effects) {
+			effects = new[] { Effect("explosion"), Effect("blood"), Effect("ram"), Effect("grenadeExplosion", 1, true), Effect("acidExplosion", 1, true) };
 			GameObject acidPool = Engine.MakePrefab(new GameObject("acidPool"));
 			acidPool.layer = LayerMask.NameToLayer("oilspot");
 			((AcidScript)acidPool.AddComponent(typeof(AcidScript))).timeToCleanUp = 5;
@@ -233,18 +236,34 @@ namespace GameHost {
 			sounds.dominationTakingComplete = Effect("dominationTakingComplete");
 			sounds.netPlayerConnect = Effect("netPlayerConnect");
 			((FadeManager)new GameObject("FadeManager").AddComponent(typeof(FadeManager))).fadeEffect = Effect("fade", 0.7f);
+			return bullets;
+		}
 
-			GameObject player = Ball(GUIManagerMainScene.GetPlayerName(), "Player", "PlayerWeapon", bullets, effects);
-			GameObject bot = Engine.MakePrefab(Ball("Bot", "Enemy", "EnemyWeapon", bullets, effects));
-			bot.AddComponent(typeof(AI));
-
+		// The main camera, above and behind the ball it follows.
+		internal static FollowTransform CameraRig() {
 			GameObject rig = new GameObject("CameraRig");
-			((FollowTransform)rig.AddComponent(typeof(FollowTransform))).targetTransform = player.transform;
+			FollowTransform follow = (FollowTransform)rig.AddComponent(typeof(FollowTransform));
 			GameObject view = Child(rig, "Main Camera");
 			view.tag = "MainCamera";
 			view.AddComponent(typeof(Camera));
 			view.transform.localPosition = new Vector3(0, 14, -7);
 			view.transform.localRotation = Quaternion.Euler(63, 0, 0);
+			return follow;
+		}
+
+		public static void Build() {
+			Hud.Build();
+			MainMenu.BuildGameManager();
+			Extras.LevelFiles();
+			Ground();
+			GameObject[] effects;
+			Rigidbody[] bullets = Shots(out effects);
+
+			GameObject player = Ball(GUIManagerMainScene.GetPlayerName(), "Player", "PlayerWeapon", bullets, effects);
+			GameObject bot = Engine.MakePrefab(Ball("Bot", "Enemy", "EnemyWeapon", bullets, effects));
+			bot.AddComponent(typeof(AI));
+
+			CameraRig().targetTransform = player.transform;
 
 			GameObject health = new GameObject("HealthControls");
 			HealthControls controls = (HealthControls)health.AddComponent(typeof(HealthControls));

@@ -92,8 +92,8 @@ namespace GameHost {
 		}
 
 		// A scrolling list of three visible entries (276 pixels high), with its labels and arrows.
-		public static amGUIList List(Component parent, string name, int id, float x, float y, string[] captions, string[] content, int[] frames, int frameCount) {
-			amGUIList list = Add<amGUIList>(parent, name, id, new Rect(x, y, 480, 276));
+		public static amGUIList List(Component parent, string name, int id, float x, float y, string[] captions, string[] content, int[] frames, int frameCount, float width = 480) {
+			amGUIList list = Add<amGUIList>(parent, name, id, new Rect(x, y, width, 276));
 			list.backRect = new Rect(0, 512, 64, 64);
 			list.frameRect = new Rect(0, 0, 308, 116 * frameCount);
 			list.frameCount = frameCount;
@@ -104,7 +104,7 @@ namespace GameHost {
 			list.arrows = new amGUIPictire[3];
 			for (int i = 0; i < 3; i++) {
 				list.lables[i] = Label(list, name + " text " + i, 0, 0, 0, "");
-				list.arrows[i] = Picture(list, name + " arrow " + i, 0, new Rect(x + 440, y + 20 + 100 * i, 32, 32));
+				list.arrows[i] = Picture(list, name + " arrow " + i, 0, new Rect(x + width - 40, y + 20 + 100 * i, 32, 32));
 			}
 			return list;
 		}

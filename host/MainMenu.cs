@@ -1,5 +1,5 @@
 // The main-menu scene: the GUI camera with GUIManagerMainScene and its menus, GameManager with
-// the menu items of every level, and the player's progress.
+// the menu items of every level, the player's progress, and LookForServer for the LAN's games.
 using UnityEngine;
 
 namespace GameHost {
@@ -128,6 +128,16 @@ namespace GameHost {
 			Gui.Button(multiplayer, "Host", 305, new Rect(340, 240, 120, 60));
 			Gui.Spinner(multiplayer, "Players", 302, new Rect(300, -200, 80, 120), 8);
 			amGUIList hostMaps = Gui.List(multiplayer, "Host maps", 26, -440, -200, (string[])Levels.MapNames.Clone(), mapContent, mapFrames, Levels.Maps.Length);
+			// The games found on the LAN: LookForServer puts a MenuItemScript under Games for each,
+			// and UpdateJoinList draws them into list 27, which reports every entry tapped (the menus
+			// it checks are never shown with it).
+			amGUIList joins = Gui.List(multiplayer, "Join list", 27, 60, -60, new string[0], new string[0], new int[0], Levels.Maps.Length, 400);
+			joins.menuQuick = joins.menuWifi = quick.gameObject;
+			GameObject games = new GameObject("Games");
+			games.transform.parent = multiplayer.transform;
+			UpdateJoinList join = (UpdateJoinList)games.AddComponent(typeof(UpdateJoinList));
+			join.list = joins;
+			((LookForServer)new GameObject("LookForServer").AddComponent(typeof(LookForServer))).joinList = join;
 
 			amGUIElement store = Gui.Menu(gui, "Store", 4);
 			StoreMenu.Build(gui, store);

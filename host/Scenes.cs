@@ -31,7 +31,7 @@ namespace GameHost {
 			LayerMask.names[14] = "Ground";
 			for (int map = 0; map < Levels.Maps.Length; map++) {
 				builders[Levels.Maps[map]] = Arena.Build;
-				builders[Levels.Net(map)] = () => {};
+				builders[Levels.Net(map)] = LanArena.Build;
 			}
 		}
 

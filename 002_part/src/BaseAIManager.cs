@@ -131,7 +131,8 @@ public class BaseAIManager : MonoBehaviour
 		enemysArray.Add(bot);
 		BallHealthSystem health = (BallHealthSystem)bot.GetComponent(typeof(BallHealthSystem));
 		health.bodyObject.SetActiveRecursively(true);
-		SetHalosForBall(bot.transform, GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch ? health.teamNumber : 0);
+		// A network bot keeps only its own halo (RigidAssign), which the body brings back.
+		if (!NetworkOptions.isNetworkGame) SetHalosForBall(bot.transform, GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch ? health.teamNumber : 0);
 		bot.layer = LayerMask.NameToLayer("BallLayer");
 		if (!NetworkOptions.isNetworkGame) AIManager.refreshTargetObjects(bot.transform, false);
 		health.Initialize();

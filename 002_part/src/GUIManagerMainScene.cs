@@ -21,7 +21,7 @@ public class GUIManagerMainScene : amGUIManager
 	private int _time = 50;
 
 	// Hosting: the map is the entry of list 26, players from spinner 302, the rest shared with
-	// the quick game.
+	// the quick game. Joining: an entry of list 27, the games found on the LAN.
 	private int _hostMap;
 	private int _players = 4;
 
@@ -157,6 +157,15 @@ public class GUIManagerMainScene : amGUIManager
 				Click();
 				ActivateMenu(28);
 				GameManager.StartHostGame(_gameType, _hostMap, _players, Limit(), Seconds());
+				break;
+			case 27:
+				// A game that needs a newer version than this one is not joined.
+				if (value >= 0 && (NetworkOptions.currentVersion > UpdateJoinList.GetMinimumSupportingVersion(value) || Mathf.Approximately(NetworkOptions.currentVersion, UpdateJoinList.GetMinimumSupportingVersion(value))))
+				{
+					Click();
+					ActivateMenu(28);
+					UpdateJoinList.StartLevel(value);
+				}
 				break;
 			case 601:
 				PlayerPrefs.SetInt("scoreSharing", value);

@@ -58,13 +58,21 @@ public static class GameSingleton
 	}
 
 	/// <summary>
-	/// The frags of the balls, in the order of GetPlayers.
+	/// The frags of the balls, in the order of GetPlayers; a network game counts them in
+	/// NetCommonDatas.
 	/// </summary>
 	public static int[] GetFrags(int teamNumber)
 	{
 		BallHealthSystem[] balls = Balls(teamNumber);
+		NetCommonDatas datas = NetworkOptions.isNetworkGame ? (NetCommonDatas)UnityEngine.Object.FindObjectOfType(typeof(NetCommonDatas)) : null;
 		int[] frags = new int[balls.Length];
-		for (int i = 0; i < balls.Length; i++) frags[i] = balls[i].fragCount;
+		for (int i = 0; i < balls.Length; i++)
+		{
+			frags[i] = balls[i].fragCount;
+			if (datas)
+				foreach (PlayerInformation info in datas.AllBalls)
+					if (info.networkViewID == balls[i].networkView.viewID) frags[i] = info.frags;
+		}
 		return frags;
 	}
 

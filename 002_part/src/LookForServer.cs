@@ -25,6 +25,8 @@ public class LookForServer : MonoBehaviour
 	private static UdpClient listener;
 	private Dictionary<string, MenuItemScript> games = new Dictionary<string, MenuItemScript>();
 	private Dictionary<string, string> lastMessages = new Dictionary<string, string>();
+	// The list has changed since it was last drawn.
+	private bool changed;
 
 	public virtual void Awake()
 	{
@@ -44,14 +46,18 @@ public class LookForServer : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool changed = false;
 		while (listener != null && listener.Available > 0)
 		{
 			IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
 			string message = Encoding.UTF8.GetString(listener.Receive(ref from));
 			changed |= Heard(message);
 		}
-		if (changed && JoinList() && JoinList().gameObject.active) UpdateJoinList.Do();
+		// A hidden list is redrawn when it is shown.
+		if (changed && JoinList() && JoinList().gameObject.active)
+		{
+			UpdateJoinList.Do();
+			changed = false;
+		}
 	}
 
 	// Adds or refreshes the game of one announcement; true when the list changed.

@@ -31,7 +31,7 @@ public class NetWarBallManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Network respawn path: locks the ball in waitForRebirth, waits 1 s, plays the fade 0.7 units
-	/// above the ball, waits 0.3 s more, then restores layer, position, controls, health and
+	/// above the ball, waits 0.3 s more, then restores layer, body, position, controls, health and
 	/// weapon. Controls come from this manager's object, not from newObject.
 	/// </summary>
 	public IEnumerator Rebirth (GameObject newObject) { 
@@ -52,6 +52,7 @@ public class NetWarBallManager : MonoBehaviour {
 		// Layer 13 must match the "BallLayer" name used by WarBallManager.Rebirth; if the layer
 		// table changes, this number must change with it.
 		newObject.layer = 13; // "BallLayer"
+		newObject.SetActiveRecursively(true); // shown again, as WarBallManager.Rebirth does
 		
 		// Position is reset after the delays, so the ball reappears only after the fade has
 		// started.

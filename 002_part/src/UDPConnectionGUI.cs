@@ -9,7 +9,8 @@ using System.Text;
 /// (NetworkOptions.amIServer) opens the server on NetworkOptions.emptyPortNumber and announces
 /// the game every second, by UDP to the configured address (Network.address) on
 /// LookForServer.DiscoveryPort, until StopBroadcast; a client connects to NetworkOptions.serverName
-/// on that port. Both happen in Awake, before the level's scripts start.
+/// on that port. Both happen in Awake, before the level's scripts start, and the level opens in
+/// warm-up.
 /// </summary>
 [System.Serializable]
 public class UDPConnectionGUI : MonoBehaviour
@@ -24,6 +25,8 @@ public class UDPConnectionGUI : MonoBehaviour
 
 	public virtual void Awake()
 	{
+		// Until the host starts the match (NetworkLevelLoad.StartNetworkGame).
+		NetworkOptions.inWarmUp = true;
 		NetworkConnectionError result;
 		if (NetworkOptions.amIServer)
 			result = Network.InitializeServer(GamePlayOptions.currentMaximumPlayers - 1, NetworkOptions.emptyPortNumber);

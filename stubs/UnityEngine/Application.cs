@@ -37,7 +37,8 @@ namespace UnityEngine {
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
 	public static class SystemInfo {
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
+		// The machine's name unless the host gives another, so two copies on one machine differ.
+		public static string deviceUniqueIdentifier = Environment.MachineName;
 		public static bool supportsImageEffects { get { return false; } }
 	}
 }

@@ -256,11 +256,15 @@ namespace UnityEngine {
 			NetworkViewID[] ids = new NetworkViewID[ViewsIn(source).Count];
 			for (int i = 0; i < ids.Length; i++) ids[i] = new NetworkViewID((myIndex + 1) * AllocatedBase + ++nextAllocated, 0, player);
 			NetworkMessageInfo info = new NetworkMessageInfo { sender = player, timestamp = Time.realtimeSinceStartup };
-			Object made = Spawn(prefab, position, rotation, ids, info);
-			if (sendingDisabled.Contains(group)) return made;
+			// The others hear of the object before any RPC its scripts send as it is made.
+			if (!sendingDisabled.Contains(group)) SendInstantiate(source.name, position, rotation, group, info, ids);
+			return Spawn(prefab, position, rotation, ids, info);
+		}
+
+		static void SendInstantiate(string name, Vector3 position, Quaternion rotation, int group, NetworkMessageInfo info, NetworkViewID[] ids) {
 			byte[] frame = Write(w => {
 				w.Write((byte)'I');
-				w.Write(source.name);
+				w.Write(name);
 				w.Write(position.x); w.Write(position.y); w.Write(position.z);
 				w.Write(rotation.x); w.Write(rotation.y); w.Write(rotation.z); w.Write(rotation.w);
 				w.Write(group);
@@ -271,7 +275,6 @@ namespace UnityEngine {
 			});
 			if (joined) peers[0].Send(frame);
 			else Relay(frame, myIndex, group, true);
-			return made;
 		}
 
 		// Copies a prefab with the given view ids, in the order of its views, then sends
