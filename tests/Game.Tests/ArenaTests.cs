@@ -102,9 +102,7 @@ namespace GameTests {
 			Assert.Equal(0f, mine.ammoPoints);
 			Assert.Equal(80f, mine.healthPoints);
 			Assert.Equal(80, HudNumber(104));
-			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
-			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+			GameObject bot = Play.Kill(s);
 			Assert.Equal(1, mine.fragCount);
 			Assert.False(Play.Health(bot).bodyObject.active);
 			Assert.Contains("YOU", ((amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel))).text);
@@ -134,10 +132,7 @@ namespace GameTests {
 		[Fact]
 		public void TheMatchEndsAtTheFragLimitWithTheScoreboard() {
 			Session s = Play.Match(1, 1, 0);
-			GameObject player = Play.Player;
-			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
-			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
+			Play.Kill(s);
 			s.Run("wait 1.5");
 			Assert.True(WarBallManager.endOfGame);
 			Assert.True(Shown(2));

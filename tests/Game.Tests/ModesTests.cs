@@ -17,14 +17,6 @@ namespace GameTests {
 			return s;
 		}
 
-		// Kills a bot of the other team in front of the player.
-		static void Kill(Session s, GameObject bot) {
-			GameObject player = Play.Player;
-			Play.Victim(bot, player.transform.position + player.transform.forward * 3);
-			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
-		}
-
 		[Fact]
 		public void TeamDeathmatchSplitsTheBotsCountsOnlyFoesAndEndsWithTheWinningTeam() {
 			Session s = Quick(1, 4, 2);
@@ -38,10 +30,10 @@ namespace GameTests {
 			s.Run("wait 1.5");
 			Assert.Equal(0, Play.Health(Play.Player).fragCount);
 			GameObject[] foes = bots.Where(b => Play.Health(b).teamNumber == -1).ToArray();
-			Kill(s, foes[0]);
+			Play.Kill(s, foes[0]);
 			s.Run("wait 1.5");
 			Assert.Equal(1, Bar(140));
-			Kill(s, foes[1]);
+			Play.Kill(s, foes[1]);
 			s.Run("wait 1.5");
 			Assert.True(WarBallManager.endOfGame);
 			Assert.True(Shown(1));
@@ -102,7 +94,7 @@ namespace GameTests {
 			s.Run("wait 3.5");
 			Assert.True(Shown(0));
 			Play.Health(Play.Player).fragCount = 4;
-			Kill(s, Play.Bots[0]);
+			Play.Kill(s, Play.Bots[0]);
 			s.Run("wait 1.5");
 			Assert.True(Shown(35));
 			Assert.Equal(1, PlayerProgressIronWars.GetCampaignMaxLevel());

@@ -43,16 +43,19 @@ namespace GameTests {
 		public static BallHealthSystem Health(GameObject ball) { return (BallHealthSystem)ball.GetComponent(typeof(BallHealthSystem)); }
 		public static GameObject[] Bots { get { return GameObject.FindGameObjectsWithTag("Enemy"); } }
 
-		// Puts a bot in front of the player and lets it stand still there.
-		public static GameObject Victim(Vector3 at) { return Victim(Bots[0], at); }
-
-		public static GameObject Victim(GameObject bot, Vector3 at) {
+		// Puts a bot (the first one unless named) standing still in front of the player, and the
+		// player fires at it until it dies.
+		public static GameObject Kill(Session s, GameObject bot = null) {
+			bot = bot ?? Bots[0];
+			GameObject player = Player;
 			((BaseAI)bot.GetComponent(typeof(BaseAI))).StopAllInvokesAfterDie();
 			GameSingleton.AIM.deleteEnemyObject(bot);
 			Health(bot).bodyObject.SetActiveRecursively(true);
 			bot.layer = LayerMask.NameToLayer("BallLayer");
-			bot.transform.position = at;
+			bot.transform.position = player.transform.position + player.transform.forward * 3;
 			AIManager.refreshTargetObjects(null, false);
+			player.transform.LookAt(bot.transform.position);
+			for (int i = 0; i < 20 && Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
 			return bot;
 		}
 

@@ -9,13 +9,6 @@ namespace GameTests {
 	public class ProgressTests {
 		static string Label(int id) { return ((amGUILabel)amGUIElement._manager.GetElement(id)).text; }
 
-		static void Kill(Session s) {
-			GameObject player = Play.Player;
-			GameObject bot = Play.Victim(player.transform.position + player.transform.forward * 3);
-			player.transform.LookAt(bot.transform.position);
-			for (int i = 0; i < 20 && Play.Health(bot).bodyObject.active; i++) s.Run("key JoystickButton0", "wait 0.5");
-		}
-
 		// Wins the first campaign level from the main menu and goes back to the menu.
 		static Session WinFirstLevel(string prefs) {
 			Session s = Play.Start(Scenes.MainMenu, prefs);
@@ -25,7 +18,7 @@ namespace GameTests {
 			s.Tap(12);
 			s.Run("wait 3.5");
 			Play.Health(Play.Player).fragCount = 4;
-			Kill(s);
+			Play.Kill(s);
 			s.Run("wait 1.5");
 			s.Tap(21);
 			s.Run("frames 3");
@@ -47,11 +40,11 @@ namespace GameTests {
 			string prefs = Path.GetTempFileName();
 			Session s = Play.Match(1, 4, 0, prefs);
 			amGUILabel banner = (amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel));
-			Kill(s);
+			Play.Kill(s);
 			s.Run("wait 3.5");
-			Kill(s);
+			Play.Kill(s);
 			s.Run("wait 3.5");
-			Kill(s);
+			Play.Kill(s);
 			bool shown = false;
 			for (int i = 0; i < 20 && !shown; i++) {
 				shown = banner.text == "Rookie";
@@ -60,7 +53,7 @@ namespace GameTests {
 			Assert.True(shown);
 			Assert.True(PlayerProgress.IsUnlockAchievement((int)ACHIEVEMENT.ROCKIE));
 			s.Run("wait 3");
-			Kill(s);
+			Play.Kill(s);
 			s.Run("wait 1.5");
 			s.Tap(21);
 			s.Run("frames 3");
