@@ -246,6 +246,7 @@ namespace GameHost {
 			GameObject view = Child(rig, "Main Camera");
 			view.tag = "MainCamera";
 			view.AddComponent(typeof(Camera));
+			view.AddComponent(typeof(RotateScreen));
 			view.transform.localPosition = new Vector3(0, 14, -7);
 			view.transform.localRotation = Quaternion.Euler(63, 0, 0);
 			return follow;
