@@ -1,5 +1,5 @@
-// The lifetime of a placeholder effect or sound: it removes itself, as a played particle effect
-// or sound clip's object would.
+// Stand-in for the lifetime of the game's effect and sound assets, which are not here: the
+// placeholder object removes itself, as a played particle effect or sound clip's object would.
 using UnityEngine;
 
 namespace GameHost {
