@@ -20,14 +20,7 @@ public static class TCPReceiveThread
 {
 	public static readonly ArrayList LastReceived = new ArrayList();
 
-	private class Link
-	{
-		public TcpClient client;
-		public string ip;
-	}
-
-	private static readonly List<Link> links = new List<Link>();
-	private static readonly Dictionary<string, int> clientIps = new Dictionary<string, int>();
+	private static readonly TCPLinks links = new TCPLinks();
 	private static TcpListener listener;
 	private static bool isServer;
 	private static int generation;
@@ -56,7 +49,7 @@ public static class TCPReceiveThread
 				while (true)
 				{
 					TcpClient client = l.AcceptTcpClient();
-					Read(new Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() }, gen);
+					Read(new TCPLinks.Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() }, gen);
 				}
 			}
 			catch (Exception)
@@ -76,7 +69,7 @@ public static class TCPReceiveThread
 		int gen = generation;
 		Background(() => {
 			TcpClient client = ConnectTo(address, port, () => gen == generation);
-			if (client != null) Read(new Link { client = client, ip = ip }, gen);
+			if (client != null) Read(new TCPLinks.Link { client = client, ip = ip }, gen);
 		});
 	}
 
@@ -107,7 +100,7 @@ public static class TCPReceiveThread
 		t.Start();
 	}
 
-	private static void Read(Link link, int gen)
+	private static void Read(TCPLinks.Link link, int gen)
 	{
 		lock (links)
 		{
@@ -116,7 +109,7 @@ public static class TCPReceiveThread
 				link.client.Close();
 				return;
 			}
-			links.Add(link);
+			links.All.Add(link);
 		}
 		Background(() => {
 			try
@@ -130,7 +123,7 @@ public static class TCPReceiveThread
 					if (isServer)
 					{
 						bool admitted;
-						lock (links) admitted = clientIps.ContainsKey(link.ip);
+						lock (links) admitted = links.Admitted(link.ip);
 						if (!admitted) continue;
 						TCPSendThread.AddSendInformation(info);
 					}
@@ -141,37 +134,19 @@ public static class TCPReceiveThread
 			{
 				// The connection was closed.
 			}
-			lock (links) links.Remove(link);
+			lock (links) links.All.Remove(link);
 			link.client.Close();
 		});
 	}
 
 	public static void AddClientWithIp(string ip)
 	{
-		lock (links)
-		{
-			int count;
-			clientIps.TryGetValue(ip, out count);
-			clientIps[ip] = count + 1;
-		}
+		links.AddClientWithIp(ip);
 	}
 
-	// When the last client of that address leaves, its connections are closed.
 	public static void RemoveClientWithIp(string ip)
 	{
-		lock (links)
-		{
-			int count;
-			if (!clientIps.TryGetValue(ip, out count)) return;
-			if (count > 1)
-			{
-				clientIps[ip] = count - 1;
-				return;
-			}
-			clientIps.Remove(ip);
-			foreach (Link link in links.FindAll(l => l.ip == ip)) link.client.Close();
-			links.RemoveAll(l => l.ip == ip);
-		}
+		links.RemoveClientWithIp(ip);
 	}
 
 	public static void Disconnect()
@@ -181,9 +156,7 @@ public static class TCPReceiveThread
 		lock (links)
 		{
 			generation++;
-			foreach (Link link in links) link.client.Close();
-			links.Clear();
-			clientIps.Clear();
+			links.CloseAll();
 		}
 		lock (LastReceived) LastReceived.Clear();
 	}

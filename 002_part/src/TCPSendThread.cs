@@ -18,15 +18,8 @@ public static class TCPSendThread
 	// The number of balls the channel serves; the UDP managers set it in RecollectAllObjects.
 	public static int clientsCount;
 
-	private class Link
-	{
-		public TcpClient client;
-		public string ip;
-	}
-
 	private static readonly Queue<SendInformation> queue = new Queue<SendInformation>();
-	private static readonly List<Link> links = new List<Link>();
-	private static readonly Dictionary<string, int> clientIps = new Dictionary<string, int>();
+	private static readonly TCPLinks links = new TCPLinks();
 	private static TcpListener listener;
 	private static bool isServer;
 	private static bool running;
@@ -55,7 +48,7 @@ public static class TCPSendThread
 				while (true)
 				{
 					TcpClient client = l.AcceptTcpClient();
-					lock (links) links.Add(new Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() });
+					lock (links) links.All.Add(new TCPLinks.Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() });
 				}
 			}
 			catch (Exception)
@@ -78,7 +71,7 @@ public static class TCPSendThread
 			if (client == null) return;
 			lock (links)
 			{
-				if (gen == generation) links.Add(new Link { client = client, ip = ip });
+				if (gen == generation) links.All.Add(new TCPLinks.Link { client = client, ip = ip });
 				else client.Close();
 			}
 		});
@@ -111,9 +104,9 @@ public static class TCPSendThread
 			StringBuilder text = new StringBuilder();
 			foreach (SendInformation item in items) text.Append(item.ToLine()).Append('\n');
 			byte[] data = Encoding.UTF8.GetBytes(text.ToString());
-			Link[] targets;
-			lock (links) targets = links.FindAll(l => !isServer || clientIps.ContainsKey(l.ip)).ToArray();
-			foreach (Link link in targets)
+			TCPLinks.Link[] targets;
+			lock (links) targets = links.All.FindAll(l => !isServer || links.Admitted(l.ip)).ToArray();
+			foreach (TCPLinks.Link link in targets)
 			{
 				try
 				{
@@ -121,7 +114,7 @@ public static class TCPSendThread
 				}
 				catch (Exception)
 				{
-					lock (links) links.Remove(link);
+					lock (links) links.All.Remove(link);
 					link.client.Close();
 				}
 			}
@@ -140,30 +133,12 @@ public static class TCPSendThread
 
 	public static void AddClientWithIp(string ip)
 	{
-		lock (links)
-		{
-			int count;
-			clientIps.TryGetValue(ip, out count);
-			clientIps[ip] = count + 1;
-		}
+		links.AddClientWithIp(ip);
 	}
 
-	// When the last client of that address leaves, its connections are closed.
 	public static void RemoveClientWithIp(string ip)
 	{
-		lock (links)
-		{
-			int count;
-			if (!clientIps.TryGetValue(ip, out count)) return;
-			if (count > 1)
-			{
-				clientIps[ip] = count - 1;
-				return;
-			}
-			clientIps.Remove(ip);
-			foreach (Link link in links.FindAll(l => l.ip == ip)) link.client.Close();
-			links.RemoveAll(l => l.ip == ip);
-		}
+		links.RemoveClientWithIp(ip);
 	}
 
 	public static void Disconnect()
@@ -177,12 +152,7 @@ public static class TCPSendThread
 		}
 		if (listener != null) listener.Stop();
 		listener = null;
-		lock (links)
-		{
-			foreach (Link link in links) link.client.Close();
-			links.Clear();
-			clientIps.Clear();
-		}
+		links.CloseAll();
 	}
 
 	// The configured address when ip is it; null (and the error logged) otherwise.
