@@ -100,10 +100,8 @@ namespace UnityEngine {
 				MonoBehaviour b = c as MonoBehaviour;
 				if (!b) continue;
 				if (go.active) {
-					if (!b.awoken) {
-						if (building > 0) toAwake.Add(b);
-						else Wake(b);
-					} else if (b.enabled) Call(b, "OnEnable");
+					if (!b.awoken) Added(b);
+					else if (b.enabled) Call(b, "OnEnable");
 				} else if (b.awoken) {
 					foreach (Coroutine co in b.coroutines) co.done = true;
 					if (b.enabled) Call(b, "OnDisable");
@@ -268,17 +266,13 @@ namespace UnityEngine {
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = null;
-			building++;
-			try {
+			Build(() => {
 				copy = CopyHierarchy(source, null, map);
 				foreach (var pair in map) if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map);
 				copy.name = source.name + "(Clone)";
 				if (position.HasValue) copy.transform.position = position.Value;
 				if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-			} finally {
-				building--;
-			}
-			if (building == 0) AwakePending();
+			});
 			return original is GameObject ? copy : map[original];
 		}
 
