@@ -117,13 +117,7 @@ namespace UnityEngine {
 		// Calls a message that takes no argument; an IEnumerator Start runs as a coroutine.
 		static void Call(MonoBehaviour b, string message) {
 			MethodInfo m = Messages.Find(b.GetType(), message, false);
-			if (m == null) return;
-			try {
-				object result = m.Invoke(b, null);
-				if (result is IEnumerator routine) b.StartCoroutine(routine);
-			} catch (Exception e) {
-				Report(e);
-			}
+			if (m != null) b.Call(m, null);
 		}
 
 		static bool Runs(MonoBehaviour b) {

@@ -47,16 +47,21 @@ namespace UnityEngine {
 		internal bool Receive(string methodName, object value) {
 			MethodInfo m = Messages.Find(GetType(), methodName, value != null) ?? Messages.Find(GetType(), methodName, value == null);
 			if (m == null) return false;
-			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
+			Call(m, m.GetParameters().Length == 1 ? new[] { value } : null);
+			return true;
+		}
+
+		// Calls a message method; one that returns IEnumerator is started as a coroutine, as the
+		// engine does. What the method throws is reported and passed over.
+		internal void Call(MethodInfo m, object[] args) {
 			object result;
 			try {
 				result = m.Invoke(this, args);
 			} catch (TargetInvocationException e) {
 				Engine.Report(e.InnerException);
-				return true;
+				return;
 			}
 			if (result is IEnumerator routine) StartCoroutine(routine);
-			return true;
 		}
 	}
 

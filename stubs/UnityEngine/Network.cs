@@ -391,12 +391,7 @@ namespace UnityEngine {
 					args.CopyTo(values, 0);
 					values[args.Length] = info;
 				}
-				try {
-					object result = m.Invoke(b, values);
-					if (result is IEnumerator routine) b.StartCoroutine(routine);
-				} catch (TargetInvocationException e) {
-					Engine.Report(e.InnerException);
-				}
+				b.Call(m, values);
 			}
 			if (called) return;
 			if (named) Debug.LogError("Sending RPC '" + name + "' failed because the number or type of supplied parameters doesn't match the rpc declaration (" + args.Length + " given).");
