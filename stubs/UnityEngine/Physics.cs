@@ -172,7 +172,7 @@ namespace UnityEngine {
 	public static class Physics {
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static List<(Collider, Collider)> touchingOrder = new List<(Collider, Collider)>();
 
 		internal static List<Collider> Colliders() {
@@ -211,8 +211,7 @@ namespace UnityEngine {
 			HashSet<(Collider, Collider)> current = new HashSet<(Collider, Collider)>(now);
 			foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var pair in touchingOrder) if (!current.Contains(pair) && pair.Item1 && pair.Item2) Send(pair, "OnTriggerExit");
-			touching.Clear();
-			touching.UnionWith(now);
+			touching = current;
 			touchingOrder = now;
 		}
 
