@@ -5,7 +5,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		GameObject _gameObject;
 
-		internal virtual void Attach(GameObject go) { _gameObject = go; }
+		internal void Attach(GameObject go) { _gameObject = go; }
 
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject.transform; } }

@@ -46,6 +46,9 @@ namespace UnityEngine {
 					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
 			Component c = (Component)Activator.CreateInstance(type);
 			c.Attach(this);
+			// A network view added to a scene object takes the level's next scene id; a copy made by
+			// Instantiate takes its original's, and Network.Instantiate gives its own.
+			if (c is NetworkView view) view.viewID = Network.NextSceneViewID();
 			components.Add(c);
 			Engine.Added(c);
 			return c;

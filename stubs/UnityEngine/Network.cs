@@ -282,13 +282,11 @@ namespace UnityEngine {
 		static Object Spawn(Object prefab, Vector3 position, Quaternion rotation, NetworkViewID[] ids, NetworkMessageInfo info) {
 			Object made = null;
 			List<NetworkView> views = null;
-			int counter = sceneCounter;
 			Engine.Build(() => {
 				made = Object.Instantiate(prefab, position, rotation);
 				views = ViewsIn(made as GameObject ?? ((Component)made).gameObject);
 				for (int i = 0; i < views.Count && i < ids.Length; i++) views[i].viewID = ids[i];
 			});
-			sceneCounter = counter;
 			foreach (NetworkView view in views) {
 				if (!view) continue;
 				info.networkView = view;
@@ -616,13 +614,6 @@ namespace UnityEngine {
 		public int group;
 		public bool isMine { get { return viewID.isMine; } }
 		public NetworkPlayer owner { get { return viewID.owner; } }
-
-		// A network view added to a scene object takes the level's next scene id; a copy made by
-		// Instantiate then takes its original's, and Network.Instantiate gives its own.
-		internal override void Attach(GameObject go) {
-			base.Attach(go);
-			viewID = Network.NextSceneViewID();
-		}
 
 		public void RPC(string name, RPCMode mode, params object[] args) { Network.Send(this, name, mode, default(NetworkPlayer), false, args); }
 		public void RPC(string name, NetworkPlayer target, params object[] args) { Network.Send(this, name, RPCMode.Server, target, true, args); }
