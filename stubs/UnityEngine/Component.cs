@@ -13,10 +13,7 @@ namespace UnityEngine {
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
-		public Component GetComponentInChildren(Type type) { return _gameObject.GetComponentInChildren(type); }
 
 		public Rigidbody rigidbody { get { return _gameObject.rigidbody; } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
@@ -31,7 +28,6 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null) { _gameObject.BroadcastMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component {

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		static readonly List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static readonly List<(Object target, float time)> toDestroy = new List<(Object, float)>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
-		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static int building;
 		static string levelToLoad;
 
@@ -186,9 +185,6 @@ namespace UnityEngine {
 		internal static void CancelInvoke(MonoBehaviour target, string method) {
 			invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour target, string method) {
-			return invokes.Exists(i => i.target == target && i.method == method);
-		}
 
 		static void RunInvokes() {
 			foreach (Invocation i in invokes.ToArray()) {
@@ -244,14 +240,6 @@ namespace UnityEngine {
 				if (type.IsInstanceOfType(go)) yield return go;
 				foreach (Component c in go.components.ToArray()) if (c && type.IsInstanceOfType(c)) yield return c;
 			}
-		}
-
-		internal static Type TypeByName(string name) {
-			if (types.TryGetValue(name, out Type found)) return found;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				foreach (Type t in a.GetTypes())
-					if (t.Name == name && typeof(Component).IsAssignableFrom(t)) found = t;
-			return types[name] = found;
 		}
 
 		// Instantiate: copies the whole hierarchy and each component's serialized fields, pointing

@@ -53,29 +53,14 @@ namespace UnityEngine {
 			Engine.Added(c);
 			return c;
 		}
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(Engine.TypeByName(className)); }
 
 		public Component GetComponent(Type type) {
 			if (type == null) return null;
 			foreach (Component c in components) if (c && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(string type) {
 			foreach (Component c in components) if (c && c.GetType().Name == type) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type type) {
-			return components.FindAll(c => c && type.IsInstanceOfType(c)).ToArray();
-		}
-		public Component GetComponentInChildren(Type type) {
-			Component c = GetComponent(type);
-			if (c) return c;
-			foreach (Transform child in transform.Children()) {
-				c = child.gameObject.GetComponentInChildren(type);
-				if (c) return c;
-			}
 			return null;
 		}
 
@@ -100,10 +85,6 @@ namespace UnityEngine {
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform.Children()) child.gameObject.BroadcastMessage(methodName, value, options);
-		}
 
 		public static GameObject Find(string name) {
 			foreach (GameObject go in Engine.Objects()) if (go.active && go.name == name) return go;
@@ -113,7 +94,6 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.Objects()) if (go.active && go.tag == tag) return go;
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> found = new List<GameObject>();
 			foreach (GameObject go in Engine.Objects()) if (go.active && go.tag == tag) found.Add(go);

@@ -13,8 +13,7 @@ namespace UnityEngine {
 
 		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly List<Action> pending = new List<Action>();
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static Touch[] touches = new Touch[0];
 		static Vector3 mouse;
 
@@ -45,17 +44,14 @@ namespace UnityEngine {
 			GUI.QueueKey(key);
 		}
 		public static void ReleaseKey(KeyCode key) {
-			pending.Add(() => { held.Remove(key); up.Add(key); });
+			pending.Add(() => held.Remove(key));
 		}
-		public static void SetAxis(string name, float value) { pending.Add(() => axes[name] = value); }
 
 		internal static void Reset() {
 			fingers.Clear();
 			pending.Clear();
 			held.Clear();
 			down.Clear();
-			up.Clear();
-			axes.Clear();
 			touches = new Touch[0];
 		}
 
@@ -66,7 +62,6 @@ namespace UnityEngine {
 				f.delta = Vector2.zero;
 			}
 			down.Clear();
-			up.Clear();
 			foreach (Action a in pending) a();
 			pending.Clear();
 			touches = fingers.ConvertAll(f => new Touch { fingerId = f.id, position = f.position, deltaPosition = f.delta, phase = f.phase, tapCount = 1 }).ToArray();
@@ -75,20 +70,17 @@ namespace UnityEngine {
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static Touch[] GetTouches() { return (Touch[])touches.Clone(); }
 
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && touches.Length > 0; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Began; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Ended; }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKey(string name) { return held.Contains(KeyByName(name)); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyDown(string name) { return down.Contains(KeyByName(name)); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool anyKeyDown { get { return down.Count > 0 || Array.Exists(touches, t => t.phase == TouchPhase.Began); } }
-		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
+		// No axis is driven: each stays at rest.
+		public static float GetAxis(string name) { return 0f; }
 
 		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
 

@@ -25,12 +25,7 @@ namespace UnityEngine {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started on " + name);
 				return null;
 			}
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null));
-			c.methodName = methodName;
-			return c;
-		}
-		public void StopCoroutine(string methodName) {
-			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true;
+			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null));
 		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;
@@ -40,7 +35,6 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		// Calls a message by name with no argument or one; true when the method exists. A method
 		// that returns IEnumerator is started as a coroutine, as the engine does.
@@ -80,7 +74,6 @@ namespace UnityEngine {
 		readonly MonoBehaviour owner;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
-		internal string methodName;
 		float wakeTime;
 		Coroutine waitFor;
 		int lastFrame = -1;

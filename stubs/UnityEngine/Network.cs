@@ -99,7 +99,6 @@ namespace UnityEngine {
 
 		public static NetworkPlayer player { get { return new NetworkPlayer(myIndex, address); } }
 		public static bool isServer { get { return serving; } }
-		public static bool isClient { get { return joined; } }
 		public static NetworkPlayer[] connections {
 			get {
 				if (joined) return new[] { ServerPlayer };

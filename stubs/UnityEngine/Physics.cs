@@ -8,7 +8,6 @@ namespace UnityEngine {
 		public bool isTrigger;
 		bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
-		public Rigidbody attachedRigidbody { get { return rigidbody; } }
 
 		internal bool Live { get { return this && _enabled && gameObject.active && !gameObject.asset; } }
 
@@ -78,16 +77,12 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	// An upright capsule that Move slides out of other solid colliders.
 	public class CharacterController : Collider {
 		public float radius = 0.5f;
 		public float height = 2f;
 		public Vector3 center = Vector3.zero;
 		public Vector3 velocity { get; private set; }
-		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
-		public CollisionFlags collisionFlags { get; private set; }
 
 		internal override bool Core(out Vector3 a, out Vector3 b, out float r) {
 			Vector3 c = transform.position + center;
@@ -109,11 +104,10 @@ namespace UnityEngine {
 
 		// Moves in steps of at most half the radius, sliding out of solid colliders after each,
 		// so a fast move does not pass through them.
-		public CollisionFlags Move(Vector3 motion) {
+		public void Move(Vector3 motion) {
 			Vector3 start = transform.position;
 			List<Collider> solids = Physics.Colliders().FindAll(c => c != this && !c.isTrigger && !c.transform.IsChildOf(transform));
 			int steps = Math.Max(1, (int)Math.Ceiling(motion.magnitude / (radius * 0.5f)));
-			CollisionFlags flags = CollisionFlags.None;
 			for (int step = 0; step < steps; step++) {
 				transform.position += motion / steps;
 				for (int pass = 0; pass < 3; pass++) {
@@ -122,29 +116,18 @@ namespace UnityEngine {
 						if (!Shapes.Penetration(this, other, out Vector3 push)) continue;
 						transform.position += push;
 						moved = true;
-						Vector3 n = push.normalized;
-						flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
 					}
 					if (!moved) break;
 				}
 			}
-			collisionFlags = flags;
 			velocity = (transform.position - start) / Time.deltaTime;
-			return flags;
-		}
-		public bool SimpleMove(Vector3 speed) {
-			Move((speed + Physics.gravity) * Time.deltaTime);
-			return isGrounded;
 		}
 	}
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.deltaTime; }
 	}
 
 	public struct RaycastHit {
@@ -166,7 +149,6 @@ namespace UnityEngine {
 			names[4] = "Water";
 		}
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return names[layer] ?? ""; }
 	}
 
 	public static class Physics {

@@ -49,17 +49,6 @@ namespace UnityEngine
 			return (float)Math.Acos(Math.Min(Math.Abs(dot), 1f)) * 2f * Mathf.Rad2Deg;
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			float mag = axis.magnitude;
-			if (mag < Vector3.kEpsilon)
-				return identity;
-			axis = axis / mag;
-			double half = angle * Mathf.Deg2Rad * 0.5;
-			float s = (float)Math.Sin(half);
-			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
-		}
-
 		public static Quaternion Euler(float x, float y, float z)
 		{
 			double hx = x * Mathf.Deg2Rad * 0.5;

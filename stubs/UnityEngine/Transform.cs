@@ -27,7 +27,6 @@ namespace UnityEngine {
 		}
 		public Transform root { get { return _parent ? _parent.root : this; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 
 		public Transform Find(string name) {
@@ -40,12 +39,10 @@ namespace UnityEngine {
 			}
 			return at;
 		}
-		public Transform FindChild(string name) { return Find(name); }
 		public bool IsChildOf(Transform other) {
 			for (Transform t = this; t; t = t._parent) if (t == other) return true;
 			return false;
 		}
-		public void DetachChildren() { foreach (Transform child in Children()) child.parent = null; }
 
 		public Vector3 position {
 			get { return _parent ? _parent.TransformPoint(localPosition) : localPosition; }
@@ -56,7 +53,6 @@ namespace UnityEngine {
 			set { localRotation = _parent ? Quaternion.Inverse(_parent.rotation) * value : value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return _parent ? Vector3.Scale(_parent.lossyScale, localScale) : localScale; } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
@@ -70,12 +66,7 @@ namespace UnityEngine {
 			return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(Vector3 translation, Space relativeTo) {
-			position += relativeTo == Space.World ? translation : rotation * translation;
-		}
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
 			if (relativeTo == Space.Self) Rotate(eulerAngles);
