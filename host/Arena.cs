@@ -155,7 +155,7 @@ namespace GameHost {
 			teleport.connectedPoint = destination;
 		}
 
-		internal static GUITexture Stick(Transform parent, string name, Rect inset) {
+		static GUITexture Stick(Transform parent, string name, Rect inset) {
 			GameObject go = new GameObject(name, typeof(GUITexture));
 			go.transform.parent = parent;
 			go.transform.localScale = Vector3.zero;
@@ -188,7 +188,7 @@ namespace GameHost {
 		}
 
 		// The ground: floor, walls and pillars, the path points, the respawn points and the teleports.
-		internal static void Ground() {
+		static void Ground() {
 			// The floor and the pillars stop grenades; the outer walls stop the gravi gun too.
 			Box("Floor", "CollidingWall", new Vector3(0, -0.5f, 0), new Vector3(Size, 1, Size)).layer = LayerMask.NameToLayer("Ground");
 			for (int side = 0; side < 4; side++) {
@@ -216,7 +216,7 @@ namespace GameHost {
 
 		// The balls' effects (explosion, blood, ram, grenade and acid explosions), the shots, and the
 		// sound and fade managers.
-		internal static Rigidbody[] Shots(out GameObject[] effects) {
+		static Rigidbody[] Shots(out GameObject[] effects) {
 			effects = new[] { Effect("explosion"), Effect("blood"), Effect("ram"), Effect("grenadeExplosion", 1, true), Effect("acidExplosion", 1, true) };
 			GameObject acidPool = Engine.MakePrefab(new GameObject("acidPool"));
 			acidPool.layer = LayerMask.NameToLayer("oilspot");
@@ -252,13 +252,42 @@ namespace GameHost {
 			return follow;
 		}
 
-		public static void Build() {
+		// What every level makes first: the HUD, GameManager, the level files, the ground, and the
+		// effects and shots.
+		internal static Rigidbody[] Setup(out GameObject[] effects) {
 			Hud.Build();
 			MainMenu.BuildGameManager();
 			Extras.LevelFiles();
 			Ground();
+			return Shots(out effects);
+		}
+
+		// The health and ammo circles: parent gets the HealthControls and holds them.
+		internal static HealthControls HealthCircles(GameObject parent) {
+			HealthControls controls = (HealthControls)parent.AddComponent(typeof(HealthControls));
+			controls.healthCircle = Stick(parent.transform, "healthCircle", new Rect(10, -74, 64, 64));
+			controls.ammoCircle = Stick(parent.transform, "ammoCircle", new Rect(80, -74, 64, 64));
+			return controls;
+		}
+
+		// The joysticks, in layout pixels: the move stick bottom left, the fire stick bottom right.
+		internal static GameObject Joysticks(out JoystickMove move, out JoystickRotate1 fire) {
+			GameObject sticks = new GameObject("DualJoysticks");
+			move = (JoystickMove)Stick(sticks.transform, "JoystickMove", new Rect(60, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickMove));
+			fire = (JoystickRotate1)Stick(sticks.transform, "JoystickFire", new Rect(-260, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickRotate1));
+			fire.crossTexture = Stick(sticks.transform, "Cross", new Rect(-32, -32, 64, 64));
+			return sticks;
+		}
+
+		// The last managers: the pause manager, which hides the joysticks, and the frags system.
+		internal static void Managers(GameObject sticks) {
+			((PauseManagerScript)new GameObject("PauseManagerScript").AddComponent(typeof(PauseManagerScript))).DualJoysticks = sticks;
+			new GameObject("FragsSystem", typeof(FragsSystemScript));
+		}
+
+		public static void Build() {
 			GameObject[] effects;
-			Rigidbody[] bullets = Shots(out effects);
+			Rigidbody[] bullets = Setup(out effects);
 
 			GameObject player = Ball(GUIManagerMainScene.GetPlayerName(), "Player", "PlayerWeapon", bullets, effects);
 			GameObject bot = Engine.MakePrefab(Ball("Bot", "Enemy", "EnemyWeapon", bullets, effects));
@@ -266,17 +295,11 @@ namespace GameHost {
 
 			CameraRig().targetTransform = player.transform;
 
-			GameObject health = new GameObject("HealthControls");
-			HealthControls controls = (HealthControls)health.AddComponent(typeof(HealthControls));
-			controls.healthCircle = Stick(health.transform, "healthCircle", new Rect(10, -74, 64, 64));
-			controls.ammoCircle = Stick(health.transform, "ammoCircle", new Rect(80, -74, 64, 64));
-			((BallHealthSystem)player.GetComponent(typeof(BallHealthSystem))).healthControls = controls;
+			((BallHealthSystem)player.GetComponent(typeof(BallHealthSystem))).healthControls = HealthCircles(new GameObject("HealthControls"));
 
-			// The joysticks, in layout pixels: the move stick bottom left, the fire stick bottom right.
-			GameObject sticks = new GameObject("DualJoysticks");
-			JoystickMove move = (JoystickMove)Stick(sticks.transform, "JoystickMove", new Rect(60, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickMove));
-			JoystickRotate1 fire = (JoystickRotate1)Stick(sticks.transform, "JoystickFire", new Rect(-260, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickRotate1));
-			fire.crossTexture = Stick(sticks.transform, "Cross", new Rect(-32, -32, 64, 64));
+			JoystickMove move;
+			JoystickRotate1 fire;
+			GameObject sticks = Joysticks(out move, out fire);
 			fire.warBall = player.transform;
 			fire.playerWeapon = (WeaponScript)player.transform.Find("Weapon").GetComponent(typeof(WeaponScript));
 
@@ -295,8 +318,7 @@ namespace GameHost {
 			ai.enemyPrefabs = new[] { bot };
 			ai.DominationObject = Domination();
 			new GameObject("RespawnScript", typeof(RespawnScript));
-			((PauseManagerScript)new GameObject("PauseManagerScript").AddComponent(typeof(PauseManagerScript))).DualJoysticks = sticks;
-			new GameObject("FragsSystem", typeof(FragsSystemScript));
+			Managers(sticks);
 		}
 	}
 }

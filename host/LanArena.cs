@@ -35,12 +35,8 @@ namespace GameHost {
 			load.ClientUDPM = Engine.MakePrefab(new GameObject("ClientUDPM", typeof(ClientUDPManager)));
 			level.AddComponent(typeof(UDPConnectionGUI));
 
-			Hud.Build();
-			MainMenu.BuildGameManager();
-			Extras.LevelFiles();
-			Arena.Ground();
 			GameObject[] effects;
-			Rigidbody[] bullets = Arena.Shots(out effects);
+			Rigidbody[] bullets = Arena.Setup(out effects);
 			// A shot fired on another copy flies here under NetCleanUp.
 			foreach (Rigidbody bullet in bullets) ((NetCleanUp)bullet.gameObject.AddComponent(typeof(NetCleanUp))).enabled = false;
 			// A ram's hit is shown on every copy.
@@ -55,10 +51,9 @@ namespace GameHost {
 			Arena.CameraRig();
 
 			// The joysticks, as in Arena; NetWarBallManager gives the fire stick the player's ball.
-			GameObject sticks = new GameObject("DualJoysticks");
-			JoystickMove move = (JoystickMove)Arena.Stick(sticks.transform, "JoystickMove", new Rect(60, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickMove));
-			JoystickRotate1 fire = (JoystickRotate1)Arena.Stick(sticks.transform, "JoystickFire", new Rect(-260, 60, 200, 200)).gameObject.AddComponent(typeof(JoystickRotate1));
-			fire.crossTexture = Arena.Stick(sticks.transform, "Cross", new Rect(-32, -32, 64, 64));
+			JoystickMove move;
+			JoystickRotate1 fire;
+			GameObject sticks = Arena.Joysticks(out move, out fire);
 
 			GameObject domination = Arena.Domination();
 			domination.AddComponent(typeof(NetworkView));
@@ -69,9 +64,7 @@ namespace GameHost {
 			NetPlayerRelativeControl control = (NetPlayerRelativeControl)controller.AddComponent(typeof(NetPlayerRelativeControl));
 			control.moveJoystick = move;
 			control.rotateJoystick = fire;
-			HealthControls health = (HealthControls)controller.AddComponent(typeof(HealthControls));
-			health.healthCircle = Arena.Stick(controller.transform, "healthCircle", new Rect(10, -74, 64, 64));
-			health.ammoCircle = Arena.Stick(controller.transform, "ammoCircle", new Rect(80, -74, 64, 64));
+			Arena.HealthCircles(controller);
 			NetWarBallManager manager = (NetWarBallManager)controller.AddComponent(typeof(NetWarBallManager));
 			manager.warBallPrefabs = balls;
 			manager.bonusesPrefab = Arena.Bonuses();
@@ -85,8 +78,7 @@ namespace GameHost {
 			network.AddComponent(typeof(NetworkDatasExchange));
 
 			new GameObject("RespawnScript", typeof(NetworkView), typeof(RespawnScript));
-			((PauseManagerScript)new GameObject("PauseManagerScript").AddComponent(typeof(PauseManagerScript))).DualJoysticks = sticks;
-			new GameObject("FragsSystem", typeof(FragsSystemScript));
+			Arena.Managers(sticks);
 		}
 	}
 }
