@@ -32,8 +32,10 @@ namespace GameHost {
 			return element;
 		}
 
-		public static amGUIElement Menu(amGUIManager manager, string name, int id) {
-			return Add<amGUIElement>(manager, name, id, new Rect());
+		// An element that only groups others, so they are shown and hidden together: a menu under
+		// the manager, or a group within a menu.
+		public static amGUIElement Menu(Component parent, string name, int id) {
+			return Add<amGUIElement>(parent, name, id, new Rect());
 		}
 
 		public static amGUIButton Button(Component parent, string name, int id, Rect rect) {

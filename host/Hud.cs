@@ -70,11 +70,6 @@ namespace GameHost {
 			return label;
 		}
 
-		// An element that only groups others, so they are shown and hidden together.
-		static amGUIElement Group(Component parent, string name, int id) {
-			return Gui.Add<amGUIElement>(parent, name, id, new Rect());
-		}
-
 		static amGUIButtonColor ColorButton(Component parent, string name, int id, Rect rect) {
 			amGUIButtonColor b = Gui.Add<amGUIButtonColor>(parent, name, id, rect);
 			b.textureRect = new Rect(0, 0, rect.width, rect.height);
@@ -134,7 +129,7 @@ namespace GameHost {
 		// A team's panel: UpdateStatistic moves it 370 pixels sideways (label.parent.parent), so the
 		// player's team is on the left. The board holds the team's score and its player list.
 		static void TeamPanel(Component menu, string name, float x, int scoreId, int listId) {
-			amGUIElement panel = Group(menu, name, 0);
+			amGUIElement panel = Gui.Menu(menu, name, 0);
 			amGUIPictire board = Gui.Picture(panel, name + " board", 0, new Rect(x, -200, 360, 380));
 			amGUILabel score = Gui.Label(board, name + " score", scoreId, x + 20, -190, "");
 			score.height = 48;
@@ -144,15 +139,15 @@ namespace GameHost {
 		// The groups of buttons that PauseGame and EndGame show: paused, ended outside the
 		// campaign, campaign won, campaign lost.
 		static void ScoreButtons(Component menu, int ended, int paused, int won, int lost) {
-			amGUIElement group = Group(menu, "Ended", ended);
+			amGUIElement group = Gui.Menu(menu, "Ended", ended);
 			Gui.Button(group, "Main menu", 21, Middle);
-			group = Group(menu, "Paused", paused);
+			group = Gui.Menu(menu, "Paused", paused);
 			Gui.Button(group, "Leave", 21, Left);
 			Gui.Button(group, "Resume", 20, Right);
-			group = Group(menu, "Won", won);
+			group = Gui.Menu(menu, "Won", won);
 			Gui.Button(group, "Main menu", 21, Left);
 			Gui.Button(group, "Next level", 23, Right);
-			group = Group(menu, "Lost", lost);
+			group = Gui.Menu(menu, "Lost", lost);
 			Gui.Button(group, "Main menu", 21, Left);
 			Gui.Button(group, "Restart", 22, Right);
 		}
