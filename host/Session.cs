@@ -89,31 +89,16 @@ namespace GameHost {
 					Vector2 at = Point(a[1], a[2]);
 					float from = float.Parse(a[3], CultureInfo.InvariantCulture) / 2, to = float.Parse(a[4], CultureInfo.InvariantCulture) / 2;
 					int steps = Arg(5, 10);
-					Input.PressFinger(0, at - new Vector2(from, 0));
-					Input.PressFinger(1, at + new Vector2(from, 0));
-					Engine.Frame();
-					for (int i = 1; i <= steps; i++) {
+					Stroke(new[] { at - new Vector2(from, 0), at + new Vector2(from, 0) }, steps, i => {
 						float gap = from + (to - from) * i / steps;
-						Input.MoveFinger(0, at - new Vector2(gap, 0));
-						Input.MoveFinger(1, at + new Vector2(gap, 0));
-						Engine.Frame();
-					}
-					Input.LiftFinger(0);
-					Input.LiftFinger(1);
-					Engine.Frame();
+						return new[] { at - new Vector2(gap, 0), at + new Vector2(gap, 0) };
+					});
 					return "";
 				}
 				case "swipe": {
 					Vector2 from = Point(a[1], a[2]), to = Point(a[3], a[4]);
 					int steps = Arg(5, 10);
-					Input.PressFinger(0, from);
-					Engine.Frame();
-					for (int i = 1; i <= steps; i++) {
-						Input.MoveFinger(0, Vector2.Lerp(from, to, (float)i / steps));
-						Engine.Frame();
-					}
-					Input.LiftFinger(0);
-					Engine.Frame();
+					Stroke(new[] { from }, steps, i => new[] { Vector2.Lerp(from, to, (float)i / steps) });
 					return "";
 				}
 				case "click":
@@ -143,6 +128,20 @@ namespace GameHost {
 			}
 		}
 
+		// Fingers 0, 1, ... pressed at start, moved to step(i) for i = 1 to steps, and lifted: a
+		// frame after the press, after each move and after the lift.
+		static void Stroke(Vector2[] start, int steps, Func<int, Vector2[]> step) {
+			for (int finger = 0; finger < start.Length; finger++) Input.PressFinger(finger, start[finger]);
+			Engine.Frame();
+			for (int i = 1; i <= steps; i++) {
+				Vector2[] at = step(i);
+				for (int finger = 0; finger < at.Length; finger++) Input.MoveFinger(finger, at[finger]);
+				Engine.Frame();
+			}
+			for (int finger = 0; finger < start.Length; finger++) Input.LiftFinger(finger);
+			Engine.Frame();
+		}
+
 		// What the screen shows: the scene, the GUI of the last frame, and the screen-space pictures and texts.
 		public string Show() {
 			StringBuilder b = new StringBuilder();
@@ -156,7 +155,7 @@ namespace GameHost {
 			}
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(amGUIManager))) {
 				amGUIManager manager = (amGUIManager)o;
-				foreach (amGUIElement e in amGUIElement.ChildElements(manager.transform)) ShowElement(b, manager, e);
+				foreach (amGUIElement e in amGUIElement.ChildElements(manager.transform)) ShowElement(b, e);
 			}
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) {
 				GUIText t = (GUIText)o;
@@ -167,7 +166,7 @@ namespace GameHost {
 
 		// A shown element of the mesh GUI: its id, kind, name and where it takes touches on the
 		// screen; a label's text. Then the shown elements inside it.
-		static void ShowElement(StringBuilder b, amGUIManager manager, amGUIElement e) {
+		static void ShowElement(StringBuilder b, amGUIElement e) {
 			if (!e.gameObject.active) return;
 			Rect r = ScreenRect(e);
 			if (e is amGUILabel label) {
@@ -177,7 +176,7 @@ namespace GameHost {
 				b.AppendFormat(CultureInfo.InvariantCulture, "\n{0} {1} \"{2}\" at {3:0},{4:0} {5:0}x{6:0}", e.GetType().Name, e.elementID, e.name, r.x, r.y, r.width, r.height);
 				if (e is GameElements hud) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
 			}
-			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, manager, child);
+			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, child);
 		}
 
 		// The three digits the HUD draws from a vertex on: health 104 and armour 120 in 24 pixel
