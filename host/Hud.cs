@@ -92,11 +92,12 @@ namespace GameHost {
 			int corr = IPad ? 0 : 32;
 			strip.rect = new Rect(110 + corr, -2 * half, 808 - 2 * corr, 62);
 
-			// InitElements puts the pause button 64 above the bottom edge, the team and start
-			// buttons 80 below the top edge (32 further in on a phone) and 13 160 below the centre.
-			Gui.Button(menu, "Pause", 10, new Rect(-32, half - 64, 64, 64));
-			Gui.Button(menu, "Change team", 11, new Rect(-496, -half + 80, 200, 60));
-			Gui.Button(menu, "Start", 12, new Rect(296, -half + 80, 200, 60));
+			// InitElements sets the buttons' y before they are read: the pause button 64 above the
+			// bottom edge, the team and start buttons 80 below the top edge (and 32 further in on a
+			// phone). It puts 13 160 below the centre, as here, where `objects` lists it before then.
+			Gui.Button(menu, "Pause", 10, new Rect(-32, 0, 64, 64));
+			Gui.Button(menu, "Change team", 11, new Rect(-496, 0, 200, 60));
+			Gui.Button(menu, "Start", 12, new Rect(296, 0, 200, 60));
 			amGUILabel waiting = Caption(menu, "WAITING FOR THE GAME TO START", 0, 24);
 			waiting.elementID = 13;
 			waiting.transform.localPosition = new Vector3(0, (-half + 160) * amGUIManager.PIXEL_SIZE, 0);
