@@ -21,14 +21,13 @@ namespace GameHost {
 			return view;
 		}
 
+		// MainMenu's item, named, placed and with a collider the camera's rays hit.
 		static MenuItemScript Item(Transform parent, string name, float x, string action, string level) {
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent;
+			MenuItemScript item = MainMenu.Item(parent, level, action, 0);
+			GameObject go = item.gameObject;
+			go.name = name;
 			go.transform.localPosition = new Vector3(x, 0, 0);
 			((BoxCollider)go.AddComponent(typeof(BoxCollider))).size = new Vector3(2, 2, 0.5f);
-			MenuItemScript item = (MenuItemScript)go.AddComponent(typeof(MenuItemScript));
-			item.action = action;
-			item.levelToLoad = level;
 			item.easyBotsInLevel = 3;
 			item.redBotsInLevel = 1;
 			item.FragsAmount = 10;
@@ -88,9 +87,11 @@ namespace GameHost {
 			MainCamera(Vector3.zero).AddComponent(typeof(test_keyboard));
 		}
 
-		// The level XML files, one per map, as placeholders holding the map's name.
+		// The level XML files, one per map, as placeholders holding the map's name; the first map's
+		// is its low-end one, as XMLManager names it.
 		public static void LevelFiles() {
-			string[] files = { "level_01_nik_low_end", "level_02s", "level_03s", "level_04s", "level_01m", "level_02m", "level_03m", "level_04m", "level_05m" };
+			string[] files = (string[])Levels.Maps.Clone();
+			files[0] += "_low_end";
 			XMLManager manager = (XMLManager)new GameObject("XMLManager").AddComponent(typeof(XMLManager));
 			manager.xmlPrefabs = new XMLPrefab[files.Length];
 			for (int i = 0; i < files.Length; i++) {

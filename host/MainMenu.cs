@@ -21,7 +21,7 @@ namespace GameHost {
 			return names;
 		}
 
-		static MenuItemScript Item(Transform parent, string level, string action, int maxPlayers) {
+		internal static MenuItemScript Item(Transform parent, string level, string action, int maxPlayers) {
 			GameObject go = new GameObject(level);
 			go.transform.parent = parent;
 			MenuItemScript item = (MenuItemScript)go.AddComponent(typeof(MenuItemScript));
