@@ -5,8 +5,6 @@ using Xunit;
 
 namespace GameTests {
 	public class ArenaTests {
-		static bool Shown(int id) { return amGUIElement._manager.GetElement(id).gameObject.active; }
-
 		static CleanUp[] Shots(GameObject from) {
 			return Object.FindObjectsOfType(typeof(CleanUp)).Cast<CleanUp>().Where(c => c.Emmiter == from.transform).ToArray();
 		}
@@ -15,13 +13,12 @@ namespace GameTests {
 
 		[Fact]
 		public void AQuickDeathmatchCountsDownThenItsBotsSpawnHuntAndShoot() {
-			Session s = Play.Start(Scenes.MainMenu);
-			s.Run("frames 2");
+			Session s = Play.Menu();
 			s.Tap(102);
 			s.Tap(206);
 			s.Run("frames 3");
 			Assert.Equal(Levels.Maps[0], Application.loadedLevelName);
-			Assert.True(Shown(5));
+			Assert.True(Play.Shown(5));
 			Vector3[] spawns = GameObject.FindGameObjectsWithTag("BallRespawnPoint").Select(g => g.transform.position).ToArray();
 			Assert.Equal(3, Play.Bots.Length);
 			Assert.All(Play.Bots.Append(Play.Player), b => Assert.Contains(b.transform.position, spawns));
@@ -29,7 +26,7 @@ namespace GameTests {
 			s.Run("down 80 240", "move 130 240", "wait 1", "up");
 			Assert.Equal(start, Play.Player.transform.position);
 			s.Run("wait 3");
-			Assert.True(Shown(0));
+			Assert.True(Play.Shown(0));
 			Assert.Contains(Play.Bots, b => !spawns.Contains(b.transform.position));
 			s.Run("wait 10");
 			Assert.Contains(Play.Bots, b => Shots(b).Length > 0 || Play.Health(b).fragCount > 0 || Play.Health(b).healthPoints < 100);
@@ -38,14 +35,8 @@ namespace GameTests {
 
 		[Fact]
 		public void TheSticksMoveAndFireAndEachWeaponFiresItsOwnWay() {
-			string prefs = System.IO.Path.GetTempFileName();
-			PlayerPrefs.FilePath = prefs;
 			string[] guns = { "minigun", "shotgun", "grenade", "rocket", "acid", "gravy", "plasma" };
-			for (int i = 0; i < guns.Length; i++) {
-				PlayerPrefs.SetInt("GUN_" + guns[i], 1);
-				PlayerPrefs.SetInt("update_" + guns[i], GamePlayOptions.WeaponsAmmoMax[i + 1]);
-			}
-			PlayerPrefs.Save();
+			string prefs = Play.Prefs(guns.SelectMany((gun, i) => new[] { ("GUN_" + gun, 1), ("update_" + gun, GamePlayOptions.WeaponsAmmoMax[i + 1]) }).ToArray());
 			Session s = Play.Match(0, 0, 0, prefs);
 			GameObject player = Play.Player;
 			Vector3 start = player.transform.position;
@@ -105,7 +96,7 @@ namespace GameTests {
 			GameObject bot = Play.Kill(s);
 			Assert.Equal(1, mine.fragCount);
 			Assert.False(Play.Health(bot).bodyObject.active);
-			Assert.Contains("YOU", ((amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel))).text);
+			Assert.Contains("YOU", Play.KillBanner.text);
 			s.Run("wait 3.5");
 			Assert.True(Play.Health(bot).bodyObject.active);
 			Assert.Equal(100f, Play.Health(bot).healthPoints);
@@ -115,13 +106,13 @@ namespace GameTests {
 		public void PauseHoldsTheMatchAndLeaveReturnsToTheMenu() {
 			Session s = Play.Match(3, 0, 0);
 			s.Tap(10);
-			Assert.True(Shown(2));
+			Assert.True(Play.Shown(2));
 			Vector3[] before = Play.Bots.Select(b => b.transform.position).ToArray();
 			s.Run("wait 2");
 			Assert.Equal(before, Play.Bots.Select(b => b.transform.position).ToArray());
 			s.Tap(20);
 			s.Run("wait 1");
-			Assert.True(Shown(0));
+			Assert.True(Play.Shown(0));
 			Assert.NotEqual(before, Play.Bots.Select(b => b.transform.position).ToArray());
 			s.Tap(10);
 			s.Tap(21);
@@ -135,8 +126,8 @@ namespace GameTests {
 			Play.Kill(s);
 			s.Run("wait 1.5");
 			Assert.True(WarBallManager.endOfGame);
-			Assert.True(Shown(2));
-			Assert.True(Shown(32));
+			Assert.True(Play.Shown(2));
+			Assert.True(Play.Shown(32));
 			Assert.StartsWith(" 1. " + GUIManagerMainScene.GetPlayerName(), ((amGUILabel)Play.Element(52)).text);
 			Assert.StartsWith(" 01", ((amGUILabel)Play.Element(53)).text);
 		}
@@ -146,7 +137,7 @@ namespace GameTests {
 			Session s = Play.Match(1, 0, 10);
 			s.Run("wait 11");
 			Assert.True(WarBallManager.endOfGame);
-			Assert.True(Shown(2));
+			Assert.True(Play.Shown(2));
 		}
 	
 

@@ -1,20 +1,10 @@
 using System;
-using System.IO;
 using GameHost;
 using UnityEngine;
 using Xunit;
 
 namespace GameTests {
 	public class ExtrasTests {
-		// Runs commands with the log caught.
-		static string Logged(Session s, params string[] commands) {
-			TextWriter output = Console.Out;
-			StringWriter log = new StringWriter();
-			Console.SetOut(log);
-			try { s.Run(commands); } finally { Console.SetOut(output); }
-			return log.ToString();
-		}
-
 		static Vector3 CameraAt { get { return Camera.main.transform.position; } }
 
 		// A tap where the camera sees the named object.
@@ -48,7 +38,7 @@ namespace GameTests {
 		public void TheGameKitDemoReachesTheStandInThatHasNoPeers() {
 			Session s = Play.Start("GameKitDemo");
 			s.Run("frames 2");
-			string log = Logged(s, "click 90 20", "click 90 55", "click 90 125", "click 90 160", "click 90 195", "click 90 230");
+			string log = s.Logged("click 90 20", "click 90 55", "click 90 125", "click 90 160", "click 90 195", "click 90 230");
 			Assert.Contains("GameKit: no peers nearby", log);
 			Assert.Contains("PeerPickerCancelled event fired", log);
 			Assert.Contains("GameKit: session mode GameKitSessionModeServer", log);
@@ -56,7 +46,7 @@ namespace GameTests {
 			Assert.Contains("failed to send: not connected", log);
 			Assert.Contains("GameKit: session invalidated", log);
 			Assert.Contains("text PeerPicker cancelled", s.Show());
-			Assert.Equal("", Logged(s, "click 90 265").Trim());
+			Assert.Equal("", s.Logged("click 90 265").Trim());
 		}
 
 		[Fact]
@@ -71,12 +61,12 @@ namespace GameTests {
 		public void TheDebugScreensLogKeysAndShowTouches() {
 			Session s = Play.Start("TestTouches");
 			s.Run("frames 2");
-			Assert.Contains("##### code = 97", Logged(s, "key a"));
+			Assert.Contains("##### code = 97", s.Logged("key a"));
 			s.Run("down 100 100");
 			Assert.Contains("gui texture [-27,-28 256x256] touch", s.Show());
 			s.Run("up");
 			s = Play.Start("_test");
-			Assert.Contains("Detected key code: Escape KeyDown", Logged(s, "frames 2", "key Escape"));
+			Assert.Contains("Detected key code: Escape KeyDown", s.Logged("frames 2", "key Escape"));
 		}
 	}
 }

@@ -89,7 +89,6 @@ namespace GameTests {
 			}
 		}
 
-		static bool Shown(int id) { return amGUIElement._manager.GetElement(id).gameObject.active; }
 		static GameObject Ball(string name) { return GameObject.FindGameObjectsWithTag("Player").FirstOrDefault(b => b.name == name); }
 		static bool Alive(string name) { return Play.Health(Ball(name)).bodyObject.active; }
 
@@ -130,7 +129,7 @@ namespace GameTests {
 				Until(s, other, () => other.Run("show").Any(l => l.Contains(": Alice / DM max players 6")), "the other copy hears of the game");
 				s.Run("wait 5");
 				Assert.True(NetworkOptions.inWarmUp);
-				Assert.True(Shown(12) && Shown(13));
+				Assert.True(Play.Shown(12) && Play.Shown(13));
 				Assert.True(Ball("Alice").networkView.isMine);
 				Assert.Empty(Play.Bots);
 				// Four players, all on the server: four bots.

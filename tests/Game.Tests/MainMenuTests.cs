@@ -5,14 +5,6 @@ using Xunit;
 
 namespace GameTests {
 	public class MainMenuTests {
-		static bool Shown(int menu) { return amGUIElement._manager.GetElement(menu).gameObject.active; }
-
-		static Session Menu(string prefs = null) {
-			Session s = Play.Start(Scenes.MainMenu, prefs);
-			s.Run("frames 2");
-			return s;
-		}
-
 		[Fact]
 		public void TheMenuOpensAfterTheSplashAndAButtonChangesIt() {
 			Session s = Play.Start(Scenes.First);
@@ -21,29 +13,29 @@ namespace GameTests {
 			Assert.Contains("amGUIButton 101 \"Campaign\"", s.Show());
 			Assert.Contains("MAIN MENU", s.Show());
 			s.Tap(102);
-			Assert.True(Shown(2));
-			Assert.False(Shown(0));
+			Assert.True(Play.Shown(2));
+			Assert.False(Play.Shown(0));
 			Assert.Contains("QUICK GAME", s.Show());
 		}
 
 		[Fact]
 		public void AButtonClicksOnlyWhenReleasedInside() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Run("down " + Play.At(101), "move 10 10", "up");
-			Assert.True(Shown(0));
+			Assert.True(Play.Shown(0));
 			s.Run("down " + Play.At(101), "move " + Play.At(101, 0.9f), "up");
-			Assert.True(Shown(1));
+			Assert.True(Play.Shown(1));
 		}
 
 		[Fact]
 		public void TheSliderKeepsItsValueAcrossARestart() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Tap(106);
 			amGUISlider slider = (amGUISlider)Object.FindObjectOfType(typeof(amGUISlider));
 			s.Run("down " + Play.At(slider, 0.5f), "move " + Play.At(slider, 0.8f), "up");
 			string file = PlayerPrefs.FilePath;
 			s.Stop();
-			s = Menu(file);
+			s = Play.Menu(file);
 			s.Tap(106);
 			slider = (amGUISlider)Object.FindObjectOfType(typeof(amGUISlider));
 			Vector3[] knob = ((MeshFilter)slider.GetComponent(typeof(MeshFilter))).sharedMesh.vertices;
@@ -60,7 +52,7 @@ namespace GameTests {
 
 		[Fact]
 		public void HoldingAnArrowOfTheDiscreteSliderStepsItAlong() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Run("tap " + Play.At(102), "tap " + Play.At(208), "wait 1");
 			Assert.Equal(5, ShownPips(204));
 			s.Run("down " + Play.At(204, 0.98f), "wait 0.5", "up");
@@ -71,7 +63,7 @@ namespace GameTests {
 
 		[Fact]
 		public void ThePagesSlideAcrossAndBack() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Tap(102);
 			Transform pages = Play.Element(207).transform;
 			s.Run("tap " + Play.At(208), "wait 1");
@@ -84,7 +76,7 @@ namespace GameTests {
 		// bots by flicking the spinner, then the limit, the time and Start.
 		[Fact]
 		public void AQuickDeathmatchSetUpInTheMenuLoadsItsLevel() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Tap(102);
 			s.Swipe(21, 0.5f, 0.7f, 0.5f, 0.1f, 4);
 			s.Run("wait 1");
@@ -107,7 +99,7 @@ namespace GameTests {
 
 		[Fact]
 		public void OnlyCampaignLevelsReachedStart() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Tap(101);
 			s.Tap(23, 0.5f, 0.9f);
 			s.Run("wait 1");
@@ -126,7 +118,7 @@ namespace GameTests {
 
 		[Fact]
 		public void PickingALockedMapChangesNothing() {
-			Session s = Menu();
+			Session s = Play.Menu();
 			s.Tap(102);
 			for (int i = 0; i < 4; i++) s.Run("tap " + Play.At(21, 0.5f, 0.9f), "wait 0.5");
 			s.Tap(21);

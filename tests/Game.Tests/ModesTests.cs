@@ -5,21 +5,12 @@ using Xunit;
 
 namespace GameTests {
 	public class ModesTests {
-		static bool Shown(int id) { return amGUIElement._manager.GetElement(id).gameObject.active; }
 		static string Label(int id) { return ((amGUILabel)amGUIElement._manager.GetElement(id)).text; }
 		static int Bar(int vertex) { return Session.HudNumber(GameElements.@object, vertex, 30); }
 
-		static Session Quick(int type, int bots, int limit) {
-			Session s = Play.Start(Scenes.MainMenu);
-			s.Run("frames 2");
-			GameManager.StartQuickGame(type, 0, bots, BOT_COMPLEXITY_TYPES.EASY_BOT, limit, 0);
-			s.Run("frames 2", "wait 3.5");
-			return s;
-		}
-
 		[Fact]
 		public void TeamDeathmatchSplitsTheBotsCountsOnlyFoesAndEndsWithTheWinningTeam() {
-			Session s = Quick(1, 4, 2);
+			Session s = Play.Match(4, 2, 0, type: 1);
 			GameObject[] bots = Play.Bots;
 			Assert.Equal(1, bots.Count(b => Play.Health(b).teamNumber == 1));
 			Assert.Equal(3, bots.Count(b => Play.Health(b).teamNumber == -1));
@@ -36,13 +27,13 @@ namespace GameTests {
 			Play.Kill(s, foes[1]);
 			s.Run("wait 1.5");
 			Assert.True(WarBallManager.endOfGame);
-			Assert.True(Shown(1));
+			Assert.True(Play.Shown(1));
 			Assert.Equal(" 02", Label(54));
 		}
 
 		[Fact]
 		public void APointHeldTurnsToTheTeamScoresEveryHalfSecondAndEndsTheGame() {
-			Session s = Quick(2, 0, 6);
+			Session s = Play.Match(0, 6, 0, type: 2);
 			DominationPoint point = (DominationPoint)Object.FindObjectsOfType(typeof(DominationPoint)).First();
 			DominationManager manager = (DominationManager)Object.FindObjectOfType(typeof(DominationManager));
 			Play.Player.transform.position = point.transform.position;
@@ -56,12 +47,12 @@ namespace GameTests {
 			Assert.Equal(before + 1, manager.redTeamPoints);
 			s.Run("wait 6");
 			Assert.True(WarBallManager.endOfGame);
-			Assert.True(Shown(1));
+			Assert.True(Play.Shown(1));
 		}
 
 		[Fact]
 		public void DominationBotsHeadForThePoints() {
-			Session s = Quick(2, 3, 0);
+			Session s = Play.Match(3, 0, 0, type: 2);
 			s.Run("wait 2");
 			Vector3[] points = Object.FindObjectsOfType(typeof(DominationPoint)).Cast<DominationPoint>().Select(p => p.transform.position).ToArray();
 			Assert.All(Play.Bots, b => Assert.NotNull(((BaseAI)b.GetComponent(typeof(BaseAI))).dominationInfo.DomTarget));
@@ -73,13 +64,12 @@ namespace GameTests {
 
 		[Fact]
 		public void ACampaignLevelOpensOnItsHintsAndAWinOpensTheNext() {
-			Session s = Play.Start(Scenes.MainMenu);
-			s.Run("frames 2");
+			Session s = Play.Menu();
 			s.Tap(101);
 			s.Tap(23);
 			s.Run("frames 3");
 			Assert.Equal(Levels.Maps[0], Application.loadedLevelName);
-			Assert.True(Shown(3));
+			Assert.True(Play.Shown(3));
 			Assert.Contains("1st level", Label(60));
 			Assert.Contains("TEMPLE RUINS", Label(64));
 			Assert.Equal(26, ((amGUIHintIcon)amGUIElement._manager.GetElement(61)).iconId);
@@ -89,14 +79,14 @@ namespace GameTests {
 			s.Tap(63);
 			Assert.Contains("1st level", Label(60));
 			s.Run("key Escape");
-			Assert.True(Shown(3));
+			Assert.True(Play.Shown(3));
 			s.Tap(12);
 			s.Run("wait 3.5");
-			Assert.True(Shown(0));
+			Assert.True(Play.Shown(0));
 			Play.Health(Play.Player).fragCount = 4;
 			Play.Kill(s, Play.Bots[0]);
 			s.Run("wait 1.5");
-			Assert.True(Shown(35));
+			Assert.True(Play.Shown(35));
 			Assert.Equal(1, PlayerProgressIronWars.GetCampaignMaxLevel());
 			Assert.Equal(30000, PlayerProgressIronWars.GetScoreValue(0));
 			s.Tap(23);
@@ -107,22 +97,17 @@ namespace GameTests {
 
 		[Fact]
 		public void ALostCampaignLevelOffersARestartAndTheLastLevelEndsTheCampaign() {
-			Session s = Play.Start(Scenes.MainMenu);
-			s.Run("frames 2");
-			GameManager.StartCampaign(0);
-			s.Run("frames 3");
-			s.Tap(12);
-			s.Run("wait 3.5");
+			Session s = Play.Campaign();
 			BallHealthSystem bot = Play.Health(Play.Bots[0]);
 			bot.fragCount = 5;
 			((FragsSystemScript)Object.FindObjectOfType(typeof(FragsSystemScript))).updateFragGUI = true;
 			s.Run("wait 1.5");
-			Assert.True(Shown(37));
+			Assert.True(Play.Shown(37));
 			Assert.Equal(0, PlayerProgressIronWars.GetCampaignMaxLevel());
 			s.Tap(22);
 			s.Run("frames 3");
 			Assert.Equal(0, GamePlayOptions.currentCampaignLevelNumber);
-			Assert.True(Shown(3));
+			Assert.True(Play.Shown(3));
 			GUIManagerMainScene.SetCampaignLevel(31);
 			GameManager.StartCampaign(31);
 			s.Run("frames 3");
@@ -131,7 +116,7 @@ namespace GameTests {
 			// The last level is domination to 500 points.
 			((DominationManager)Object.FindObjectOfType(typeof(DominationManager))).redTeamPoints = 500;
 			s.Run("wait 1.5");
-			Assert.True(Shown(4));
+			Assert.True(Play.Shown(4));
 		}
 	}
 }

@@ -24,18 +24,63 @@ namespace GameTests {
 			foreach (string c in commands) session.Execute(c);
 		}
 
+		// A new PlayerPrefs file, made current, holding these ints; its path.
+		public static string Prefs(params (string key, int value)[] ints) {
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			foreach (var p in ints) PlayerPrefs.SetInt(p.key, p.value);
+			PlayerPrefs.Save();
+			return PlayerPrefs.FilePath;
+		}
+
+		// Runs the action with the log caught; the log.
+		public static string Logged(Action action) {
+			TextWriter output = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try { action(); } finally { Console.SetOut(output); }
+			return log.ToString();
+		}
+
+		public static string Logged(this Session session, params string[] commands) {
+			return Logged(() => session.Run(commands));
+		}
+
 		// The shown element with that id, else the first one.
 		public static amGUIElement Element(int id) {
 			amGUIElement[] all = UnityEngine.Object.FindObjectsOfType(typeof(amGUIElement)).Cast<amGUIElement>().Where(e => e.elementID == id).ToArray();
 			return all.FirstOrDefault(e => e.gameObject.active) ?? amGUIElement._manager.GetElement(id);
 		}
 
-		// A quick deathmatch on the first map started from the main menu, through the countdown.
-		public static Session Match(int bots, int fragLimit, float seconds, string prefs = null) {
+		public static bool Shown(int id) { return amGUIElement._manager.GetElement(id).gameObject.active; }
+
+		// The label of the match's kill banner.
+		public static amGUILabel KillBanner {
+			get { return (amGUILabel)((KillInfo)UnityEngine.Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel)); }
+		}
+
+		// The main menu, two frames on.
+		public static Session Menu(string prefs = null) {
 			Session s = Start(Scenes.MainMenu, prefs);
 			s.Run("frames 2");
-			GameManager.StartQuickGame(0, 0, bots, BOT_COMPLEXITY_TYPES.EASY_BOT, fragLimit, seconds);
+			return s;
+		}
+
+		// A quick game on the first map started from the main menu, through the countdown: a
+		// deathmatch unless another game type is given.
+		public static Session Match(int bots, int fragLimit, float seconds, string prefs = null, int type = 0) {
+			Session s = Menu(prefs);
+			GameManager.StartQuickGame(type, 0, bots, BOT_COMPLEXITY_TYPES.EASY_BOT, fragLimit, seconds);
 			s.Run("frames 2", "wait 3.5");
+			return s;
+		}
+
+		// The first campaign level started from the main menu, past its hints and the countdown.
+		public static Session Campaign(string prefs = null) {
+			Session s = Menu(prefs);
+			GameManager.StartCampaign(0);
+			s.Run("frames 3");
+			s.Tap(12);
+			s.Run("wait 3.5");
 			return s;
 		}
 

@@ -7,16 +7,9 @@ using Xunit;
 
 namespace GameTests {
 	public class ProgressTests {
-		static string Label(int id) { return ((amGUILabel)amGUIElement._manager.GetElement(id)).text; }
-
 		// Wins the first campaign level from the main menu and goes back to the menu.
 		static Session WinFirstLevel(string prefs) {
-			Session s = Play.Start(Scenes.MainMenu, prefs);
-			s.Run("frames 2");
-			GameManager.StartCampaign(0);
-			s.Run("frames 3");
-			s.Tap(12);
-			s.Run("wait 3.5");
+			Session s = Play.Campaign(prefs);
 			Play.Health(Play.Player).fragCount = 4;
 			Play.Kill(s);
 			s.Run("wait 1.5");
@@ -29,7 +22,7 @@ namespace GameTests {
 		public void TheCampaignLevelTheCountersAndTheScoresLoadAgainAfterARestart() {
 			string prefs = Path.GetTempFileName();
 			WinFirstLevel(prefs).Stop();
-			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			Play.Menu(prefs);
 			Assert.Equal(1, PlayerProgressIronWars.GetCampaignMaxLevel());
 			Assert.Equal(1, PlayerProgressIronWars.GetAchievementValue((int)ACHIEVEMENT_TYPE.KILLING));
 			Assert.Equal(30000, PlayerProgressIronWars.GetScoreValue(0));
@@ -39,7 +32,7 @@ namespace GameTests {
 		public void TheFirstKillsEarnAnAchievementThatStaysUnlocked() {
 			string prefs = Path.GetTempFileName();
 			Session s = Play.Match(1, 4, 0, prefs);
-			amGUILabel banner = (amGUILabel)((KillInfo)Object.FindObjectOfType(typeof(KillInfo))).GetComponent(typeof(amGUILabel));
+			amGUILabel banner = Play.KillBanner;
 			Play.Kill(s);
 			s.Run("wait 3.5");
 			Play.Kill(s);
@@ -60,7 +53,7 @@ namespace GameTests {
 			s.Tap(105);
 			Assert.Equal("Rookie\n\nKilled 3 enemies", ((amGUIList)amGUIElement._manager.GetElement(543)).lables[1].text);
 			s.Stop();
-			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			Play.Menu(prefs);
 			Assert.True(PlayerProgress.IsUnlockAchievement((int)ACHIEVEMENT.ROCKIE));
 			Assert.Equal(4, PlayerProgressIronWars.GetAchievementValue((int)ACHIEVEMENT_TYPE.KILLING));
 		}
@@ -68,7 +61,7 @@ namespace GameTests {
 		[Fact]
 		public void TheLeaderboardStartsWithItsBotsAndTakesTheCampaignPointsInOrder() {
 			string prefs = Path.GetTempFileName();
-			Play.Start(Scenes.MainMenu, prefs).Run("frames 2");
+			Play.Menu(prefs);
 			DatabaseInterface db = GamePlayOptions.database;
 			DatabaseCell[] seeded = db.GetTenCellsFromDB(GAME_MODS.CAMPAIGN);
 			Assert.Equal("Slicky", seeded[0].playerName);
@@ -84,7 +77,7 @@ namespace GameTests {
 
 		[Fact]
 		public void ALoginChangesThePlayersNameAndId() {
-			Play.Start(Scenes.MainMenu).Run("frames 2");
+			Play.Menu();
 			PlayerProgressIronWars progress = (PlayerProgressIronWars)Object.FindObjectOfType(typeof(PlayerProgressIronWars));
 			typeof(PlayerProgressIronWars).GetMethod("UserLogin", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(progress, new object[] { "Ace", "id-42" });
 			Assert.Equal("Ace", GUIManagerMainScene.GetPlayerName());

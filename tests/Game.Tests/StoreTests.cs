@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -8,11 +6,7 @@ namespace GameTests {
 	public class StoreTests {
 		// The main menu's store opened, over PlayerPrefs that start with these ints.
 		static Session Store(params (string key, int value)[] prefs) {
-			PlayerPrefs.FilePath = Path.GetTempFileName();
-			foreach (var p in prefs) PlayerPrefs.SetInt(p.key, p.value);
-			PlayerPrefs.Save();
-			Session s = Play.Start(Scenes.MainMenu, PlayerPrefs.FilePath);
-			s.Run("frames 2");
+			Session s = Play.Menu(Play.Prefs(prefs));
 			s.Tap(104);
 			return s;
 		}
@@ -112,21 +106,12 @@ namespace GameTests {
 
 		[Fact]
 		public void TapjoyCallsGoToTheStandInWhichHasNoPoints() {
-			TextWriter console = Console.Out;
-			StringWriter log = new StringWriter();
-			Console.SetOut(log);
-			try {
-				Session s = Store();
-				Buy(s, 0.25f, 0.25f);
-				Assert.Contains("showOffers", log.ToString());
-				s = Play.Start("TapjoyPluginSample");
-				s.Run("frames 10");
-				Assert.Contains("Tap Points:0", s.Show());
-				s.Run("click 240 155");
-				Assert.Contains("Tapjoy ShowOffers", log.ToString());
-			} finally {
-				Console.SetOut(console);
-			}
+			Session s = Store();
+			Assert.Contains("showOffers", Play.Logged(() => Buy(s, 0.25f, 0.25f)));
+			s = Play.Start("TapjoyPluginSample");
+			s.Run("frames 10");
+			Assert.Contains("Tap Points:0", s.Show());
+			Assert.Contains("Tapjoy ShowOffers", s.Logged("click 240 155"));
 		}
 	}
 }
