@@ -70,7 +70,6 @@ namespace GameTests {
 		[Fact]
 		public void TheInventoryShowsTheGunsTheirChargesArmourAndHealth() {
 			Session s = Store(("coinsStore", 42), ("GUN_minigun", 1), ("update_minigun", 200), ("charge_minigun", 2), ("armorStore", 50), ("healthStore", 100));
-			s.Run("frames 2");
 			Mesh mesh = MeshOf(164);
 			// Row one the minigun and its charges, row two the shotgun, not bought.
 			Assert.Equal(Color.white, mesh.colors[12]);
