@@ -48,12 +48,8 @@ public class BaseAI : MonoBehaviour
 	public AutoWayPoint lastVisitedWayPoint;
 	public PointScript currentClosestPoint;
 
-	// Where the current path ends after its last point, and whether it leads to a bonus.
-	private Vector3 _pathGoal;
-	private bool _hasPathGoal;
 	private float _strafeSide = 1;
 	private UnityScript.Lang.Array _atackingMe = new UnityScript.Lang.Array();
-	private BonusLogic[] _bonuses = new BonusLogic[0];
 
 	public virtual void Start()
 	{
@@ -71,7 +67,7 @@ public class BaseAI : MonoBehaviour
 		isStraifing = false;
 		straifingTimer = 0;
 		currentIntervalBetweenShoots = 0;
-		_hasPathGoal = false;
+		aStarAlgorythm.pathList.Clear();
 	}
 
 	public virtual void CanSeeTarget()
@@ -162,7 +158,6 @@ public class BaseAI : MonoBehaviour
 		target = null;
 		taranTarget = null;
 		aStarAlgorythm.pathList.Clear();
-		_hasPathGoal = false;
 		isWorking = false;
 	}
 
@@ -177,7 +172,8 @@ public class BaseAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plans the way through the path points to position. now drops the step under way at once.
+	/// Plans the way through the path points to position, which the path ends with. now changes
+	/// nothing: the new path takes over at once either way.
 	/// </summary>
 	public void FindPathTo(Vector3 position, bool now)
 	{
@@ -186,38 +182,52 @@ public class BaseAI : MonoBehaviour
 			? RoundPointsManager.roundPointList[BaseAStarAlgorythm.FindClosestPointToPosition(position, this)]
 			: null;
 		BaseAStarAlgorythm.FindPath(currentClosestPoint, goal, aStarAlgorythm);
-		_pathGoal = position;
-		_hasPathGoal = true;
-		if (now) flagOfStopingTranslation = true;
+		aStarAlgorythm.pathList.Add(position);
 	}
 
 	public void StopTranslationForTeleport()
 	{
-		flagOfStopingTranslation = true;
 		aStarAlgorythm.pathList.Clear();
-		_hasPathGoal = false;
 		UpdateClosestPoint();
 	}
 
 	bool HasPath
 	{
-		get { return aStarAlgorythm.pathList.length > 0 || _hasPathGoal; }
+		get { return aStarAlgorythm.pathList.length > 0; }
 	}
 
-	// The direction to the next point of the path, dropping the points already reached.
+	// Whether the path ends at a position of FindPathTo's rather than at a patrol point.
+	bool HasPathGoal
+	{
+		get
+		{
+			UnityScript.Lang.Array path = aStarAlgorythm.pathList;
+			return path.length > 0 && path[path.length - 1] is Vector3;
+		}
+	}
+
+	// The direction to the next step of the path, dropping the steps already reached: the path
+	// points, then the position FindPathTo put after them.
 	Vector3 FollowPath()
 	{
 		while (aStarAlgorythm.pathList.length > 0)
 		{
-			PointScript next = (PointScript)aStarAlgorythm.pathList[0];
-			if (next && BaseAStarAlgorythm.DistanceIn2D(transform.position, next.transform.position) > 0.5f)
-				return Flat(next.transform.position - transform.position);
-			currentClosestPoint = next;
+			object step = aStarAlgorythm.pathList[0];
+			if (step is Vector3)
+			{
+				Vector3 goal = (Vector3)step;
+				if (BaseAStarAlgorythm.DistanceIn2D(transform.position, goal) > 0.3f)
+					return Flat(goal - transform.position);
+			}
+			else
+			{
+				PointScript next = (PointScript)step;
+				if (next && BaseAStarAlgorythm.DistanceIn2D(transform.position, next.transform.position) > 0.5f)
+					return Flat(next.transform.position - transform.position);
+				currentClosestPoint = next;
+			}
 			aStarAlgorythm.pathList.Shift();
 		}
-		if (_hasPathGoal && BaseAStarAlgorythm.DistanceIn2D(transform.position, _pathGoal) > 0.3f)
-			return Flat(_pathGoal - transform.position);
-		_hasPathGoal = false;
 		return Vector3.zero;
 	}
 
@@ -231,16 +241,17 @@ public class BaseAI : MonoBehaviour
 
 	#region Bonuses
 
+	// The bots read BaseAIManager.bonusesObjects as it is when they look, so there is nothing to
+	// gather here.
 	public void FindBonusObjects()
 	{
-		_bonuses = BaseAIManager.bonusesObjects;
 	}
 
 	BonusLogic NearestBonus(BonusLogic.BonusKind kind, Transform awayFrom)
 	{
 		BonusLogic best = null;
 		float distance = Mathf.Infinity;
-		foreach (BonusLogic bonus in _bonuses)
+		foreach (BonusLogic bonus in BaseAIManager.bonusesObjects)
 		{
 			if (!bonus || !bonus.isAvailable || bonus.kind != kind) continue;
 			if (kind == BonusLogic.BonusKind.Weapon && playerWeapon.haveWeaponOfType(bonus.weaponType)) continue;
@@ -305,7 +316,7 @@ public class BaseAI : MonoBehaviour
 	{
 		Transform foe = target;
 		FindNearestHealthBox(foe);
-		if (_hasPathGoal || !foe) return;
+		if (HasPathGoal || !foe) return;
 		PointScript farthest = null;
 		float distance = 0;
 		foreach (PointScript point in RoundPointsManager.roundPointList)
@@ -441,7 +452,6 @@ public class BaseAI : MonoBehaviour
 	{
 		AIState = 0;
 		aStarAlgorythm.pathList.Clear();
-		_hasPathGoal = false;
 		CancelInvoke("CanSeeTarget");
 		InvokeRepeating("CanSeeTarget", 1.0f / seeTargetPFInPatrol, 1.0f / seeTargetPFInPatrol);
 	}
@@ -456,6 +466,5 @@ public class BaseAI : MonoBehaviour
 		if (!point) point = RoundPointsManager.roundPointList[Random.Range(0, RoundPointsManager.roundPointList.Length)];
 		aStarAlgorythm.pathList.Clear();
 		aStarAlgorythm.pathList.Add(point);
-		_hasPathGoal = false;
 	}
 }
