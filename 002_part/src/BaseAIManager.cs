@@ -98,7 +98,7 @@ public class BaseAIManager : MonoBehaviour
 
 	public void createBonusesPositions()
 	{
-		bonusesObjects = (BonusLogic[])new UnityScript.Lang.Array(FindObjectsOfType(typeof(BonusLogic))).ToBuiltin(typeof(BonusLogic));
+		bonusesObjects = (BonusLogic[])FindObjectsOfType(typeof(BonusLogic));
 	}
 
 	public GameObject[] getEnemysArray()
@@ -163,16 +163,7 @@ public class BaseAIManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator MainLoop()
 	{
-		while (true)
-		{
-			foreach (GameObject bot in getEnemysArray())
-			{
-				if (!bot) continue;
-				BaseAI ai = (BaseAI)bot.GetComponent(typeof(BaseAI));
-				if (ai) ai.UpdateMovement(Time.deltaTime);
-			}
-			yield return null;
-		}
+		return BotsLoop(false);
 	}
 
 	/// <summary>
@@ -180,6 +171,11 @@ public class BaseAIManager : MonoBehaviour
 	/// nearest point its team doesn't own, deciding again at the domination decision rate.
 	/// </summary>
 	public IEnumerator DominationMainLoop()
+	{
+		return BotsLoop(true);
+	}
+
+	IEnumerator BotsLoop(bool domination)
 	{
 		float decision = 0;
 		while (true)
@@ -190,7 +186,7 @@ public class BaseAIManager : MonoBehaviour
 				if (!bot) continue;
 				BaseAI ai = (BaseAI)bot.GetComponent(typeof(BaseAI));
 				if (!ai) continue;
-				if (decision <= 0 && !PauseManagerScript.isPaused) ChooseDominationPoint(ai);
+				if (domination && decision <= 0 && !PauseManagerScript.isPaused) ChooseDominationPoint(ai);
 				ai.UpdateMovement(Time.deltaTime);
 			}
 			if (decision <= 0) decision = DominationManager.MakeDecisionRate;
@@ -209,7 +205,9 @@ public class BaseAIManager : MonoBehaviour
 		}
 		DominationPoint best = null;
 		float distance = Mathf.Infinity;
-		foreach (DominationPoint point in FindObjectsOfType(typeof(DominationPoint)))
+		// DominationManager.Start gathers the points when the domination object is switched on,
+		// a frame or more before this loop starts.
+		foreach (DominationPoint point in DominationManager.dominationPoints)
 		{
 			if (point.owning == ai.healthComponent.teamNumber) continue;
 			float d = BaseAStarAlgorythm.DistanceIn2D(ai.transform.position, point.transform.position);

@@ -10,6 +10,6 @@ public class RoundPointsManager : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		roundPointList = (PointScript[])new UnityScript.Lang.Array(FindObjectsOfType(typeof(PointScript))).ToBuiltin(typeof(PointScript));
+		roundPointList = (PointScript[])FindObjectsOfType(typeof(PointScript));
 	}
 }
