@@ -12,13 +12,4 @@ public class InfoForDomination : BaseInfoForDomination
 		healthSystem = (BallHealthSystem)gameObject.GetComponent(typeof(BallHealthSystem));
 		aiComponent = (AI)gameObject.GetComponent(typeof(AI));
 	}
-
-	public override UnityScript.Lang.Array GetMyPartners()
-	{
-		UnityScript.Lang.Array result = new UnityScript.Lang.Array();
-		AIManager aiManager = (AIManager)FindObjectOfType(typeof(AIManager));
-		foreach (Transform partner in aiManager.getTargetsObjectsForTeam(healthSystem.teamNumber))
-			result.Add(partner.GetComponent(typeof(InfoForDomination)));
-		return result;
-	}
 }

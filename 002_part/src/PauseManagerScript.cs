@@ -32,8 +32,6 @@ public class PauseManagerScript : MonoBehaviour
 	{
 		if (WarBallManager.endOfGame) return;
 		SetPlaying(true);
-		FragsSystemScript fss = (FragsSystemScript)FindObjectOfType(typeof(FragsSystemScript));
-		if (fss && fss.isOnPause) fss.ResumeTimerAfterPause();
 	}
 
 	public virtual void ExitGame()
@@ -70,7 +68,10 @@ public class PauseManagerScript : MonoBehaviour
 			prc.rotateJoystick1.stopMoving = !playing;
 		}
 		isPaused = !playing;
-		FragsSystemScript fss = (FragsSystemScript)FindObjectOfType(typeof(FragsSystemScript));
-		if (fss && !playing) fss.isOnPause = true;
+		// The match clock stops with a pause and goes on from where it stopped.
+		FragsSystemScript fss = GameSingleton.FSS;
+		if (!fss) return;
+		if (!playing) fss.isOnPause = true;
+		else if (fss.isOnPause) fss.ResumeTimerAfterPause();
 	}
 }

@@ -122,15 +122,10 @@ public class PlayerProgress : MonoBehaviour
 	#region Online
 
 	/// <summary>
-	/// Switches to another user's progress: the id is kept for the next start and every stored
-	/// value is read again under it.
+	/// Called once a user has logged in to the online service.
 	/// </summary>
 	protected virtual void UserLogin(string name, string userId)
 	{
-		_current_user_id = userId;
-		PlayerPrefs.SetString(PLAYER_PREFS_PREFIX + USER_ID_KEY, userId);
-		Reset();
-		Load();
 	}
 
 	/// <summary>
