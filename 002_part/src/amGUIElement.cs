@@ -37,12 +37,17 @@ public class amGUIElement : MonoBehaviour
 
 	public virtual void Init(amGUIManager manager, Vector2 leftUpPosition, float depth, int layer)
 	{
-		_manager = manager;
 		_depth = depth;
 		_leftUpPosition = leftUpPosition;
 		gameObject.layer = layer;
 		if (manager.materialList != null && materialID < manager.materialList.Length)
-			renderer.sharedMaterial = manager.materialList[materialID];
+		{
+			var material = manager.materialList[materialID];
+			renderer.sharedMaterial = material;
+			// Texture pixels to UV units, for the elements that draw from the texture.
+			if (material && material.mainTexture)
+				_mulUV = new Vector2(1.0f / material.mainTexture.width, 1.0f / material.mainTexture.height);
+		}
 		foreach (var child in ChildElements(transform))
 			child.Init(manager, leftUpPosition, depth - 0.1f, layer);
 	}
@@ -52,7 +57,15 @@ public class amGUIElement : MonoBehaviour
 	/// </summary>
 	public virtual amGUIElement Press(int fingerId, Vector2 position)
 	{
-		foreach (var child in ChildElements(transform))
+		return PressChildren(transform, fingerId, position);
+	}
+
+	/// <summary>
+	/// The first active element below parent that takes the finger, or null.
+	/// </summary>
+	public static amGUIElement PressChildren(Transform parent, int fingerId, Vector2 position)
+	{
+		foreach (var child in ChildElements(parent))
 		{
 			if (!child.gameObject.active) continue;
 			var taken = child.Press(fingerId, position);
@@ -72,13 +85,25 @@ public class amGUIElement : MonoBehaviour
 
 	public virtual void Render(float deltaTime)
 	{
-		foreach (var child in ChildElements(transform))
+		RenderChildren(transform, deltaTime);
+	}
+
+	// Renders the active elements below parent.
+	public static void RenderChildren(Transform parent, float deltaTime)
+	{
+		foreach (var child in ChildElements(parent))
 			if (child.gameObject.active) child.Render(deltaTime);
 	}
 
 	public virtual void SendMsg(int elementID, int value)
 	{
-		foreach (var child in ChildElements(transform))
+		SendMsgChildren(transform, elementID, value);
+	}
+
+	// Hands the message to every element below parent, shown or not.
+	public static void SendMsgChildren(Transform parent, int elementID, int value)
+	{
+		foreach (var child in ChildElements(parent))
 			child.SendMsg(elementID, value);
 	}
 

@@ -18,8 +18,6 @@ public class amGUILabel : amGUIElement
 	public override void Init(amGUIManager manager, Vector2 leftUpPosition, float depth, int layer)
 	{
 		base.Init(manager, leftUpPosition, depth, layer);
-		var texture = _manager.materialList[materialID].mainTexture;
-		_mulUV = new Vector2(1.0f / texture.width, 1.0f / texture.height);
 		_mesh = new Mesh();
 		SetMesh(_mesh);
 		UpdateMesh();
@@ -49,10 +47,16 @@ public class amGUILabel : amGUIElement
 		UpdateMesh();
 	}
 
+	/// <summary>
+	/// Every vertex has the label's colour, so only the colours change.
+	/// </summary>
 	public void SetColor(Color color)
 	{
 		this.color = color;
-		UpdateMesh();
+		if (_mesh == null) return;
+		var colors = _mesh.colors;
+		for (int i = 0; i < colors.Length; i++) colors[i] = color;
+		_mesh.colors = colors;
 	}
 
 	float CharWidth { get { return height * 0.5f; } }

@@ -72,14 +72,8 @@ public class amGUIManager : MonoBehaviour
 			Finger finger;
 			if (touch.phase == TouchPhase.Began)
 			{
-				foreach (var element in amGUIElement.ChildElements(transform))
-				{
-					if (!element.gameObject.active) continue;
-					var taken = element.Press(touch.fingerId, position);
-					if (!taken) continue;
-					_fingers[touch.fingerId] = new Finger { element = taken, start = position, last = position };
-					break;
-				}
+				var taken = amGUIElement.PressChildren(transform, touch.fingerId, position);
+				if (taken) _fingers[touch.fingerId] = new Finger { element = taken, start = position, last = position };
 			}
 			else if (_fingers.TryGetValue(touch.fingerId, out finger))
 			{
@@ -96,8 +90,7 @@ public class amGUIManager : MonoBehaviour
 				}
 			}
 		}
-		foreach (var element in amGUIElement.ChildElements(transform))
-			if (element.gameObject.active) element.Render(deltaTime);
+		amGUIElement.RenderChildren(transform, deltaTime);
 	}
 
 	public virtual void Click() {}
@@ -113,8 +106,7 @@ public class amGUIManager : MonoBehaviour
 
 	public void SendMsg(int elementID, int value)
 	{
-		foreach (var element in amGUIElement.ChildElements(transform))
-			element.SendMsg(elementID, value);
+		amGUIElement.SendMsgChildren(transform, elementID, value);
 	}
 
 	/// <summary>

@@ -19,8 +19,6 @@ public class amGUIPictire : amGUIElement
 	public override void Init(amGUIManager manager, Vector2 leftUpPosition, float depth, int layer)
 	{
 		base.Init(manager, leftUpPosition, depth, layer);
-		var texture = _manager.materialList[materialID].mainTexture;
-		_mulUV = new Vector2(1.0f / texture.width, 1.0f / texture.height);
 		_mesh = CreateSpriteMesh(pictureRect, color, _depth, rect);
 		SetMesh(_mesh);
 	}
