@@ -160,7 +160,7 @@ public class GUIManagerMainScene : amGUIManager
 				break;
 			case 27:
 				// A game that needs a newer version than this one is not joined.
-				if (value >= 0 && (NetworkOptions.currentVersion > UpdateJoinList.GetMinimumSupportingVersion(value) || Mathf.Approximately(NetworkOptions.currentVersion, UpdateJoinList.GetMinimumSupportingVersion(value))))
+				if (value >= 0 && UpdateJoinList.IsPlayable(UpdateJoinList.GetMinimumSupportingVersion(value)))
 				{
 					Click();
 					ActivateMenu(28);
