@@ -1,5 +1,9 @@
+using UnityEngine;
+using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 
 /// <summary>
 /// The connections of one half of the game's channel (TCPSendThread, TCPReceiveThread) and the
@@ -49,6 +53,44 @@ internal class TCPLinks
 			foreach (Link link in All.FindAll(l => l.ip == ip)) link.client.Close();
 			All.RemoveAll(l => l.ip == ip);
 		}
+	}
+
+	/// <summary>
+	/// A server half's listener on port at the configured address, started, with a background
+	/// thread that hands each connection to accepted until the listener is stopped; null, and the
+	/// error logged under owner's name, when it can't listen.
+	/// </summary>
+	public static TcpListener Listen(int port, string owner, Action<Link> accepted)
+	{
+		IPAddress address = TCPSendThread.Configured(Network.address);
+		if (address == null) return null;
+		TcpListener l = new TcpListener(address, port);
+		try
+		{
+			l.Start();
+		}
+		catch (SocketException e)
+		{
+			Debug.LogError(owner + " can't listen on port " + port + ": " + e.Message);
+			return null;
+		}
+		Thread t = new Thread(() => {
+			try
+			{
+				while (true)
+				{
+					TcpClient client = l.AcceptTcpClient();
+					accepted(new Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() });
+				}
+			}
+			catch (Exception)
+			{
+				// The listener was stopped.
+			}
+		});
+		t.IsBackground = true;
+		t.Start();
+		return l;
 	}
 
 	public void CloseAll()

@@ -28,35 +28,10 @@ public static class TCPReceiveThread
 	public static void InitializeServer(int port)
 	{
 		Disconnect();
-		IPAddress address = TCPSendThread.Configured(Network.address);
-		if (address == null) return;
-		TcpListener l = new TcpListener(address, port);
-		try
-		{
-			l.Start();
-		}
-		catch (SocketException e)
-		{
-			Debug.LogError("TCPReceiveThread can't listen on port " + port + ": " + e.Message);
-			return;
-		}
-		listener = l;
+		// Set before the listener accepts, as the reading threads look at it.
 		isServer = true;
 		int gen = generation;
-		Background(() => {
-			try
-			{
-				while (true)
-				{
-					TcpClient client = l.AcceptTcpClient();
-					Read(new TCPLinks.Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() }, gen);
-				}
-			}
-			catch (Exception)
-			{
-				// The listener was stopped.
-			}
-		});
+		listener = TCPLinks.Listen(port, "TCPReceiveThread", link => Read(link, gen));
 	}
 
 	// A client's side: connects to the server's sending port.

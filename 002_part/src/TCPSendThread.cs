@@ -28,34 +28,10 @@ public static class TCPSendThread
 	public static void InitializeServer(int port)
 	{
 		Disconnect();
-		IPAddress address = Configured(Network.address);
-		if (address == null) return;
-		TcpListener l = new TcpListener(address, port);
-		try
-		{
-			l.Start();
-		}
-		catch (SocketException e)
-		{
-			Debug.LogError("TCPSendThread can't listen on port " + port + ": " + e.Message);
-			return;
-		}
-		listener = l;
+		listener = TCPLinks.Listen(port, "TCPSendThread", link => { lock (links) links.All.Add(link); });
+		if (listener == null) return;
 		isServer = true;
-		Start(() => {
-			try
-			{
-				while (true)
-				{
-					TcpClient client = l.AcceptTcpClient();
-					lock (links) links.All.Add(new TCPLinks.Link { client = client, ip = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString() });
-				}
-			}
-			catch (Exception)
-			{
-				// The listener was stopped.
-			}
-		});
+		Start(null);
 	}
 
 	// A client's side: connects to the server's receiving port.
@@ -77,13 +53,17 @@ public static class TCPSendThread
 		});
 	}
 
+	// Starts the sending thread, and work, when there is some, on a thread of its own.
 	private static void Start(ThreadStart work)
 	{
 		running = true;
 		int gen = generation;
-		Thread worker = new Thread(work);
-		worker.IsBackground = true;
-		worker.Start();
+		if (work != null)
+		{
+			Thread worker = new Thread(work);
+			worker.IsBackground = true;
+			worker.Start();
+		}
 		Thread sender = new Thread(() => SendLoop(gen));
 		sender.IsBackground = true;
 		sender.Start();
