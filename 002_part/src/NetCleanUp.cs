@@ -50,13 +50,7 @@ public class NetCleanUp : MonoBehaviour
 		timer += Time.deltaTime;
 		if (dontTrigger)
 		{
-			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
-			if (tOfHighShoot < 1)
-			{
-				Vector2 tempPos = Vector2.Lerp(firstPointOfHightShot, new Vector2(finishPosition.x, finishPosition.z), tOfHighShoot);
-				transform.position = new Vector3(tempPos.x, aOfHighShoot * tOfHighShoot * tOfHighShoot + bOfHighShoot * tOfHighShoot + cOfHighShoot, tempPos.y);
-				return;
-			}
+			if (CleanUp.FlyHighShot(transform, weaponType, ref tOfHighShoot, aOfHighShoot, bOfHighShoot, cOfHighShoot, firstPointOfHightShot, finishPosition)) return;
 			// The arc has landed, where the shooter's own shot explodes.
 			transform.position = finishPosition;
 			Destroy(gameObject);
