@@ -129,10 +129,8 @@ namespace GameHost {
 			Gui.Spinner(multiplayer, "Players", 302, new Rect(300, -200, 80, 120), 8);
 			amGUIList hostMaps = Gui.List(multiplayer, "Host maps", 26, -440, -200, (string[])Levels.MapNames.Clone(), mapContent, mapFrames, Levels.Maps.Length);
 			// The games found on the LAN: LookForServer puts a MenuItemScript under Games for each,
-			// and UpdateJoinList draws them into list 27, which reports every entry tapped (the menus
-			// it checks are never shown with it).
+			// and UpdateJoinList draws them into list 27.
 			amGUIList joins = Gui.List(multiplayer, "Join list", 27, 60, -60, new string[0], new string[0], new int[0], Levels.Maps.Length, 400);
-			joins.menuQuick = joins.menuWifi = quick.gameObject;
 			GameObject games = new GameObject("Games");
 			games.transform.parent = multiplayer.transform;
 			UpdateJoinList join = (UpdateJoinList)games.AddComponent(typeof(UpdateJoinList));
@@ -161,7 +159,7 @@ namespace GameHost {
 			amGUIElement loading = Gui.Menu(gui, "Loading", 28);
 			Gui.Label(loading, "Caption", 0, -60, 0, "LOADING");
 
-			foreach (amGUIList list in new[] { campaignList, maps, hostMaps, achievementList }) {
+			foreach (amGUIList list in new[] { campaignList, maps, hostMaps, joins, achievementList }) {
 				list.menuQuick = quick.gameObject;
 				list.menuWifi = multiplayer.gameObject;
 			}

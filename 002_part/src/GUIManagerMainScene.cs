@@ -20,9 +20,10 @@ public class GUIManagerMainScene : amGUIManager
 	private int _limit = 50;
 	private int _time = 50;
 
-	// Hosting: the map is the entry of list 26, players from spinner 302, the rest shared with
-	// the quick game. Joining: an entry of list 27, the games found on the LAN.
-	private int _hostMap;
+	// Hosting: the map is the entry picked in list 26 (none until then), players from spinner
+	// 302, the rest shared with the quick game. Joining: an entry of list 27, the games found on
+	// the LAN.
+	private int _hostMap = -1;
 	private int _players = 4;
 
 	// Store: goods list 157 shows the page picked by 158 (0 guns and charges, 1 armour and health,
@@ -154,6 +155,8 @@ public class GUIManagerMainScene : amGUIManager
 				_players = value;
 				break;
 			case 305:
+				// List 26 lets a map be picked only with the multiplayer maps pack.
+				if (_hostMap < 0) break;
 				Click();
 				ActivateMenu(28);
 				GameManager.StartHostGame(_gameType, _hostMap, _players, Limit(), Seconds());

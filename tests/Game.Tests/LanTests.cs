@@ -24,7 +24,7 @@ namespace GameTests {
 			public readonly List<string> Printed = new List<string>();
 
 			public Copy(string name, int port, bool sharing = false) {
-				File.WriteAllText(Prefs, "s\tplayerName\t" + name + "\n" + (sharing ? Row(name) : ""));
+				File.WriteAllText(Prefs, Settings(name, sharing, true));
 				ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
 				start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
 				start.ArgumentList.Add(Scenes.MainMenu);
@@ -62,15 +62,21 @@ namespace GameTests {
 			}
 		}
 
+		// A prefs file's lines: the player's name, with the multiplayer maps pack as the store sells it,
+		// and with score sharing on, this player's own leaderboard row.
+		static string Settings(string name, bool sharing, bool pack) {
+			return "s\tplayerName\t" + name + "\n" + (pack ? "i\tmapwifi\t32\n" : "") + (sharing ? Row(name) : "");
+		}
+
 		// A leaderboard row for the player of that name alone, with the copy's device id.
 		static string Row(string name) {
 			return "i\tscoreSharing\t1\ns\tam_iw_NetRecords_ID_0\tdevice-" + name + "\ns\tam_iw_NetRecords_NAME_0\t" + name + "\ni\tam_iw_NetRecords_PONTS_0\t" + name.Length * 1000 + "\n";
 		}
 
 		// This copy in the main menu, as the settings the other copy has would set it.
-		static Session Menu(string name, int port, bool sharing = false) {
+		static Session Menu(string name, int port, bool sharing = false, bool pack = true) {
 			string prefs = Path.GetTempFileName();
-			File.WriteAllText(prefs, "s\tplayerName\t" + name + "\n" + (sharing ? Row(name) : ""));
+			File.WriteAllText(prefs, Settings(name, sharing, pack));
 			Session s = Play.Start(Scenes.MainMenu, prefs);
 			NetworkOptions.emptyPortNumber = port;
 			SystemInfo.deviceUniqueIdentifier = "device-" + name;
@@ -92,9 +98,10 @@ namespace GameTests {
 		static GameObject Ball(string name) { return GameObject.FindGameObjectsWithTag("Player").FirstOrDefault(b => b.name == name); }
 		static bool Alive(string name) { return Play.Health(Ball(name)).bodyObject.active; }
 
-		// This copy hosts a deathmatch on the first map from the multiplayer menu.
+		// This copy hosts a deathmatch on the first map, picked in the multiplayer menu.
 		static void Host(Session s) {
 			s.Tap(103);
+			s.Tap(26);
 			s.Tap(305);
 			s.Run("frames 3");
 		}
@@ -151,7 +158,7 @@ namespace GameTests {
 			try {
 				s.Tap(103);
 				other.Run("tap " + other.At(103));
-				other.Run("tap " + other.At(305), "frames 3");
+				other.Run("tap " + other.At(26), "tap " + other.At(305), "frames 3");
 				Until(s, other, () => s.Show().Contains(": Alice / DM max players 6 / Vic: 25 frags 05 min"), "the join list shows the game");
 				s.Tap(27);
 				s.Run("frames 2");
@@ -164,6 +171,25 @@ namespace GameTests {
 				Assert.Contains(shown, l => l.StartsWith("label 52") && l.Contains(". Alice") && l.Contains(". Bob"));
 				Assert.Equal(0, Engine.ExceptionCount);
 				Assert.DoesNotContain(other.Printed, l => l.StartsWith("Error: "));
+			} finally {
+				Leave(s, other);
+			}
+		}
+
+		[Fact]
+		public void WithoutTheMultiplayerMapsPackHostAndAJoinTapLeaveTheMenuAsItWas() {
+			Session s = Menu("Bob", 25300, pack: false);
+			Copy other = new Copy("Alice", 25300);
+			try {
+				other.Run("tap " + other.At(103));
+				other.Run("tap " + other.At(26), "tap " + other.At(305), "frames 3");
+				Host(s);
+				Until(s, other, () => s.Show().Contains(": Alice / DM"), "the join list shows the game");
+				s.Tap(27);
+				s.Run("frames 2");
+				Assert.Equal(Scenes.MainMenu, Application.loadedLevelName);
+				Assert.True(Play.Shown(3));
+				Assert.False(Play.Shown(28) || Network.isServer);
 			} finally {
 				Leave(s, other);
 			}
