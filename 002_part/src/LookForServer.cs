@@ -5,16 +5,16 @@ using System.Net.Sockets;
 using System.Text;
 
 /// <summary>
-/// The main menu's listener for games announced on the LAN (UDPConnectionGUI sends them to
-/// DiscoveryPort). Each game becomes a child MenuItemScript with action "start_client" under the
+/// The main menu's listener for games announced on the LAN (UDPConnectionGUI broadcasts them to
+/// DiscoveryPort, so every copy listening there hears them). Each game becomes a child MenuItemScript with action "start_client" under the
 /// join list, which is then redrawn, and again when a game's details change. closeClient stops
 /// listening.
 /// </summary>
 [System.Serializable]
 public class LookForServer : MonoBehaviour
 {
-	// The UDP port games are announced on.
-	public const int DiscoveryPort = 25100;
+	// The UDP port games are announced on: 100 above the port a hosted game takes.
+	public static int DiscoveryPort { get { return NetworkOptions.emptyPortNumber + 100; } }
 	// The first line of every announcement.
 	public const string AnnouncementTag = "ArenaGame";
 

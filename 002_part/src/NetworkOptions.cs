@@ -22,8 +22,9 @@ public static class NetworkOptions
 	public static int redAll = 0;
 	public static int blueAll = 0;
 
-	// serverName holds the server's IP. The TCP threads use emptyPortNumber + 5 and + 10.
-	public static string serverName = "127.0.0.1";
+	// serverName holds the server's IP, from the announcement a join is made from. The TCP
+	// threads use emptyPortNumber + 5 and + 10.
+	public static string serverName = "";
 	public static int emptyPortNumber = 25000;
 	public static string serverLevelName = "";
 	public static int lastLevelPrefix = 0;

@@ -1,14 +1,15 @@
 using UnityEngine;
 using System.Globalization;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 
 /// <summary>
 /// Starts the network side of a LAN level; it sits on the NetworkLevelLoad object. The host
 /// (NetworkOptions.amIServer) opens the server on NetworkOptions.emptyPortNumber and announces
-/// the game every second, by UDP to the configured address (Network.address) on
-/// LookForServer.DiscoveryPort, until StopBroadcast; a client connects to NetworkOptions.serverName
+/// the game every second, by UDP broadcast on the network of the configured address
+/// (Network.address) to LookForServer.DiscoveryPort, until StopBroadcast; a client connects to NetworkOptions.serverName
 /// on that port. Both happen in Awake, before the level's scripts start, and the level opens in
 /// warm-up.
 /// </summary>
@@ -66,12 +67,27 @@ public class UDPConnectionGUI : MonoBehaviour
 		byte[] data = Encoding.UTF8.GetBytes(Announcement());
 		try
 		{
-			announcer.Send(data, data.Length, new IPEndPoint(address, LookForServer.DiscoveryPort));
+			announcer.Send(data, data.Length, new IPEndPoint(Broadcast(address), LookForServer.DiscoveryPort));
 		}
 		catch (SocketException e)
 		{
 			Debug.Log("The game's announcement was not sent: " + e.Message);
 		}
+	}
+
+	// The broadcast address of the network of this machine's interface that has the address
+	// (127.255.255.255 for 127.0.0.1); the address itself when no interface has it.
+	private static IPAddress Broadcast(IPAddress address)
+	{
+		foreach (NetworkInterface face in NetworkInterface.GetAllNetworkInterfaces())
+			foreach (UnicastIPAddressInformation unicast in face.GetIPProperties().UnicastAddresses)
+				if (unicast.Address.Equals(address) && address.AddressFamily == AddressFamily.InterNetwork)
+				{
+					byte[] bytes = address.GetAddressBytes(), mask = unicast.IPv4Mask.GetAddressBytes();
+					for (int i = 0; i < bytes.Length; i++) bytes[i] |= (byte)~mask[i];
+					return new IPAddress(bytes);
+				}
+		return address;
 	}
 
 	public virtual void StopBroadcast()

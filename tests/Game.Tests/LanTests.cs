@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using GameHost;
@@ -77,9 +79,7 @@ namespace GameTests {
 		static Session Menu(string name, int port, bool sharing = false, bool pack = true) {
 			string prefs = Path.GetTempFileName();
 			File.WriteAllText(prefs, Settings(name, sharing, pack));
-			Session s = Play.Start(Scenes.MainMenu, prefs);
-			NetworkOptions.emptyPortNumber = port;
-			SystemInfo.deviceUniqueIdentifier = "device-" + name;
+			Session s = Play.Start(Scenes.MainMenu, prefs, setting => setting == "GAME_LAN_PORT" ? port.ToString() : setting == "GAME_DEVICE_ID" ? "device-" + name : null);
 			s.Run("frames 2");
 			return s;
 		}
@@ -155,11 +155,16 @@ namespace GameTests {
 		public void TheJoinListShowsTheGameAndATapJoinsItWithBothPlayersListed() {
 			Session s = Menu("Bob", 25220);
 			Copy other = new Copy("Alice", 25220);
+			// A third copy's listener in its multiplayer menu, bound as LookForServer binds: it
+			// hears the game too.
+			UdpClient third = new UdpClient();
+			third.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+			third.Client.Bind(new IPEndPoint(IPAddress.Any, LookForServer.DiscoveryPort));
 			try {
 				s.Tap(103);
 				other.Run("tap " + other.At(103));
 				other.Run("tap " + other.At(26), "tap " + other.At(305), "frames 3");
-				Until(s, other, () => s.Show().Contains(": Alice / DM max players 6 / Vic: 25 frags 05 min"), "the join list shows the game");
+				Until(s, other, () => s.Show().Contains(": Alice / DM max players 6 / Vic: 25 frags 05 min") && third.Available > 0, "both listeners hear the game");
 				s.Tap(27);
 				s.Run("frames 2");
 				Assert.Equal(Levels.Net(0), Application.loadedLevelName);
@@ -172,6 +177,7 @@ namespace GameTests {
 				Assert.Equal(0, Engine.ExceptionCount);
 				Assert.DoesNotContain(other.Printed, l => l.StartsWith("Error: "));
 			} finally {
+				third.Close();
 				Leave(s, other);
 			}
 		}

@@ -10,12 +10,12 @@ using Xunit;
 namespace GameTests {
 	// Starts the host's session in a scene, with its own PlayerPrefs file, as the program does.
 	public static class Play {
-		public static Session Start(string scene, string prefs = null) {
+		public static Session Start(string scene, string prefs = null, Func<string, string> settings = null) {
 			PlayerPrefs.FilePath = prefs ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 			// A new run of the program makes its leaderboards again.
 			GamePlayOptions.database = null;
 			Session session = new Session();
-			session.Configure(name => null);
+			session.Configure(settings ?? (name => null));
 			session.Start(scene);
 			return session;
 		}
