@@ -106,7 +106,8 @@ namespace GameHost {
 					Engine.Frame();
 					return "";
 				case "key": {
-					KeyCode key = Input.KeyByName(a[1]);
+					KeyCode key;
+					try { key = Input.KeyByName(a[1]); } catch (ArgumentException) { return Help; }
 					Input.PressKey(key);
 					Engine.Frame();
 					Input.ReleaseKey(key);
@@ -155,6 +156,8 @@ namespace GameHost {
 			}
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(amGUIManager))) {
 				amGUIManager manager = (amGUIManager)o;
+				// Its elements are placed when its Init has run.
+				if (amGUIElement._manager != manager) continue;
 				foreach (amGUIElement e in amGUIElement.ChildElements(manager.transform)) ShowElement(b, e);
 			}
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) {
@@ -174,7 +177,8 @@ namespace GameHost {
 					b.AppendFormat(CultureInfo.InvariantCulture, "\nlabel {0} at {1:0},{2:0}: {3}", label.elementID, r.x, r.y, label.text.Replace("\n", " / "));
 			} else if (r.width > 0 && r.height > 0) {
 				b.AppendFormat(CultureInfo.InvariantCulture, "\n{0} {1} \"{2}\" at {3:0},{4:0} {5:0}x{6:0}", e.GetType().Name, e.elementID, e.name, r.x, r.y, r.width, r.height);
-				if (e is GameElements hud) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
+				if (e is GameElements hud && MeshOf(hud) != null) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
+				if (e is amGUISpinner spinner && MeshOf(spinner) != null) b.Append(" shows ").Append(SpinnerNumber(spinner));
 			}
 			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, child);
 		}
@@ -182,11 +186,23 @@ namespace GameHost {
 		// The three digits the HUD draws from a vertex on: health 104 and armour 120 in 24 pixel
 		// cells, the left and right score bars 140 and 168 in 30 pixel cells.
 		public static int HudNumber(GameElements hud, int vertex, int cell) {
-			Vector2[] uv = ((MeshFilter)hud.GetComponent(typeof(MeshFilter))).sharedMesh.uv;
+			Vector2[] uv = MeshOf(hud).uv;
 			int n = 0;
 			for (int i = 0; i < 3; i++) n = n * 10 + (int)Math.Round((1 - uv[vertex + i * 4 + 1].y) / hud._mulUV.y / cell);
 			return n;
 		}
+
+		// The number a spinner's window centres on, read back as amGUISpinner.UpdateMesh draws it:
+		// one quad's top edge is the window's first element; of two, the lower quad shows the
+		// strip's head, as tall as the window less what lies before the strip's start.
+		public static int SpinnerNumber(amGUISpinner s) {
+			Vector2[] uv = MeshOf(s).uv;
+			float cell = s.elementsRect.height / s.elementsCount * s._mulUV.y, half = (s.visibleElementsCount - 1) * 0.5f;
+			float first = uv.Length == 4 ? (1 - uv[1].y - s.elementsRect.y * s._mulUV.y) / cell : (uv[5].y - uv[4].y) / cell - s.visibleElementsCount;
+			return (int)Mathf.Repeat(Mathf.Round(first + half), s.elementsCount);
+		}
+
+		static Mesh MeshOf(amGUIElement e) { return ((MeshFilter)e.GetComponent(typeof(MeshFilter))).sharedMesh; }
 
 		// Where an element takes touches, in screen pixels from the top left: the inverse of
 		// amGUIElement.ConvertPosition.

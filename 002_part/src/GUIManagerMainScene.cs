@@ -84,6 +84,7 @@ public class GUIManagerMainScene : amGUIManager
 		SendMsg(205, _time);
 		SendMsg(202, _bots);
 		SendMsg(302, _players);
+		FollowMapLimits();
 		SendMsg(601, GetScoreSharing() ? 1 : 0);
 		SendMsg(602, GetPlayerIcon());
 	}
@@ -126,12 +127,15 @@ public class GUIManagerMainScene : amGUIManager
 				// A picked entry reports its index; a locked one -1 and a scroll -entry - 1, which
 				// change nothing.
 				if (value >= 0) _map = value;
+				FollowMapLimits();
 				break;
 			case 26:
 				if (value >= 0) _hostMap = value;
+				FollowMapLimits();
 				break;
 			case 201:
 				_gameType = value;
+				FollowMapLimits();
 				break;
 			case 202:
 				_bots = value;
@@ -199,12 +203,23 @@ public class GUIManagerMainScene : amGUIManager
 		return Mathf.Round(_time / 10.0f) * 60;
 	}
 
+	// The Bots spinner goes up to the chosen map's players less one, and once a map is picked to
+	// host, the Players spinner up to the host map's; a number above that comes down to it.
+	private void FollowMapLimits()
+	{
+		int players = GameManager.GetMaxAllowedPlayersAmount(_gameType, _map, false);
+		amGUISpinner.SetMaxValue(202, players);
+		_bots = Mathf.Min(_bots, players - 1);
+		if (_hostMap < 0) return;
+		players = GameManager.GetMaxAllowedPlayersAmount(_gameType, _hostMap, true);
+		amGUISpinner.SetMaxValue(302, players);
+		_players = Mathf.Min(_players, players - 1);
+	}
+
 	private void StartQuickGame()
 	{
-		// Bots fill the level up to its player limit.
-		int bots = Mathf.Min(_bots, GameManager.GetMaxAllowedPlayersAmount(_gameType, _map, false) - 1);
 		Click();
 		ActivateMenu(28);
-		GameManager.StartQuickGame(_gameType, _map, bots, (BOT_COMPLEXITY_TYPES)_complexity, Limit(), Seconds());
+		GameManager.StartQuickGame(_gameType, _map, _bots, (BOT_COMPLEXITY_TYPES)_complexity, Limit(), Seconds());
 	}
 }

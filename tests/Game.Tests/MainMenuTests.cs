@@ -73,7 +73,7 @@ namespace GameTests {
 		}
 
 		// Sets up a quick game: map by scrolling the list two entries and picking the middle one,
-		// bots by flicking the spinner, then the limit, the time and Start.
+		// bots by dragging the spinner, then the limit, the time and Start.
 		[Fact]
 		public void AQuickDeathmatchSetUpInTheMenuLoadsItsLevel() {
 			Session s = Play.Menu();
@@ -82,11 +82,11 @@ namespace GameTests {
 			s.Run("wait 1");
 			s.Tap(21);
 			s.Run("tap " + Play.At(208), "wait 1");
-			s.Swipe(202, 0.5f, 0.9f, 0.5f, 0.5f, 2);
+			Up(s, 202, 2);
 			s.Run("wait 1", "tap " + Play.At(204, 0.58f), "tap " + Play.At(205, 0.34f), "tap " + Play.At(206), "frames 2");
 			Assert.Equal(Levels.Maps[2], Application.loadedLevelName);
 			Assert.False(GamePlayOptions.isTeamDeathmatch || GamePlayOptions.isDominationGame || GamePlayOptions.isCampaignGame);
-			Assert.InRange(GamePlayOptions.currentPlayersAmount, 5, 6);
+			Assert.Equal(6, GamePlayOptions.currentPlayersAmount);
 			Assert.Equal(GamePlayOptions.easyBotsInLevel + 1, GamePlayOptions.currentPlayersAmount);
 			Assert.Equal(30, GamePlayOptions.countOfFragsToEndLevel);
 			Assert.Equal(180f, GamePlayOptions.gameTimeAmount);
@@ -114,6 +114,52 @@ namespace GameTests {
 			Assert.Equal(Levels.Maps[0], Application.loadedLevelName);
 			Assert.True(GamePlayOptions.isCampaignGame);
 			Assert.Equal(5, GamePlayOptions.countOfFragsToEndLevel);
+		}
+
+		// Steps a list's middle entry that many entries on (back when negative), then picks it.
+		static void Pick(Session s, int list, int steps) {
+			for (int i = 0; i < System.Math.Abs(steps); i++) s.Run("tap " + Play.At(list, 0.5f, steps > 0 ? 0.9f : 0.1f), "wait 0.5");
+			s.Tap(list);
+		}
+
+		// A spinner dragged that many numbers up, slowly enough not to coast on.
+		static void Up(Session s, int spinner, int numbers) { s.Swipe(spinner, 0.5f, 0.99f, 0.5f, 0.99f - numbers / 3f, 20 * numbers); }
+
+		static void AssertShows(Session s, int spinner, int number) {
+			Assert.Matches("amGUISpinner " + spinner + " .* shows " + number + "\n", s.Show() + "\n");
+		}
+
+		[Fact]
+		public void ThePlayerSpinnersGoNoHigherThanTheirMapsTakeAndThatManyBotsStart() {
+			Session s = Play.Menu(Play.Prefs(("mapquick", 32), ("mapwifi", 32)));
+			s.Tap(103);
+			Pick(s, 26, 4);
+			Up(s, 302, 3);
+			s.Run("wait 1");
+			AssertShows(s, 302, 7);
+			Pick(s, 26, -4);
+			AssertShows(s, 302, 5);
+			s.Run("tap " + Play.At(100), "tap " + Play.At(102));
+			Pick(s, 21, 4);
+			s.Run("tap " + Play.At(208), "wait 1");
+			Up(s, 202, 4);
+			s.Run("wait 1", "tap " + Play.At(208), "wait 1");
+			AssertShows(s, 202, 7);
+			Pick(s, 21, -4);
+			AssertShows(s, 202, 5);
+			s.Run("tap " + Play.At(206), "frames 2", "wait 3.5");
+			Assert.Equal(5, Play.Bots.Length);
+		}
+
+		[Fact]
+		public void ShowBeforeAScenesFirstFrameAndAnUnknownKeyPrintInsteadOfEnding() {
+			Session s = Play.Start(Scenes.MainMenu);
+			Assert.Equal("scene MainMenu frame 0 time 0.00", s.Execute("show"));
+			s.Run("frames 2");
+			s.Tap(102);
+			s.Tap(206);
+			Assert.StartsWith("scene " + Levels.Maps[0], s.Execute("show"));
+			Assert.Equal(Session.Help, s.Execute("key F1"));
 		}
 
 		[Fact]
