@@ -177,8 +177,8 @@ namespace GameHost {
 					b.AppendFormat(CultureInfo.InvariantCulture, "\nlabel {0} at {1:0},{2:0}: {3}", label.elementID, r.x, r.y, label.text.Replace("\n", " / "));
 			} else if (r.width > 0 && r.height > 0) {
 				b.AppendFormat(CultureInfo.InvariantCulture, "\n{0} {1} \"{2}\" at {3:0},{4:0} {5:0}x{6:0}", e.GetType().Name, e.elementID, e.name, r.x, r.y, r.width, r.height);
-				if (e is GameElements hud && MeshOf(hud) != null) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
-				if (e is amGUISpinner spinner && MeshOf(spinner) != null) b.Append(" shows ").Append(SpinnerNumber(spinner));
+				if (e is GameElements hud && Drawn(hud)) b.AppendFormat(" health {0} armour {1} bars {2} {3}", HudNumber(hud, 104, 24), HudNumber(hud, 120, 24), HudNumber(hud, 140, 30), HudNumber(hud, 168, 30));
+				if (e is amGUISpinner spinner && Drawn(spinner)) b.Append(" shows ").Append(SpinnerNumber(spinner));
 			}
 			foreach (amGUIElement child in amGUIElement.ChildElements(e.transform)) ShowElement(b, child);
 		}
@@ -203,6 +203,7 @@ namespace GameHost {
 		}
 
 		static Mesh MeshOf(amGUIElement e) { return ((MeshFilter)e.GetComponent(typeof(MeshFilter))).sharedMesh; }
+		static bool Drawn(amGUIElement e) { return MeshOf(e) != null && MeshOf(e).uv.Length > 0; }
 
 		// Where an element takes touches, in screen pixels from the top left: the inverse of
 		// amGUIElement.ConvertPosition.

@@ -158,7 +158,8 @@ namespace GameTests {
 			s.Run("frames 2");
 			s.Tap(102);
 			s.Tap(206);
-			Assert.StartsWith("scene " + Levels.Maps[0], s.Execute("show"));
+			// Each frame of the level's opening: the countdown and the HUD's first drawing among them.
+			for (int frame = 0; frame < 200; frame++, s.Run("frames 1")) Assert.StartsWith("scene " + Levels.Maps[0], s.Execute("show"));
 			Assert.Equal(Session.Help, s.Execute("key F1"));
 		}
 
