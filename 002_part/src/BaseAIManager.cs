@@ -11,6 +11,10 @@ public class BaseAIManager : MonoBehaviour
 	public GameObject[] enemyPrefabs;
 	public UnityScript.Lang.Array enemysArray = new UnityScript.Lang.Array();
 
+	// The bots that died and wait to respawn: out of enemysArray, which the bots' own loops run
+	// over, and still among getEnemysArray's bots of the level.
+	private UnityScript.Lang.Array deadBots = new UnityScript.Lang.Array();
+
 	public static TeleportScript[] teleportsObjects = new TeleportScript[0];
 	// The level's pick-ups, found once the bots are placed.
 	public static BonusLogic[] bonusesObjects = new BonusLogic[0];
@@ -101,9 +105,29 @@ public class BaseAIManager : MonoBehaviour
 		bonusesObjects = (BonusLogic[])FindObjectsOfType(typeof(BonusLogic));
 	}
 
+	/// <summary>
+	/// Every bot of the level, dead or alive: the frags system takes the best enemy from it.
+	/// </summary>
 	public GameObject[] getEnemysArray()
 	{
+		return (GameObject[])enemysArray.Concat(deadBots).ToBuiltin(typeof(GameObject));
+	}
+
+	GameObject[] LivingBots()
+	{
 		return (GameObject[])enemysArray.ToBuiltin(typeof(GameObject));
+	}
+
+	// Takes bot out of list; true when it was there.
+	static bool Remove(UnityScript.Lang.Array list, GameObject bot)
+	{
+		for (int i = 0; i < list.length; i++)
+			if ((GameObject)list[i] == bot)
+			{
+				list.RemoveAt(i);
+				return true;
+			}
+		return false;
 	}
 
 	/// <summary>
@@ -111,12 +135,7 @@ public class BaseAIManager : MonoBehaviour
 	/// </summary>
 	public void deleteEnemyObject(GameObject bot)
 	{
-		for (int i = 0; i < enemysArray.length; i++)
-			if ((GameObject)enemysArray[i] == bot)
-			{
-				enemysArray.RemoveAt(i);
-				break;
-			}
+		if (Remove(enemysArray, bot)) deadBots.Add(bot);
 		BallHealthSystem health = (BallHealthSystem)bot.GetComponent(typeof(BallHealthSystem));
 		health.bodyObject.SetActiveRecursively(false);
 		bot.layer = LayerMask.NameToLayer("DieLayer");
@@ -128,6 +147,7 @@ public class BaseAIManager : MonoBehaviour
 	/// </summary>
 	public void addEnemyObject(GameObject bot)
 	{
+		Remove(deadBots, bot);
 		enemysArray.Add(bot);
 		BallHealthSystem health = (BallHealthSystem)bot.GetComponent(typeof(BallHealthSystem));
 		health.bodyObject.SetActiveRecursively(true);
@@ -145,7 +165,7 @@ public class BaseAIManager : MonoBehaviour
 	/// </summary>
 	public void TargetWasTeleported(Transform ball, Vector3 teleportPosition)
 	{
-		foreach (GameObject bot in getEnemysArray())
+		foreach (GameObject bot in LivingBots())
 		{
 			BaseAI ai = (BaseAI)bot.GetComponent(typeof(BaseAI));
 			if (ai.taranTarget == ball) ai.taranTarget = null;
@@ -181,7 +201,7 @@ public class BaseAIManager : MonoBehaviour
 		while (true)
 		{
 			decision -= Time.deltaTime;
-			foreach (GameObject bot in getEnemysArray())
+			foreach (GameObject bot in LivingBots())
 			{
 				if (!bot) continue;
 				BaseAI ai = (BaseAI)bot.GetComponent(typeof(BaseAI));
@@ -217,7 +237,8 @@ public class BaseAIManager : MonoBehaviour
 				best = point;
 			}
 		}
-		if (!best || best == info.DomTarget && info.ownPoint == best) return;
+		// A bot keeps to its way to the point it heads for, and stays in the point it owns.
+		if (!best || best == info.DomTarget && (info.ownPoint == best || ai.AIState == 3 && ai.aStarAlgorythm.pathList.length > 0)) return;
 		info.DomTarget = best;
 		ai.AIState = 3;
 		ai.FindPathTo(best.transform.position, false);

@@ -30,14 +30,26 @@ public class BaseAStarAlgorythm
 				distance = d;
 				closest = i;
 			}
-			RaycastHit hit;
-			if (d < distanceSeen && !Physics.Linecast(position, points[i].transform.position, out hit, mask))
+			if (d < distanceSeen && !Blocked(position, points[i].transform.position, mask))
 			{
 				distanceSeen = d;
 				closestSeen = i;
 			}
 		}
 		return closestSeen >= 0 ? closestSeen : closest;
+	}
+
+	// Whether a solid collider stands between a and b: trigger colliders (the pick-ups on the
+	// path points, the domination zones) are seen through, the line going on from inside them.
+	static bool Blocked(Vector3 a, Vector3 b, int mask)
+	{
+		RaycastHit hit;
+		while (Physics.Linecast(a, b, out hit, mask))
+		{
+			if (!hit.collider.isTrigger) return true;
+			a = hit.point + (b - a).normalized * 0.01f;
+		}
+		return false;
 	}
 
 	/// <summary>

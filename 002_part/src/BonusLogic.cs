@@ -89,9 +89,11 @@ public class BonusLogic : MonoBehaviour
 		Show(true);
 	}
 
+	// A taken pick-up is gone, its collider too, so nobody's line of sight stops at it.
 	void Show(bool visible)
 	{
 		if (renderer) renderer.enabled = visible;
+		if (collider) collider.enabled = visible;
 		foreach (Transform child in transform) child.gameObject.SetActiveRecursively(visible);
 	}
 }

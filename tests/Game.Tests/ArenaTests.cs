@@ -133,6 +133,31 @@ namespace GameTests {
 		}
 
 		[Fact]
+		public void TheRightBarFollowsTheBestEnemyDeadOrAlive() {
+			Session s = Play.Match(1, 5, 0);
+			BallHealthSystem mine = Play.Health(Play.Player);
+			mine.StartCoroutine(mine.ApplyDamage(200, Play.Bots[0], 0, false));
+			s.Run("wait 3.5");
+			Play.Kill(s);
+			s.Run("wait 1.5");
+			Assert.False(Play.Health(Play.Bots[0]).bodyObject.active);
+			Assert.Equal(1, Session.HudNumber(GameElements.@object, 168, 30));
+		}
+
+		[Fact]
+		public void BotsSeeAndShootABallStandingWhereItTookAPickUp() {
+			Session s = Play.Match(1, 0, 0);
+			GameObject player = Play.Player, bot = Play.Bots[0];
+			BonusLogic armour = Object.FindObjectsOfType(typeof(BonusLogic)).Cast<BonusLogic>().First(b => b.kind == BonusLogic.BonusKind.Armor);
+			player.transform.position = armour.transform.position;
+			s.Run("frames 3");
+			bot.transform.position = player.transform.position + new Vector3(6, 0, 0);
+			s.Run("wait 3");
+			Assert.Equal(player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
+			Assert.True(Play.Health(player).healthPoints + Play.Health(player).ammoPoints < 150);
+		}
+
+		[Fact]
 		public void TheMatchEndsWhenTheTimeRunsOut() {
 			Session s = Play.Match(1, 0, 10);
 			s.Run("wait 11");

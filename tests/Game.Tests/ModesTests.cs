@@ -50,16 +50,13 @@ namespace GameTests {
 			Assert.True(Play.Shown(1));
 		}
 
+		// The player stands where it spawns; a player's spawn point stands on the point at 0,16 only.
 		[Fact]
-		public void DominationBotsHeadForThePoints() {
+		public void DominationBotsTakePointsWithinAMinute() {
 			Session s = Play.Match(3, 0, 0, type: 2);
-			s.Run("wait 2");
-			Vector3[] points = Object.FindObjectsOfType(typeof(DominationPoint)).Cast<DominationPoint>().Select(p => p.transform.position).ToArray();
-			Assert.All(Play.Bots, b => Assert.NotNull(((BaseAI)b.GetComponent(typeof(BaseAI))).dominationInfo.DomTarget));
-			float Nearest(GameObject b) { return points.Min(p => Vector3.Distance(p, b.transform.position)); }
-			float[] before = Play.Bots.Select(Nearest).ToArray();
-			s.Run("wait 4");
-			Assert.True(Play.Bots.Select(Nearest).Sum() < before.Sum());
+			DominationPoint[] points = Object.FindObjectsOfType(typeof(DominationPoint)).Cast<DominationPoint>().Where(p => p.transform.position.z < 16).ToArray();
+			for (int second = 0; second < 60 && !points.Any(p => Mathf.Abs(p.owning) == 1); second++) s.Run("wait 1");
+			Assert.Contains(points, p => Mathf.Abs(p.owning) == 1);
 		}
 
 		[Fact]
