@@ -350,7 +350,7 @@ public class BallHealthSystem : MonoBehaviour
 			
 			WhoKilledMe = (emmiterObject != null && emmiterObject != gameObject) ? emmiterObject.name : string.Empty; 
 			
-			Die(emmiterPosition);
+			yield return StartCoroutine("Die", emmiterPosition);
         }
 		else
 		{

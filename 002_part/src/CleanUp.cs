@@ -74,27 +74,6 @@ public class CleanUp : MonoBehaviour
 		secondsLeft = GamePlayOptions.BulletsLifeTime[weaponType];
 	}
 
-	/// <summary>
-	/// One frame of a high shot's arc, for this and NetCleanUp: advances t and, while it is below
-	/// 1, puts the shot on the arc and returns true.
-	/// </summary>
-	public static bool FlyHighShot(Transform shot, int weaponType, ref float tOfHighShoot, float aOfHighShoot, float bOfHighShoot, float cOfHighShoot, Vector2 firstPointOfHightShot, Vector3 finishPosition)
-	{
-		// t runs from 0 to 1 over acidShotDeltaTime or grenadeShotDeltaTime seconds, whatever
-		// the distance.
-		tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
-		if (tOfHighShoot < 1)
-		{
-			Vector2 secondPointOfHightShot = new Vector2(finishPosition.x, finishPosition.z);
-			Vector2 tempPos = Vector2.Lerp(firstPointOfHightShot, secondPointOfHightShot, tOfHighShoot);
-			shot.position = new Vector3(tempPos.x,
-					aOfHighShoot*tOfHighShoot*tOfHighShoot + bOfHighShoot*tOfHighShoot + cOfHighShoot,
-					tempPos.y);
-			return true;
-		}
-		return false;
-	}
-
 	public virtual void DestroyBullet()
 	{
 		//deleting the object 
@@ -108,8 +87,16 @@ public class CleanUp : MonoBehaviour
 		
 		if (dontTrigger)
 		{
-			if (FlyHighShot(transform, weaponType, ref tOfHighShoot, aOfHighShoot, bOfHighShoot, cOfHighShoot, firstPointOfHightShot, finishPosition))
+			// t runs from 0 to 1 over acidShotDeltaTime or grenadeShotDeltaTime seconds, whatever
+			// the distance.
+			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
+			if (tOfHighShoot < 1)
 			{
+				Vector2 secondPointOfHightShot = new Vector2(finishPosition.x, finishPosition.z);
+				Vector2 tempPos = Vector2.Lerp(firstPointOfHightShot, secondPointOfHightShot, tOfHighShoot);
+				transform.position = new Vector3(tempPos.x,
+						aOfHighShoot*tOfHighShoot*tOfHighShoot + bOfHighShoot*tOfHighShoot + cOfHighShoot,
+						tempPos.y);
 				// Returning here skips the lifetime check, so an arcing shot never expires
 				// mid-flight.
 				return;

@@ -167,7 +167,9 @@ public class GUIManagerMainScene : amGUIManager
 				break;
 			case 27:
 				// A game that needs a newer version than this one is not joined.
-				if (value >= 0 && UpdateJoinList.IsPlayable(UpdateJoinList.GetMinimumSupportingVersion(value)))
+				if (value < 0) break;
+				float minimum = UpdateJoinList.GetMinimumSupportingVersion(value);
+				if (NetworkOptions.currentVersion > minimum || Mathf.Approximately(NetworkOptions.currentVersion, minimum))
 				{
 					Click();
 					ActivateMenu(28);

@@ -17,12 +17,10 @@ public class NetCleanUp : MonoBehaviour
 	private float secondsLeft;
 	private bool dontTrigger;
 
-	// The high shot's arc, as in CleanUp.
-	private float aOfHighShoot;
-	private float bOfHighShoot;
-	private float cOfHighShoot;
+	// The high shot's arc, as in CleanUp: its peak height above the start, its start and t.
+	private float heightOfHighShoot;
+	private Vector3 startOfHighShoot;
 	private float tOfHighShoot;
-	private Vector2 firstPointOfHightShot;
 
 	// Read by RemoteShoot right after it sets weaponType, before Start.
 	public float bulletVelocity
@@ -34,15 +32,8 @@ public class NetCleanUp : MonoBehaviour
 	{
 		secondsLeft = GamePlayOptions.BulletsLifeTime[weaponType];
 		dontTrigger = weaponType == 3 || weaponType == 5;
-		if (dontTrigger)
-		{
-			float h = (weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH;
-			aOfHighShoot = -4 * h;
-			bOfHighShoot = 4 * h;
-			cOfHighShoot = transform.position.y;
-			tOfHighShoot = 0;
-			firstPointOfHightShot = new Vector2(transform.position.x, transform.position.z);
-		}
+		heightOfHighShoot = (weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH;
+		startOfHighShoot = transform.position;
 	}
 
 	public virtual void Update()
@@ -50,7 +41,11 @@ public class NetCleanUp : MonoBehaviour
 		timer += Time.deltaTime;
 		if (dontTrigger)
 		{
-			if (CleanUp.FlyHighShot(transform, weaponType, ref tOfHighShoot, aOfHighShoot, bOfHighShoot, cOfHighShoot, firstPointOfHightShot, finishPosition)) return;
+			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
+			// Across to where it lands, 4 h t (1 - t) above the start, the peak h at t = 0.5.
+			Vector3 at = Vector3.Lerp(startOfHighShoot, finishPosition, tOfHighShoot);
+			transform.position = new Vector3(at.x, startOfHighShoot.y + 4 * heightOfHighShoot * tOfHighShoot * (1 - tOfHighShoot), at.z);
+			if (tOfHighShoot < 1) return;
 			// The arc has landed, where the shooter's own shot explodes.
 			transform.position = finishPosition;
 			Destroy(gameObject);

@@ -65,7 +65,7 @@ public class UpdateJoinList : MonoBehaviour
             var minimumSupportingVersion = item_script.minimumSupportingVersion;
             // A row is playable when the current version is greater than or roughly equal to the
             // minimum; otherwise the server name is replaced by an update prompt.
-            if (!IsPlayable(minimumSupportingVersion))
+            if (!(NetworkOptions.currentVersion > minimumSupportingVersion) && !Mathf.Approximately(NetworkOptions.currentVersion, minimumSupportingVersion))
             {
                 _updateJoinList.list.captions[index] = "UPDATE YOUR VERSION";
             }
@@ -131,14 +131,6 @@ public class UpdateJoinList : MonoBehaviour
             
             index++;
         }
-    }
-    
-    /// <summary>
-    /// True when the current version is greater than or roughly equal to the minimum.
-    /// </summary>
-    public static bool IsPlayable(float minimumSupportingVersion)
-    {
-        return NetworkOptions.currentVersion > minimumSupportingVersion || Mathf.Approximately(NetworkOptions.currentVersion, minimumSupportingVersion);
     }
     
     public static float GetMinimumSupportingVersion(int levelNumber)

@@ -21,11 +21,12 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value) {
 			MethodInfo m = Messages.Find(GetType(), methodName, value != null);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) {
+			if (m == null) {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started on " + name);
 				return null;
 			}
-			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null));
+			// A method that is no coroutine runs at once, and there is nothing to wait for.
+			return m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null) is IEnumerator routine ? StartCoroutine(routine) : null;
 		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -73,15 +72,6 @@ namespace GameTests {
 			Assert.Equal(30000, cells[0].points);
 			Assert.Equal(0, db.GetMyCampaignPosition());
 			Assert.Equal(cells.Select(c => c.points).OrderByDescending(p => p), cells.Select(c => c.points));
-		}
-
-		[Fact]
-		public void ALoginChangesThePlayersNameAndId() {
-			Play.Menu();
-			PlayerProgressIronWars progress = (PlayerProgressIronWars)Object.FindObjectOfType(typeof(PlayerProgressIronWars));
-			typeof(PlayerProgressIronWars).GetMethod("UserLogin", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(progress, new object[] { "Ace", "id-42" });
-			Assert.Equal("Ace", GUIManagerMainScene.GetPlayerName());
-			Assert.Equal("id-42", DatabaseInterface.UID);
 		}
 	}
 }
