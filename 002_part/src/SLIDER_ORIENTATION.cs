@@ -4,5 +4,5 @@ using System;
 [Serializable]
 public enum SLIDER_ORIENTATION
 {
-	HORISONTAL, VERTICAL
+	HORISONTAL
 }

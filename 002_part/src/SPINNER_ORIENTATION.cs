@@ -4,5 +4,5 @@ using System;
 [Serializable]
 public enum SPINNER_ORIENTATION
 {
-	VERTICAL, HORISONTAL
+	VERTICAL
 }

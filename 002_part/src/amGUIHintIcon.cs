@@ -9,11 +9,8 @@ public class amGUIHintIcon : amGUIPictire
 {
 	public int iconColumns = 8;
 
-	public int iconId;
-
 	public void SetIcon(int iconId)
 	{
-		this.iconId = iconId;
 		SetUV(new Rect(iconId % iconColumns * pictureRect.width, iconId / iconColumns * pictureRect.height, pictureRect.width, pictureRect.height));
 	}
 }

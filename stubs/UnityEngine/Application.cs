@@ -16,12 +16,9 @@ namespace UnityEngine {
 			return new AsyncOperation();
 		}
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Quit"); }
 	}
 
-	public class AsyncOperation : YieldInstruction {
-		public float progress { get { return 1f; } }
-	}
+	public class AsyncOperation : YieldInstruction {}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }

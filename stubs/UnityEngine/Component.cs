@@ -24,10 +24,7 @@ namespace UnityEngine {
 		public AudioSource audio { get { return _gameObject.audio; } }
 		public NetworkView networkView { get { return _gameObject.networkView; } }
 
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component {

@@ -83,7 +83,7 @@ namespace UnityEngine {
 		public Color textColor;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter = 4 }
 
 	public class Event {
 		public EventType type;
@@ -93,7 +93,7 @@ namespace UnityEngine {
 		public static Event current { get; internal set; }
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Used = 12 }
+	public enum EventType { MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Used = 12 }
 
 	public class Texture : Object {
 		public int width { get; set; }

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		bool _active = true;
 		string _tag = "Untagged";
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name, params Type[] components) {
 			this.name = name;
 			Transform t = new Transform();
@@ -73,17 +72,12 @@ namespace UnityEngine {
 		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
 		public NetworkView networkView { get { return (NetworkView)GetComponent(typeof(NetworkView)); } }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
-			bool received = false;
 			foreach (Component c in components.ToArray()) {
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b) received |= b.Receive(methodName, value);
+				if (b) b.Receive(methodName, value);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
 		public static GameObject Find(string name) {
@@ -101,5 +95,5 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 }

@@ -95,14 +95,13 @@ namespace UnityEngine {
 		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
-		public float deltaTime;
 		public int tapCount;
 		public TouchPhase phase;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+	public enum DeviceOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public enum KeyCode {
 		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,

@@ -51,11 +51,6 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
 		public static float Min(float a, float b)
 		{
 			return a < b ? a : b;
@@ -86,10 +81,6 @@ namespace UnityEngine
 			return (float)Math.Log(f);
 		}
 
-		public static float Log(float f, float p)
-		{
-			return (float)Math.Log(f, p);
-		}
 
 		public static float Ceil(float f)
 		{

@@ -69,7 +69,7 @@ namespace GameTests {
 			Assert.True(Play.Shown(3));
 			Assert.Contains("1st level", Label(60));
 			Assert.Contains("TEMPLE RUINS", Label(64));
-			Assert.Equal(26, ((amGUIHintIcon)amGUIElement._manager.GetElement(61)).iconId);
+			Assert.Equal(new Rect(2 * 128, 3 * 128, 128, 128), ((amGUIHintIcon)amGUIElement._manager.GetElement(61)).pictureRect);
 			Assert.False(Play.Element(63).gameObject.active);
 			s.Tap(62);
 			Assert.Contains("Moving", Label(60));
