@@ -255,7 +255,7 @@ public class FragsSystemScript : MonoBehaviour
             dbCell = GamePlayOptions.database.GetNetworkCellAtIndex(myPos);
 
             dbCell.playerID = DatabaseInterface.UID;
-            dbCell.points = PlayerProgressIronWars.GetScoreValue((int)SCORECODES.MULTIPLAYER_GAMES_COUNT) + GamePlayOptions.currentGamePoints;
+            dbCell.points = PlayerProgressIronWars.GetScoreValue(SCORECODES.MULTIPLAYER_GAMES_COUNT) + GamePlayOptions.currentGamePoints;
             dbCell.playerName = GUIManagerMainScene.GetPlayerName();
 
             GamePlayOptions.database.SaveNetwork(dbCell);

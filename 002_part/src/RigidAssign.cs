@@ -3,14 +3,15 @@ using UnityScript.Lang;
 using System.Collections;
 using System;
 using Boo.Lang.Runtime;
+using Array = UnityScript.Lang.Array;
 
 [Serializable]
 public class RigidAssign : MonoBehaviour
 {
 	public NetworkManager NM;
 	public NetworkRigidbody NR;
-	private UnityScript.Lang.Array shoots;
-	private UnityScript.Lang.Array remoteShoots;
+	private Array shoots;
+	private Array remoteShoots;
 	public WeaponScript weaponScript;
 	public int RPCCounterSend;
 	private float EPS;
@@ -43,10 +44,10 @@ public class RigidAssign : MonoBehaviour
 		RPCCounterSend = 0;
 		NM = (NetworkManager)FindObjectOfType(typeof(NetworkManager));
 		NR = (NetworkRigidbody)gameObject.GetComponent("NetworkRigidbody");
-		shoots = new UnityScript.Lang.Array();
-		remoteShoots = new UnityScript.Lang.Array();
+		shoots = new Array();
+		remoteShoots = new Array();
 		// Starts empty; updateWarBalls fills it.
-		warBalls = (GameObject[])(object)new UnityScript.Lang.Array().ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])(object)new Array().ToBuiltin(typeof(GameObject));
 		character = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
 		lastSentPosition = Vector3.zero;
 		lastSentRotation = Quaternion.identity;
@@ -143,7 +144,7 @@ public class RigidAssign : MonoBehaviour
 	public virtual void updateWarBalls()
 	{
 		// Replaces the whole list, so later relays only reach balls returned here.
-		warBalls = (GameObject[])(object)new UnityScript.Lang.Array((IEnumerable)NM.getTargetsObjectsForTeam((int) 0)).ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])(object)new Array((IEnumerable)NM.getTargetsObjectsForTeam((int) 0)).ToBuiltin(typeof(GameObject));
 	}
 
 	public virtual void SendPositionsByNetToClients()

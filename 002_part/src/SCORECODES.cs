@@ -1,11 +1,10 @@
 using UnityEngine;
 using System;
 
-[Serializable]
-public enum SCORECODES
+public static class SCORECODES
 {
 	/// <summary>
 	/// Slot in the 33-int "Scor" blob; slots 0-31 hold the campaign levels.
 	/// </summary>
-	MULTIPLAYER_GAMES_COUNT = 32
+	public const int MULTIPLAYER_GAMES_COUNT = 32;
 }
