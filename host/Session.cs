@@ -24,8 +24,9 @@ namespace GameHost {
 			UnityEngine.Random.seed = string.IsNullOrEmpty(seed) ? 0 : int.Parse(seed);
 			// LAN games: GAME_LAN_ADDRESS (the one address games are joined at, announced on its
 			// network, default 127.0.0.1), GAME_LAN_PORT (the port a hosted game takes, with the one
-			// 5, the one 10 and for announcements the one 100 above it, default 25000), GAME_DEVICE_ID (the device's id, the player's in the
-			// leaderboards, default the machine's name).
+			// 5, the one 10 and for announcements the one 100 above it, default 25000),
+			// GAME_DEVICE_ID (the device's id, the player's in the leaderboards, default the
+			// machine's name).
 			string address = setting("GAME_LAN_ADDRESS");
 			Network.address = string.IsNullOrEmpty(address) ? "127.0.0.1" : address;
 			string port = setting("GAME_LAN_PORT");

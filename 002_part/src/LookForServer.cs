@@ -6,9 +6,9 @@ using System.Text;
 
 /// <summary>
 /// The main menu's listener for games announced on the LAN (UDPConnectionGUI broadcasts them to
-/// DiscoveryPort, so every copy listening there hears them). Each game becomes a child MenuItemScript with action "start_client" under the
-/// join list, which is then redrawn, and again when a game's details change. closeClient stops
-/// listening.
+/// DiscoveryPort, so every copy listening there hears them). Each game becomes a child
+/// MenuItemScript with action "start_client" under the join list, which is then redrawn, and again
+/// when a game's details change. closeClient stops listening.
 /// </summary>
 [System.Serializable]
 public class LookForServer : MonoBehaviour

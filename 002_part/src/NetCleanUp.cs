@@ -42,10 +42,13 @@ public class NetCleanUp : MonoBehaviour
 		if (dontTrigger)
 		{
 			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
-			// Across to where it lands, 4 h t (1 - t) above the start, the peak h at t = 0.5.
-			Vector3 at = Vector3.Lerp(startOfHighShoot, finishPosition, tOfHighShoot);
-			transform.position = new Vector3(at.x, startOfHighShoot.y + 4 * heightOfHighShoot * tOfHighShoot * (1 - tOfHighShoot), at.z);
-			if (tOfHighShoot < 1) return;
+			if (tOfHighShoot < 1)
+			{
+				// Across to where it lands, 4 h t (1 - t) above the start, the peak h at t = 0.5.
+				Vector3 at = Vector3.Lerp(startOfHighShoot, finishPosition, tOfHighShoot);
+				transform.position = new Vector3(at.x, startOfHighShoot.y + 4 * heightOfHighShoot * tOfHighShoot * (1 - tOfHighShoot), at.z);
+				return;
+			}
 			// The arc has landed, where the shooter's own shot explodes.
 			transform.position = finishPosition;
 			Destroy(gameObject);

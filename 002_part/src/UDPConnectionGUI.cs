@@ -9,8 +9,8 @@ using System.Text;
 /// Starts the network side of a LAN level; it sits on the NetworkLevelLoad object. The host
 /// (NetworkOptions.amIServer) opens the server on NetworkOptions.emptyPortNumber and announces
 /// the game every second, by UDP broadcast on the network of the configured address
-/// (Network.address) to LookForServer.DiscoveryPort, until StopBroadcast; a client connects to NetworkOptions.serverName
-/// on that port. Both happen in Awake, before the level's scripts start, and the level opens in
+/// (Network.address) to LookForServer.DiscoveryPort, until StopBroadcast; a client connects to
+/// NetworkOptions.serverName on that port. Both happen in Awake, before the level's scripts start, and the level opens in
 /// warm-up.
 /// </summary>
 [System.Serializable]
@@ -23,6 +23,8 @@ public class UDPConnectionGUI : MonoBehaviour
 	public string playerName = "";
 
 	private UdpClient announcer;
+	// Where the announcements go, found once with the announcer.
+	private IPEndPoint announceTo;
 
 	public virtual void Awake()
 	{
@@ -63,11 +65,12 @@ public class UDPConnectionGUI : MonoBehaviour
 		{
 			announcer = new UdpClient(address.AddressFamily);
 			announcer.EnableBroadcast = true;
+			announceTo = new IPEndPoint(Broadcast(address), LookForServer.DiscoveryPort);
 		}
 		byte[] data = Encoding.UTF8.GetBytes(Announcement());
 		try
 		{
-			announcer.Send(data, data.Length, new IPEndPoint(Broadcast(address), LookForServer.DiscoveryPort));
+			announcer.Send(data, data.Length, announceTo);
 		}
 		catch (SocketException e)
 		{
@@ -79,9 +82,10 @@ public class UDPConnectionGUI : MonoBehaviour
 	// (127.255.255.255 for 127.0.0.1); the address itself when no interface has it.
 	private static IPAddress Broadcast(IPAddress address)
 	{
+		if (address.AddressFamily != AddressFamily.InterNetwork) return address;
 		foreach (NetworkInterface face in NetworkInterface.GetAllNetworkInterfaces())
 			foreach (UnicastIPAddressInformation unicast in face.GetIPProperties().UnicastAddresses)
-				if (unicast.Address.Equals(address) && address.AddressFamily == AddressFamily.InterNetwork)
+				if (unicast.Address.Equals(address))
 				{
 					byte[] bytes = address.GetAddressBytes(), mask = unicast.IPv4Mask.GetAddressBytes();
 					for (int i = 0; i < bytes.Length; i++) bytes[i] |= (byte)~mask[i];

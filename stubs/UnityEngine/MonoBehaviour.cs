@@ -67,7 +67,6 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-
 	// A running coroutine: a stack of enumerators, the top one stepped once a frame unless it waits.
 	public sealed class Coroutine : YieldInstruction {
 		readonly MonoBehaviour owner;
