@@ -166,8 +166,9 @@ public class GUIManagerMainScene : amGUIManager
 				GameManager.StartHostGame(_gameType, _hostMap, _players, Limit(), Seconds());
 				break;
 			case 27:
-				// A game that needs a newer version than this one is not joined.
-				if (value < 0) break;
+				// A game that needs a newer version than this one is not joined. The list reports the
+				// tap again once it has gone with the multiplayer menu; only the first one joins.
+				if (value < 0 || !GetElement(27).gameObject.active) break;
 				float minimum = UpdateJoinList.GetMinimumSupportingVersion(value);
 				if (NetworkOptions.currentVersion > minimum || Mathf.Approximately(NetworkOptions.currentVersion, minimum))
 				{

@@ -165,8 +165,9 @@ namespace GameTests {
 				other.Run("tap " + other.At(103));
 				other.Run("tap " + other.At(26), "tap " + other.At(305), "frames 3");
 				Until(s, other, () => s.Show().Contains(": Alice / DM max players 6 / Vic: 25 frags 05 min") && third.Available > 0, "both listeners hear the game");
-				s.Tap(27);
-				s.Run("frames 2");
+				// One tap loads the level once.
+				string log = s.Logged("tap " + Play.At(27), "frames 2");
+				Assert.Single(Regex.Matches(log, "Loading level " + Levels.Net(0)));
 				Assert.Equal(Levels.Net(0), Application.loadedLevelName);
 				Until(s, other, () => Ball("Alice") && other.Objects("Player").Contains("Bob"), "both copies have both balls");
 				s.Tap(10);
