@@ -178,9 +178,13 @@ namespace GameHost {
 				DominationPoint point = (DominationPoint)go.AddComponent(typeof(DominationPoint));
 				point.pointMaterial = look;
 				GameObject zone = Child(go, "DominationControlZone");
-				SphereCollider sphere = (SphereCollider)zone.AddComponent(typeof(SphereCollider));
-				sphere.radius = GamePlayOptions.radiusOfDominationpointsOwningZone;
-				sphere.isTrigger = true;
+				// Flat on the floor: a ball on the point enters it, and a sight line between balls
+				// passes over it.
+				float reach = GamePlayOptions.radiusOfDominationpointsOwningZone * 2;
+				BoxCollider area = (BoxCollider)zone.AddComponent(typeof(BoxCollider));
+				area.size = new Vector3(reach, 0.1f, reach);
+				area.center = new Vector3(0, 0.05f - at.y, 0);
+				area.isTrigger = true;
 				((DominationControlZone)zone.AddComponent(typeof(DominationControlZone))).dominationPoint = point;
 			}
 			all.SetActiveRecursively(false);

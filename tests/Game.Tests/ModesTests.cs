@@ -59,6 +59,18 @@ namespace GameTests {
 			Assert.Contains(points, p => Mathf.Abs(p.owning) == 1);
 		}
 
+		// A point's zone lies on the floor: a bot six away sees the player standing on the point.
+		[Fact]
+		public void ABotOutsideAPointsZoneSeesTheBallStandingOnIt() {
+			Session s = Play.Match(1, 0, 0, type: 2);
+			Vector3 point = Object.FindObjectsOfType(typeof(DominationPoint)).Cast<DominationPoint>().First(p => p.transform.position.x < 0).transform.position;
+			GameObject bot = Play.Bots[0];
+			Play.Player.transform.position = point;
+			bot.transform.position = point + new Vector3(-6, 0, 0);
+			s.Run("wait 0.5");
+			Assert.Equal(Play.Player.transform, ((AI)bot.GetComponent(typeof(AI))).target);
+		}
+
 		[Fact]
 		public void ACampaignLevelOpensOnItsHintsAndAWinOpensTheNext() {
 			Session s = Play.Menu();
