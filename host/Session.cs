@@ -55,6 +55,11 @@ namespace GameHost {
 		public string Execute(string line) {
 			string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0 || a[0].StartsWith("#")) return "";
+			// A missing argument, or a word where a number goes, gets the usage line.
+			try { return Command(a); } catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { return Help; }
+		}
+
+		string Command(string[] a) {
 			int Arg(int i, int fallback) { return a.Length > i ? int.Parse(a[i]) : fallback; }
 			switch (a[0]) {
 				case "frames":

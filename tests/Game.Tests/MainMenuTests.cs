@@ -152,7 +152,7 @@ namespace GameTests {
 		}
 
 		[Fact]
-		public void ShowBeforeAScenesFirstFrameAndAnUnknownKeyPrintInsteadOfEnding() {
+		public void ShowBeforeAScenesFirstFrameAnUnknownKeyAndABadArgumentPrintInsteadOfEnding() {
 			Session s = Play.Start(Scenes.MainMenu);
 			Assert.Equal("scene MainMenu frame 0 time 0.00", s.Execute("show"));
 			s.Run("frames 2");
@@ -161,6 +161,8 @@ namespace GameTests {
 			// Each frame of the level's opening: the countdown and the HUD's first drawing among them.
 			for (int frame = 0; frame < 200; frame++, s.Run("frames 1")) Assert.StartsWith("scene " + Levels.Maps[0], s.Execute("show"));
 			Assert.Equal(Session.Help, s.Execute("key F1"));
+			Assert.Equal(Session.Help, s.Execute("tap 10"));
+			Assert.Equal(Session.Help, s.Execute("wait x"));
 		}
 
 		[Fact]
