@@ -26,7 +26,7 @@ namespace UnityEngine {
 				return null;
 			}
 			// A method that is no coroutine runs at once, and there is nothing to wait for.
-			return m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null) is IEnumerator routine ? StartCoroutine(routine) : null;
+			return Call(m, m.GetParameters().Length == 1 ? new[] { value } : null);
 		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;
@@ -47,16 +47,17 @@ namespace UnityEngine {
 		}
 
 		// Calls a message method; one that returns IEnumerator is started as a coroutine, as the
-		// engine does. What the method throws is reported and passed over.
-		internal void Call(MethodInfo m, object[] args) {
+		// engine does, and that coroutine is returned. What the method throws is reported and
+		// passed over.
+		internal Coroutine Call(MethodInfo m, object[] args) {
 			object result;
 			try {
 				result = m.Invoke(this, args);
 			} catch (TargetInvocationException e) {
 				Engine.Report(e.InnerException);
-				return;
+				return null;
 			}
-			if (result is IEnumerator routine) StartCoroutine(routine);
+			return result is IEnumerator routine ? StartCoroutine(routine) : null;
 		}
 	}
 
