@@ -10,8 +10,8 @@ using System.Text;
 /// (NetworkOptions.amIServer) opens the server on NetworkOptions.emptyPortNumber and announces
 /// the game every second, by UDP broadcast on the network of the configured address
 /// (Network.address) to LookForServer.DiscoveryPort, until StopBroadcast; a client connects to
-/// NetworkOptions.serverName on that port. Both happen in Awake, before the level's scripts start, and the level opens in
-/// warm-up.
+/// NetworkOptions.serverName on that port. Both happen in Awake, before the level's scripts
+/// start, and the level opens in warm-up.
 /// </summary>
 [System.Serializable]
 public class UDPConnectionGUI : MonoBehaviour

@@ -68,7 +68,7 @@ namespace GameTests {
 			Play.Player.transform.position = point;
 			bot.transform.position = point + new Vector3(-6, 0, 0);
 			s.Run("wait 0.5");
-			Assert.Equal(Play.Player.transform, ((AI)bot.GetComponent(typeof(AI))).target);
+			Assert.Equal(Play.Player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
 		}
 
 		[Fact]
