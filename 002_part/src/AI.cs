@@ -47,6 +47,7 @@ public class AI : BaseAI
 					// target.
 					foreach (Transform playerPosition in playersPositions)
 					{
+						if (playerPosition == null) continue;
 						healthSystem = (BallHealthSystem)playerPosition.GetComponent(typeof(BallHealthSystem));
 						float distance = BaseAStarAlgorythm.DistanceIn2D (transform.position, playerPosition.position);
 

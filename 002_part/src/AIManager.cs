@@ -137,15 +137,15 @@ public class AIManager : BaseAIManager
         Vector3 pos1 = currentTarget.position - pos;
         float angle = Mathf.Atan2(pos1.z, pos1.x);
         // Starting at PI means a candidate must be less than half a turn away in the chosen
-        // direction. For example, with the current target at angle 0 and candidates at 0.5 and 1.2
-        // clockwise, 0.5 is chosen.
+        // direction, and one behind the current target in it is passed over. For example, with the
+        // current target at angle 0 and candidates at 0.5, 1.2 and -0.3, clockwise 0.5 is chosen.
         float closestAngle = Mathf.PI;
         Transform closestTarget = null;
         foreach (Transform curTarget in nextTargets)
         {
             pos1 = curTarget.position - pos;
             float _angle = Mathf.Atan2(pos1.z, pos1.x);
-            if (((isCW && _angle - angle < closestAngle) || (!isCW && !(angle - _angle >= closestAngle))))
+            if (((isCW && _angle - angle > 0 && _angle - angle < closestAngle) || (!isCW && angle - _angle > 0 && !(angle - _angle >= closestAngle))))
             {
                 // The sign makes closestAngle a positive offset in the search direction, so later
                 // candidates must come closer than it.

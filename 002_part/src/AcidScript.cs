@@ -27,10 +27,13 @@ public class AcidScript: MonoBehaviour {
         if(NetworkOptions.isNetworkGame){
             NetworkManager NM = GameSingleton.NM;
             GameObject[] gos = NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN);
+            if(gos==null)
+                gos = new GameObject[0];
             targetsObjects = (Transform[])new UnityScript.Lang.Array(gos.Length).ToBuiltin(typeof(Transform));
             for(int i=0; i<gos.Length; i++){
                 GameObject go = gos[i];
-                targetsObjects[i] = go.transform;
+                if(go)
+                    targetsObjects[i] = go.transform;
             }
         }else {
             targetsObjects = AIManager.targetsObjects;
@@ -47,7 +50,8 @@ public class AcidScript: MonoBehaviour {
 	    if (isDamaging == false)
 	        return;
 	    for(int i=0; i<targetsObjects.Length; i++){
-	        if(targetsObjects[i].gameObject.active==false)
+	        // A ball that has gone since Start (a client that left) is passed over.
+	        if(!targetsObjects[i] || targetsObjects[i].gameObject.active==false)
 				continue;
 				
 	        BallHealthSystem ball1 = (BallHealthSystem)targetsObjects[i].gameObject.GetComponent(typeof(BallHealthSystem));

@@ -190,11 +190,12 @@ public class CameraActions : UnityEngine.MonoBehaviour
                     break;
                 case 2:
                     // Both touches are examined each frame. The slot each finger takes is fixed by
-                    // which slot was free when it began.
+                    // which slot was free when it began. A finger that came down alone, followed
+                    // by the one-finger gesture, takes its slot where it is when the second comes.
                     for (int i = 0; (i < 2); i = (i + 1)) {
                         touch = UnityEngine.Input.GetTouch(i);
                         ray = this.camera.ScreenPointToRay(((UnityEngine.Vector3)(touch.position)));
-                        if ((touch.phase == UnityEngine.TouchPhase.Began)) {
+                        if ((touch.phase == UnityEngine.TouchPhase.Began) || (touch.fingerId == this.touchID)) {
                             if (((this.touchesID[0] == -1) 
                                         || (this.touchesID[1] == -1))) {
                                 // The first finger down fills slot 0 and the second fills slot 1.
@@ -225,6 +226,17 @@ public class CameraActions : UnityEngine.MonoBehaviour
                                     this.endPositionsPair[1] = touch.position;
                                     this.touchesID[1] = -1;
                                 }
+                                // The other finger ends the pinch where it is now, as it lifts
+                                // later in a one-finger frame, which this case does not see.
+                                UnityEngine.Touch other = UnityEngine.Input.GetTouch(1 - i);
+                                if ((this.touchesID[0] == other.fingerId)) {
+                                    this.endPositionsPair[0] = other.position;
+                                    this.touchesID[0] = -1;
+                                }
+                                if ((this.touchesID[1] == other.fingerId)) {
+                                    this.endPositionsPair[1] = other.position;
+                                    this.touchesID[1] = -1;
+                                }
                                 if (((this.touchesID[0] == -1) 
                                             && (this.touchesID[1] == -1))) {
                                     float startDist = UnityEngine.Vector2.Distance(this.startPositionsPair[0], this.startPositionsPair[1]);
@@ -253,6 +265,8 @@ public class CameraActions : UnityEngine.MonoBehaviour
                             }
                         }
                     }
+                    // A second finger ends the one-finger gesture, so its lift is no tap or swipe.
+                    this.touchID = -1;
                     break;
             }
         }
@@ -339,17 +353,22 @@ public class MenuItemScript : UnityEngine.MonoBehaviour
         this.levelToLoad = ((string)(servInfo[2]));
         UnityEngine.Debug.Log(("In setServerNameAndLevel levelToLoad=" + this.levelToLoad));
         tmpName = ((string)(servInfo[3]));
-        // Field 5 means domination points for "DomGame" and a frag count for any other mode.
+        // Field 5 means domination points for "DomGame" and a frag count for any other mode. A
+        // game announced again in another mode keeps nothing of the last one's mode or limit.
         if ((tmpName == "DomGame")) {
             this.isNetDominationGame = true;
+            this.isNetTeamDeathmatch = false;
             tmpName = ((string)(servInfo[5]));
             this.DominationPoints = UnityScript.Lang.UnityBuiltins.parseInt(tmpName);
+            this.FragsAmount = 0;
         }
         else {
             if ((tmpName == "TeamGame")) {
                 this.isNetTeamDeathmatch = true;
+                this.isNetDominationGame = false;
                 tmpName = ((string)(servInfo[5]));
                 this.FragsAmount = UnityScript.Lang.UnityBuiltins.parseInt(tmpName);
+                this.DominationPoints = 0;
             }
             else {
                 // Any mode other than the two named ones is treated as plain deathmatch, with both
@@ -358,6 +377,7 @@ public class MenuItemScript : UnityEngine.MonoBehaviour
                 this.isNetTeamDeathmatch = false;
                 tmpName = ((string)(servInfo[5]));
                 this.FragsAmount = UnityScript.Lang.UnityBuiltins.parseInt(tmpName);
+                this.DominationPoints = 0;
             }
         }
         tmpName = ((string)(servInfo[4]));

@@ -153,14 +153,15 @@ public class BallHealthSystem : MonoBehaviour
 		{
 			if (gameObject.tag == "Player")
 			{
-				healthPoints = Mathf.Min(healthPoints + health, (100));	
+				healthPoints = Mathf.Min(healthPoints + health, (100 + healthAdd));	
 				healthControls.changeHealthCircleColor(healthPoints);
 			}
-		}else if(healthPoints > 100)
+			else healthPoints = Mathf.Min(healthPoints + health, 100);
+		}else if(healthPoints >= 100)
 		{
 			if(gameObject.tag == "Player")
 			{
-				healthPoints = Mathf.Min(healthPoints, (healthPoints));
+				healthPoints = Mathf.Min(healthPoints + health, (100 + healthAdd));
 				healthControls.changeHealthCircleColor(healthPoints);
 			}
 		}
@@ -176,11 +177,11 @@ public class BallHealthSystem : MonoBehaviour
 	{		
 		if(gameObject.tag == "Player")
 		{
-			healthPoints += healthAdd;
+			healthPoints = Mathf.Min(healthPoints + addHealth, (100 + healthAdd));
 		}
 		else
 		{
-			healthPoints = 100;
+			healthPoints = Mathf.Min(healthPoints + addHealth, 100);
 		}
 	}
 	

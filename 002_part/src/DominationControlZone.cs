@@ -37,12 +37,12 @@ public class DominationControlZone   : MonoBehaviour {
 			if (NetworkOptions.isNetworkGame)
 			{
 				NetInfoForDomination infoDomination = (NetInfoForDomination) hit.gameObject.GetComponent(typeof(NetInfoForDomination));
-				infoDomination.controlPoint = dominationPoint;
+				infoDomination.controlPoint = null;
 			}
 			else
 			{
 				InfoForDomination infoDomination = (InfoForDomination) hit.gameObject.GetComponent(typeof(InfoForDomination));
-				infoDomination.controlPoint = dominationPoint;
+				infoDomination.controlPoint = null;
 			}
 		}
 	}

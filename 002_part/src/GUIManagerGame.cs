@@ -334,6 +334,7 @@ public class GUIManagerGame : amGUIManager
         }
         else
         {
+            Screen.showCursor = true;
             ActivateMenu(1);
             Active.SetRecursive(GetElement(30), !GamePlayOptions.isCampaignGame);
             Active.SetRecursive(GetElement(31), false);

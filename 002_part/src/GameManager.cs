@@ -166,11 +166,9 @@ public class GameManager : MonoBehaviour
             // playersCount is passed as the hard-bot count, so this mode always fills the level
             // with hard bots.
             SetupLevel(mi, playersCount, BOT_COMPLEXITY_TYPES.HARD_BOT, fragORpointLimit, timeLimit, gameType == 2);
-            // The operation from TouchUp is dropped, so callers always get null from this method
-            // even on a successful launch.
-            mi.TouchUp();
+            AsyncOperation ao = mi.TouchUp();
             _gameManager.Reset();
-            return null;
+            return ao;
         }
         return null;
     }

@@ -143,13 +143,14 @@ public class JoystickRotatePolar : MonoBehaviour
 							
 							// v1 * v3 = |v1||v3| cos(alpha)
 							// decartCos = dot(v1, v3)/ |v1|/|v3|
-							if(alpha1 != 0) decartCos = Vector2.Dot(v1,v3)/v1.magnitude / v3.magnitude;
+							if(v1.magnitude * v3.magnitude != 0) decartCos = Vector2.Dot(v1,v3)/v1.magnitude / v3.magnitude;
 							Debug.Log("cosDeltaAlpha="+decartCos);
 							float sinSqrt = 1 - decartCos*decartCos;
 							// When v1 and v3 are collinear the sine is zero and the angle is left
 							// as is.
 							if(sinSqrt > 0){
-								float decartSin = Mathf.Sign(decartCos) * Mathf.Sqrt(sinSqrt);
+								// The sine takes the turn's side from the cross product of v3 and v1.
+								float decartSin = Mathf.Sign(v3.x * v1.y - v3.y * v1.x) * Mathf.Sqrt(sinSqrt);
 								
 								Debug.Log("sinDeltaAlpha="+decartSin);
 								

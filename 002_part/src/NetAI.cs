@@ -33,10 +33,9 @@ public class NetAI : BaseAI
 					float closestDistance = 1E+30f;
 					foreach (GameObject myPartner in myPartners)
 					{
+						if (myPartner == null) continue;
 						BallHealthSystem otherHealthCompoenet = (BallHealthSystem)myPartner.GetComponent(typeof(BallHealthSystem));
 						float distance = BaseAStarAlgorythm.DistanceIn2D(((Component)this).transform.position, myPartner.transform.position);
-						// The null check on myPartner comes after myPartner.transform is read, so
-						// a destroyed entry fails before that check is reached.
 						if (myPartner.transform != ((Component)this).transform && myPartner != null && myPartner.active && otherHealthCompoenet.bodyObject.active && (!(distance >= GamePlayOptions.taranSearchEnemyRadius)) && (!(distance >= closestDistance)))
 						{
 							taranTarget = myPartner.transform;

@@ -163,7 +163,7 @@ public class NetworkManager : MonoBehaviour
 
 				Vector3 diffPos2 = availableTarget.position - pos;
 				float angleP2 = Mathf.Atan2(diffPos2.z,diffPos2.x);
-                                        if ((isCW && (angleP2 - angleP1 < minAngle) ) || (!isCW && !(angleP1 - angleP2 >= minAngle) )  )
+                                        if ((isCW && angleP2 - angleP1 > 0 && (angleP2 - angleP1 < minAngle) ) || (!isCW && angleP1 - angleP2 > 0 && !(angleP1 - angleP2 >= minAngle) )  )
                                         {
 					                   minAngle = (isCW ? 1 : -1)*(angleP2 - angleP1);
 					                   tempTarget = availableTarget;

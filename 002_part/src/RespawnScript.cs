@@ -228,7 +228,7 @@ public class RespawnScript : MonoBehaviour {
 		
 		int i;
 		for (i = 0; i < RespawnPoints.length; i++) {
-			shuffleArray [i] = i;
+			shuffleArray.Add(i);
 		}
 
 		// shuffling of array		

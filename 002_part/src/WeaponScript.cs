@@ -711,6 +711,9 @@ public class WeaponScript : MonoBehaviour
 
     public virtual void Update()
     {   
+        // A bot's counts are its own.
+        if (this.gameObject.tag != "PlayerWeapon")
+            return;
 
         // Every frame the counts are read back from the preferences. An empty weapon that still
         // has a charge is refilled to its full magazine, and one charge is taken off.

@@ -257,8 +257,8 @@ public class amGUIList : amGUIElement
 
     public override void UpdateArrows()
     {
-        // The first check compares a bool with 3, so only a null array returns early here.
-        if ((arrows == null) || RuntimeServices.EqualityOperator(Extensions.get_length(arrows) == 0, 3))
+        // A list without its three arrows returns early here.
+        if ((arrows == null) || Extensions.get_length(arrows) < 3)
         {
             return;
         }

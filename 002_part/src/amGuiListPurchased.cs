@@ -169,7 +169,10 @@ public class amGUIListPurchased : amGUIElement
 		bool dd = true;
 		// draw mesh
 		if (elementCount <= 0)
+		{
 			mesh.Clear();
+			return;
+		}
 		// Clamped to elementCount-1 here although Move and Release clamp to elementCount. With
 		// _value at the last index, delta is 0 and the third, partial row is drawn with zero
 		// height.

@@ -82,6 +82,34 @@ namespace GameTests {
 			Assert.True(Vector3.Distance(new Vector3(16, 0.9f, 16), player.transform.position) < 1);
 		}
 
+		// The store's health adds 50 to the player's most; a copy told of a pick-up adds what it is sent.
+		[Fact]
+		public void AHealthBoxHealsABallUpToItsOwnMostAndABotKeepsTheRoundsOfAGunItTakes() {
+			Session s = Play.Match(1, 0, 0, Play.Prefs(("healthStore", 50)));
+			GameObject player = Play.Player, bot = Play.Bots[0];
+			((BaseAI)bot.GetComponent(typeof(BaseAI))).StopAllInvokesAfterDie();
+			BallHealthSystem mine = Play.Health(player), its = Play.Health(bot);
+			BonusLogic[] boxes = Object.FindObjectsOfType(typeof(BonusLogic)).Cast<BonusLogic>().Where(b => b.kind == BonusLogic.BonusKind.Health).ToArray();
+			mine.StartCoroutine(mine.ApplyDamage(40, bot, 0, false));
+			its.StartCoroutine(its.ApplyDamage(60, player, 0, false));
+			s.Run("frames 2");
+			Assert.Equal(110f, mine.healthPoints);
+			player.transform.position = boxes[0].transform.position;
+			bot.transform.position = boxes[1].transform.position;
+			s.Run("frames 3");
+			Assert.Equal(150f, mine.healthPoints);
+			Assert.Equal(90f, its.healthPoints);
+			mine.RPCAddHealth(20);
+			its.RPCAddHealth(5);
+			Assert.Equal(150f, mine.healthPoints);
+			Assert.Equal(95f, its.healthPoints);
+			BonusLogic gun = Object.FindObjectsOfType(typeof(BonusLogic)).Cast<BonusLogic>().First(b => b.kind == BonusLogic.BonusKind.Weapon);
+			bot.transform.position = gun.transform.position;
+			s.Run("frames 3");
+			Assert.True(its.playerWeapon.haveWeaponOfType(gun.weaponType));
+			Assert.Equal((int)gun.amount, its.playerWeapon.weaponsAmmo[gun.weaponType - 1]);
+		}
+
 		[Fact]
 		public void HitsLowerArmourThenHealthAndAKillCountsAFragAndTheBotRespawns() {
 			Session s = Play.Match(1, 0, 0);
@@ -153,8 +181,28 @@ namespace GameTests {
 			s.Run("frames 3");
 			bot.transform.position = player.transform.position + new Vector3(6, 0, 0);
 			s.Run("wait 3");
-			Assert.Equal(player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
+			Assert.Same(player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
 			Assert.True(Play.Health(player).healthPoints + Play.Health(player).ammoPoints < 150);
+		}
+
+		// Bots at 0, 0.5 and -0.3 around the player: the nearest is taken, then the arrows step on.
+		[Fact]
+		public void TheTargetKeysStepFromTheNearestBotToTheNextOneEachWay() {
+			Session s = Play.Match(3, 0, 0);
+			GameObject player = Play.Player;
+			GameObject[] bots = Play.Bots;
+			float[] angles = { 0, 0.5f, -0.3f };
+			for (int i = 0; i < 3; i++) {
+				((BaseAI)bots[i].GetComponent(typeof(BaseAI))).StopAllInvokesAfterDie();
+				bots[i].transform.position = player.transform.position + new Vector3(Mathf.Cos(angles[i]), 0, Mathf.Sin(angles[i])) * (4 + i);
+			}
+			WeaponScript weapon = Play.Health(player).playerWeapon;
+			s.Run("frames 2");
+			Assert.Same(bots[0].transform, weapon.targetTransform);
+			s.Run("key UpArrow");
+			Assert.Same(bots[1].transform, weapon.targetTransform);
+			s.Run("key DownArrow", "key DownArrow");
+			Assert.Same(bots[2].transform, weapon.targetTransform);
 		}
 
 		[Fact]

@@ -26,6 +26,9 @@ namespace GameTests {
 			Assert.Equal(new Vector3(0, 0, -20), CameraAt);
 			s.Run("pinch 240 160 100 200", "wait 3");
 			Assert.Equal(Vector3.zero, CameraAt);
+			// Fingers that land and lift one after the other pinch as well.
+			s.Run("pinch 240 160 200 100", "wait 3", "down 190 160 0", "down 290 160 1", "move 140 160 0", "move 340 160 1", "up 0", "up 1", "wait 3");
+			Assert.Equal(Vector3.zero, CameraAt);
 			s.Run("swipe 240 100 240 300 5", "wait 1");
 			Assert.Equal(Vector3.zero, CameraAt);
 			s.Run(TapOn("Team deathmatch"), "frames 2");

@@ -90,7 +90,7 @@ namespace GameTests {
 			while (!done()) {
 				Assert.True(clock.Elapsed.TotalSeconds < 30, "timed out waiting until " + what);
 				s.Run("frames 5");
-				other.Run("frames 5");
+				other?.Run("frames 5");
 				Thread.Sleep(10);
 			}
 		}
@@ -180,6 +180,29 @@ namespace GameTests {
 			} finally {
 				third.Close();
 				Leave(s, other);
+			}
+		}
+
+		// Another copy's announcements, sent as it sends them: its game again, in another mode.
+		[Fact]
+		public void AGameAnnouncedAgainInAnotherModeIsListedInThatModeAlone() {
+			Session s = Menu("Bob", 25320);
+			UdpClient announcer = new UdpClient();
+			try {
+				s.Tap(103);
+				string version = NetworkOptions.currentVersion.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				bool Listed(string mode, int goal, string row) {
+					byte[] data = System.Text.Encoding.UTF8.GetBytes(string.Join("\n", LookForServer.AnnouncementTag, "127.0.0.1", Levels.Net(0), mode, 300, goal, 6, 25320, "Alice", version, version));
+					announcer.Send(data, data.Length, new IPEndPoint(IPAddress.Loopback, LookForServer.DiscoveryPort));
+					Thread.Sleep(10);
+					s.Run("frames 2");
+					return s.Show().Contains(row);
+				}
+				Until(s, null, () => Listed("DomGame", 20, ": Alice / Dom max players 6 / Vic: 20 pts 05 min"), "the domination game is listed");
+				Until(s, null, () => Listed("TeamGame", 10, ": Alice / TDM max players 6 / Vic: 10 frags 05 min"), "the team game is listed");
+			} finally {
+				announcer.Close();
+				Leave(s, null);
 			}
 		}
 

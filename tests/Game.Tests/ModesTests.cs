@@ -68,7 +68,12 @@ namespace GameTests {
 			Play.Player.transform.position = point;
 			bot.transform.position = point + new Vector3(-6, 0, 0);
 			s.Run("wait 0.5");
-			Assert.Equal(Play.Player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
+			Assert.Same(Play.Player.transform, ((BaseAI)bot.GetComponent(typeof(BaseAI))).target);
+			InfoForDomination info = (InfoForDomination)Play.Player.GetComponent(typeof(InfoForDomination));
+			Assert.Equal(point, info.controlPoint.transform.position);
+			Play.Player.transform.position = new Vector3(0, 0.5f, -16);
+			s.Run("frames 2");
+			Assert.Null(info.controlPoint);
 		}
 
 		[Fact]
