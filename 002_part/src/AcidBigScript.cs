@@ -48,6 +48,8 @@ public class AcidBigScript: MonoBehaviour {
                 }else{
                     ball.StartCoroutine(ball.ApplyDamage(damageInSecond*Time.deltaTime, null, -1, true));
                 }
+				// A target where circles overlap is burnt by one of them.
+				break;
 		    }
         }
 	}

@@ -47,7 +47,10 @@ public class DominationPoint   : MonoBehaviour {
 	public virtual void Start()
 	{
 		// The owning colour is shown by shifting the texture offset of the second material.
-		renderer.materials[1] = new Material(pointMaterial);
+		// materials hands out a copy of the array, so the new one is handed back whole.
+		Material[] materials = renderer.materials;
+		materials[1] = new Material(pointMaterial);
+		renderer.materials = materials;
 		renderer.materials[1].mainTexture = pointMaterial.mainTexture;
 	    renderer.materials[1].shader = Shader.Find("iPhone/Particles/Multiply Culled");
 		ownMaterial = renderer.materials[1];

@@ -405,9 +405,9 @@ public class FragsSystemScript : MonoBehaviour
             }
         }
         // Time expiry ends the match whatever the score. Otherwise the leading value must reach
-        // the frag limit, or for domination a target above 1.
+        // the frag limit, or for domination a target of 1 or more.
         if (!isInfinityGame && !alreadyEndGame)
-            if (timeExpired || ((!GamePlayOptions.isDominationGame && GamePlayOptions.countOfFragsToEndLevel != 0 && maxFragsOrPointsCount >= GamePlayOptions.countOfFragsToEndLevel) || (GamePlayOptions.isDominationGame && GamePlayOptions.targetDominationPoints > 1 && maxFragsOrPointsCount >= GamePlayOptions.targetDominationPoints)))
+            if (timeExpired || ((!GamePlayOptions.isDominationGame && GamePlayOptions.countOfFragsToEndLevel != 0 && maxFragsOrPointsCount >= GamePlayOptions.countOfFragsToEndLevel) || (GamePlayOptions.isDominationGame && GamePlayOptions.targetDominationPoints >= 1 && maxFragsOrPointsCount >= GamePlayOptions.targetDominationPoints)))
                 EndGame(maxFragsOrPointsCount);
         return;
     }

@@ -100,9 +100,8 @@ public class GameManager : MonoBehaviour
     }
 
     public static AsyncOperation StartCampaign(int levelNumber, bool isAsync) {
-        // Campaign index is capped at 32 here regardless of the array length, so a shorter
-        // campaignLevels array can still throw on an index below 32.
-        if (!_gameManager || levelNumber < 0 || levelNumber >= 32 || _gameManager.campaignLevels == null) {
+        // Campaign index is capped at 32 and at the length of campaignLevels.
+        if (!_gameManager || levelNumber < 0 || levelNumber >= 32 || _gameManager.campaignLevels == null || levelNumber >= _gameManager.campaignLevels.Length) {
             return null;
         }
         MenuItemScript mi = (MenuItemScript)_gameManager.campaignLevels[levelNumber].gameObject.GetComponent(typeof(MenuItemScript));

@@ -237,7 +237,7 @@ public class NetworkManager : MonoBehaviour
 				}
 
 				//Execute remaining server bots:
-				if (restRedBots > botsOnPlayer) //If it's a rest of clan number of players and a remain number of players:
+				if (restRedBots > botsOnServer) //If it's a rest of clan number of players and a remain number of players:
 				{
 						//and it's more than number of players commands:
 						bluePlayer = botsOnServer;

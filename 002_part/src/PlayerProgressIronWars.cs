@@ -102,14 +102,10 @@ public class PlayerProgressIronWars : PlayerProgress
         PlayerProgress.NewHighScore((int) LEADERBOARDS.MULTIPLAYER, score);
     }
     
-    /// <summary>
-    /// This overload always gives false, even when the achievement does unlock and is shown.
-    /// </summary>
     public static bool UnlockAchievement(ACHIEVEMENT achievement)
     {
         var i = (int) achievement;
-        UnlockAchievement(i);
-        return false;
+        return UnlockAchievement(i);
     }
     
     public static bool UnlockAchievement(int achievement)

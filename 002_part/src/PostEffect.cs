@@ -38,6 +38,10 @@ public class PostEffect : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		if (m_Material) Destroy(m_Material);
+	}
+
 	/// <summary>
 	/// Intensity starts at 1, falls as the cube of the remaining fraction, then climbs back to 1
 	/// over half a second. Destroyed at -0.5.

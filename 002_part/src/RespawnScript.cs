@@ -138,12 +138,11 @@ public class RespawnScript : MonoBehaviour {
 		
 		foreach (GameObject rpos in totalGos) { // перебираем объекты в массиве
 		
-			// For each player or bot, only the first point within deletionForRespawnRadius is
-			// removed; a second nearby point stays.
+			// Every point within deletionForRespawnRadius of a player or bot is removed.
 			for(int i = 0; i < listOfgroundPoints.length; i ++) {
 				if (Vector3.Distance(rpos.transform.position, (listOfgroundPoints[i] as Transform).position) < GamePlayOptions.deletionForRespawnRadius) {					
 					listOfgroundPoints.RemoveAt(i);
-					break;
+					i--;
 				}
 			}
 		}
