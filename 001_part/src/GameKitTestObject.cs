@@ -29,6 +29,19 @@ public class GameKitTestObject : MonoBehaviour
 	}
 	
 	
+	void OnDestroy()
+	{
+		GameKitManager.peerConnected -= onPeerConnected;
+		GameKitManager.peerDisconnected -= onPeerDisconnect;
+		GameKitManager.peerPickerCancelled -= onPeerPickerCanceled;
+		GameKitManager.peerBecameAvailable -= peerBecameAvailable;
+		GameKitManager.peerBecameUnavailable -= peerBecameUnavailable;
+		GameKitManager.receivedConnectionRequestFromPeer -= receivedConnectionRequestFromPeer;
+		GameKitManager.peerConnectedForVoiceChat -= onPeerConnectedForVoiceChat;
+		GameKitManager.peerDisconnectedFromVoiceChat -= onPeerDisconnectedFromVoiceChat;
+	}
+	
+	
 	private void receivedConnectionRequestFromPeer( string peerId )
 	{
 		Debug.Log( "receivedConnectionRequestFromPeer: " + peerId );
@@ -52,6 +65,8 @@ public class GameKitTestObject : MonoBehaviour
 		
 		Debug.Log("PeerConnected event fired with peerId: " + peerId);
 		
+		// One loop sends to every peer.
+		StopAllCoroutines();
 		StartCoroutine(sendTouchesToPeer());
     }
 	
@@ -104,8 +119,8 @@ public class GameKitTestObject : MonoBehaviour
 					    var touchPoint = new Vector3( touch.position.x, touch.position.y, 10f );
 					    var fixedTouch = Camera.main.ScreenToWorldPoint( touchPoint );
 					    
-					    // Parse our float to a string, including a comma for seperation
-				        var touchData = fixedTouch.x.ToString() + "," + fixedTouch.y.ToString();
+					    // Parse our float to a string, including a comma for seperation (and a point for decimals)
+				        var touchData = fixedTouch.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + fixedTouch.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
 						GameKitBinding.sendData( "GameKitTestObject", "touchMovedToLocation", touchData, false );
 					}
 		        }
@@ -132,8 +147,8 @@ public class GameKitTestObject : MonoBehaviour
 		var parts = param.Split( new char[] { ',' } );
 		if( parts.Length == 2 )
 		{
-			var x = float.Parse( parts[0] );
-			var y = float.Parse( parts[1] );
+			var x = float.Parse( parts[0], System.Globalization.CultureInfo.InvariantCulture );
+			var y = float.Parse( parts[1], System.Globalization.CultureInfo.InvariantCulture );
 			var touchLoc = new Vector3( x, y, 0f );
 			someTransform.position = touchLoc; // just move the sphere
 		}

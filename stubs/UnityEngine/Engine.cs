@@ -203,6 +203,7 @@ namespace UnityEngine {
 			if (o is GameObject go) Kill(go);
 			else if (o is Transform) Debug.LogError("Can't destroy Transform component of " + o.name);
 			else if (o is Component c) {
+				if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 			} else o.destroyed = true;
@@ -211,6 +212,7 @@ namespace UnityEngine {
 		static void Kill(GameObject go) {
 			if (go.destroyed) return;
 			foreach (Transform child in go.transform.Children()) Kill(child.gameObject);
+			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
 			go.destroyed = true;
 			foreach (Component c in go.components) c.destroyed = true;
 			if (go.transform.parent && !go.transform.parent.destroyed) go.transform.parent = null;
