@@ -50,7 +50,6 @@ public class amGUIList : amGUIElement
 
     public override void Init(amGUIManager manager, Vector2 leftUpPosition, float depth, int layer)
     {
-        var self = this;
         // For these lists the count comes from frameCount rather than the length of elementFrame.
         if ((elementID == 21) || (elementID == 26) || (elementID == 157))
         {
@@ -61,7 +60,7 @@ public class amGUIList : amGUIElement
             elementCount = Extensions.get_length(elementFrame);
         }
         base.Init(manager, leftUpPosition, depth, layer);
-        self.InitMesh();
+        InitMesh();
         SetMesh(_mesh);
     }
 
@@ -696,8 +695,8 @@ public class amGUIList : amGUIElement
                 // A negative value packs count and offset as -(count*100 + offset) - 1; e.g.
                 // -(3*100 + 7) - 1 = -308 gives offset 7 and count 3. Offsets of 100 or more
                 // cannot be carried this way.
-                elementOffset = (int)(0 - value - 1) % 100;
-                elementCount = (int)(0 - value - 1) / 100;
+                elementOffset = (0 - value - 1) % 100;
+                elementCount = (0 - value - 1) / 100;
                 _value = 0;
             }
 
@@ -714,7 +713,7 @@ public class amGUIList : amGUIElement
         // Encodes count and offset into one negative value that SendMsg unpacks; e.g. count 3,
         // offset 7 sends -308. Values of zero or above are read as a direct position instead, so
         // the encoding must stay negative.
-        _manager.SendMsg(elementID, (int)(0 - (count * 100 + offset) - 1));
+        _manager.SendMsg(elementID, 0 - (count * 100 + offset) - 1);
     }
 
     public override void Main()

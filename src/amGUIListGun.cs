@@ -103,8 +103,7 @@ public class amGUIListGun : amGUIElement
         amGUIListGun aMGUIListGun = this;
         // For element 157 the count comes from frameCount. Every other list has one entry per
         // elementFrame value.
-        bool flag = this.elementID == 157;
-        if (flag)
+        if (this.elementID == 157)
         {
             this.elementCount = this.frameCount;
         }
@@ -165,9 +164,8 @@ public class amGUIListGun : amGUIElement
     {
         // Only one finger can hold the list at a time; _LachedFinger is -1 when it is free. An
         // empty list takes no touch.
-        bool flag = this._LachedFinger < 0 && this.rect.Contains(base.ConvertPosition(startTouchPosition)) && this.elementCount > 0;
         amGUIElement result;
-        if (flag)
+        if (this._LachedFinger < 0 && this.rect.Contains(base.ConvertPosition(startTouchPosition)) && this.elementCount > 0)
         {
             this._startValue = this._value;
             this._LachedFinger = fingerId;
@@ -194,18 +192,16 @@ public class amGUIListGun : amGUIElement
     {
         // While the confirmation box is open (sureboxnumber 1), dragging does not scroll the list,
         // but the touch is still taken by this element.
-        bool flag = this.sureboxnumber != 1;
-        if (flag)
+        if (this.sureboxnumber != 1)
         {
             position = base.ConvertPosition(position);
             startPosition = base.ConvertPosition(startPosition);
-            bool flag2 = Mathf.Abs(startPosition.y - position.y) > 6f || this._moveFlag;
-            if (flag2)
+            if (Mathf.Abs(startPosition.y - position.y) > 6f || this._moveFlag)
             {
                 // 105 screen pixels of drag equal one row of _value. Scrolling only starts after 6
                 // px of movement, so a small jitter still counts as a tap in Release.
                 this._value = this._startValue + (startPosition.y - position.y) / 105f;
-                this._value = Mathf.Clamp(this._value, 0f, (float)this.elementCount);
+                this._value = Mathf.Clamp(this._value, 0f, this.elementCount);
                 base.UpdateMesh();
                 this._moveFlag = true;
             }
@@ -225,61 +221,55 @@ public class amGUIListGun : amGUIElement
         position = base.ConvertPosition(position);
         startPosition = base.ConvertPosition(startPosition);
         this._LachedFinger = -1;
-        bool moveFlag = this._moveFlag;
-        if (moveFlag)
+        if (this._moveFlag)
         {
             bool flag2 = PlayerPrefs.GetInt("BankVisual") != 1 || PlayerPrefs.GetInt("surebox") != 1;
             if (flag2)
             {
                 this._value = this._startValue + (startPosition.y - position.y) / 105f;
-                this._value = Mathf.Clamp(this._value, 0f, (float)this.elementCount);
+                this._value = Mathf.Clamp(this._value, 0f, this.elementCount);
                 // Screen speed is turned into rows per second (105 px per row) and capped at ±30.
                 // The sign flips because dragging up scrolls forward.
-                float num2 = -Mathf.Clamp(speed.y / 105f, -30f, 30f);
+                float velocity = -Mathf.Clamp(speed.y / 105f, -30f, 30f);
                 // Predicts where a fling stops: speed squared over friction over 4, with the sign
                 // kept, then rounds to a whole row. Example: speed 10 rows/s gives 100/30/4 ≈ 0.83
                 // rows more.
-                this._startValue = Mathf.Round(this._value + num2 * num2 / this._friction / 4f * Mathf.Sign(num2));
+                this._startValue = Mathf.Round(this._value + velocity * velocity / this._friction / 4f * Mathf.Sign(velocity));
                 // The target must be a real row, so the top is elementCount - 1 and not
                 // elementCount as in the drag clamp.
-                this._startValue = Mathf.Clamp(this._startValue, 0f, (float)(this.elementCount - 1));
-                this._coef = aMGUIListGun.GetCoef3(num2, this._value - this._startValue);
+                this._startValue = Mathf.Clamp(this._startValue, 0f, this.elementCount - 1);
+                this._coef = aMGUIListGun.GetCoef3(velocity, this._value - this._startValue);
             }
         }
         else
         {
-            bool flag3 = this.rect.Contains(position);
-            if (flag3)
+            if (this.rect.Contains(position))
             {
                 this.pressedvalue = 0f;
                 // These elementOffset values match the ones in UpdateMesh. An offset not listed
                 // keeps the last offsetAdd.
-                bool flag4 = this.elementOffset == 0;
-                if (flag4)
+                if (this.elementOffset == 0)
                 {
                     this.offsetAdd = 0;
                     PlayerPrefs.SetInt("VisualButtons", 1);
                 }
                 else
                 {
-                    bool flag5 = this.elementOffset == 7;
-                    if (flag5)
+                    if (this.elementOffset == 7)
                     {
                         this.offsetAdd = 8;
                         PlayerPrefs.SetInt("VisualButtons", 1);
                     }
                     else
                     {
-                        bool flag6 = this.elementOffset == 10;
-                        if (flag6)
+                        if (this.elementOffset == 10)
                         {
                             this.offsetAdd = 12;
                             PlayerPrefs.SetInt("VisualButtons", 1);
                         }
                         else
                         {
-                            bool flag7 = this.elementOffset == 11;
-                            if (flag7)
+                            if (this.elementOffset == 11)
                             {
                                 this.offsetAdd = 14;
                             }
@@ -310,17 +300,14 @@ public class amGUIListGun : amGUIElement
                     item3 = this._value + 1f + (float)this.offsetAdd;
                     item4 = this._value + 1f + (float)this.offsetAdd + 17f;
                 }
-                bool flag9 = this.sureboxnumber == 0;
-                if (flag9)
+                if (this.sureboxnumber == 0)
                 {
                     // Cell areas: rows are split at 130 px below the top and columns at 300 px
                     // from the left, measured from rect. A tap exactly on 130 or 300 picks no
                     // cell.
-                    bool flag10 = position.y - this.rect.y < 130f && position.x - this.rect.x < 300f;
-                    if (flag10)
+                    if (position.y - this.rect.y < 130f && position.x - this.rect.x < 300f)
                     {
-                        bool flag11 = this._value < (float)this.elementCount;
-                        if (flag11)
+                        if (this._value < this.elementCount)
                         {
                             // Casting to int truncates, so the item index is the row under the top
                             // edge even mid-scroll.
@@ -334,8 +321,7 @@ public class amGUIListGun : amGUIElement
                                 // ClickStore once confirmed.
                                 this.pressedvalue = this._value + 0.2f + (float)this.offsetAdd;
                                 PlayerPrefs.SetFloat("value", this.pressedvalue);
-                                bool flag13 = this.sureboxnumber == 0;
-                                if (flag13)
+                                if (this.sureboxnumber == 0)
                                 {
                                     this.sureboxnumber = 1;
                                 }
@@ -373,11 +359,9 @@ public class amGUIListGun : amGUIElement
                     }
                     else
                     {
-                        bool flag16 = position.y - this.rect.y < 130f && position.x - this.rect.x > 300f;
-                        if (flag16)
+                        if (position.y - this.rect.y < 130f && position.x - this.rect.x > 300f)
                         {
-                            bool flag17 = this._value < (float)this.elementCount;
-                            if (flag17)
+                            if (this._value < this.elementCount)
                             {
                                 this.keymoney = (int)(this._value + (float)this.offsetAdd + 17f);
                                 bool flag18 = !_gray[(int)item2];
@@ -387,8 +371,7 @@ public class amGUIListGun : amGUIElement
                                     this.pressedvalue = 0f;
                                     this.pressedvalue = this._value + 0.4f + (float)this.offsetAdd;
                                     PlayerPrefs.SetFloat("value", this.pressedvalue);
-                                    bool flag19 = this.sureboxnumber == 0;
-                                    if (flag19)
+                                    if (this.sureboxnumber == 0)
                                     {
                                         this.sureboxnumber = 1;
                                     }
@@ -422,11 +405,9 @@ public class amGUIListGun : amGUIElement
                         }
                         else
                         {
-                            bool flag22 = position.y - this.rect.y > 130f && position.x - this.rect.x < 300f;
-                            if (flag22)
+                            if (position.y - this.rect.y > 130f && position.x - this.rect.x < 300f)
                             {
-                                bool flag23 = this._value < (float)this.elementCount;
-                                if (flag23)
+                                if (this._value < this.elementCount)
                                 {
                                     this.keymoney = (int)(this._value + 1f + (float)this.offsetAdd);
                                     bool flag24 = !_gray[(int)item3];
@@ -436,8 +417,7 @@ public class amGUIListGun : amGUIElement
                                         this.pressedvalue = 0f;
                                         this.pressedvalue = this._value + 1.2f + (float)this.offsetAdd;
                                         PlayerPrefs.SetFloat("value", this.pressedvalue);
-                                        bool flag25 = this.sureboxnumber == 0;
-                                        if (flag25)
+                                        if (this.sureboxnumber == 0)
                                         {
                                             this.sureboxnumber = 1;
                                         }
@@ -471,8 +451,7 @@ public class amGUIListGun : amGUIElement
                             }
                             else
                             {
-                                bool flag28 = position.y - this.rect.y > 130f && position.x - this.rect.x > 300f && this._value < (float)this.elementCount;
-                                if (flag28)
+                                if (position.y - this.rect.y > 130f && position.x - this.rect.x > 300f && this._value < this.elementCount)
                                 {
                                     this.keymoney = (int)(this._value + 1f + (float)this.offsetAdd + 17f);
                                     bool flag29 = !_gray[(int)item4];
@@ -482,8 +461,7 @@ public class amGUIListGun : amGUIElement
                                         this.pressedvalue = 0f;
                                         this.pressedvalue = this._value + 1.4f + (float)this.offsetAdd;
                                         PlayerPrefs.SetFloat("value", this.pressedvalue);
-                                        bool flag30 = this.sureboxnumber == 0;
-                                        if (flag30)
+                                        if (this.sureboxnumber == 0)
                                         {
                                             this.sureboxnumber = 1;
                                         }
@@ -535,8 +513,7 @@ public class amGUIListGun : amGUIElement
                 {
                     // With the box open, the lower-left area is the left button (YES / GET $ /
                     // Again) and the lower-right area is the right one (NO / OK / Back).
-                    bool flag36 = this.sureboxnumber == 1;
-                    if (flag36)
+                    if (this.sureboxnumber == 1)
                     {
                         PlayerPrefs.SetInt("numbermoney", this.keymoney);
                         bool flag37 = _nomoney[this.keymoney];
@@ -548,8 +525,7 @@ public class amGUIListGun : amGUIElement
                         {
                             PlayerPrefs.SetInt("textnomoney", 0);
                         }
-                        bool flag38 = position.y - this.rect.y > 130f && position.x - this.rect.x < 300f;
-                        if (flag38)
+                        if (position.y - this.rect.y > 130f && position.x - this.rect.x < 300f)
                         {
                             bool flag39 = !purchasemoney[this.keymoney];
                             if (flag39)
@@ -568,8 +544,7 @@ public class amGUIListGun : amGUIElement
                                 {
                                     this.pressedvalue = PlayerPrefs.GetFloat("value");
                                     amGUIElement._manager.ClickStore(this.elementID, this.pressedvalue);
-                                    bool flag42 = this.sureboxnumber == 1;
-                                    if (flag42)
+                                    if (this.sureboxnumber == 1)
                                     {
                                         this.sureboxnumber = 0;
                                     }
@@ -578,8 +553,7 @@ public class amGUIListGun : amGUIElement
                                 }
                             }
                         }
-                        bool flag44 = position.y - this.rect.y > 130f && position.x - this.rect.x > 300f;
-                        if (flag44)
+                        if (position.y - this.rect.y > 130f && position.x - this.rect.x > 300f)
                         {
                             // The right button can close the box only when no store request is in
                             // progress; this is the inverse of the test in Press.
@@ -620,41 +594,34 @@ public class amGUIListGun : amGUIElement
 
     public override void Render(float deltaTime)
     {
-        amGUIListGun aMGUIListGun = this;
         int sureBox = PlayerPrefs.GetInt("surebox");
-        Vector2 vector = Input.mousePosition;
+        Vector2 mousePosition = Input.mousePosition;
         // Mouse y counts from the bottom of the screen, while GUI y counts from the top.
-        vector.y = (float)amGUIManager.SCREEN_HEIGHT - vector.y;
-        Vector2 vector2 = base.ConvertPosition(vector);
-        bool flag = this.rect.Contains(vector2) && this.elementCount > 0 && this._LachedFinger < 0;
-        if (flag)
+        mousePosition.y = amGUIManager.SCREEN_HEIGHT - mousePosition.y;
+        Vector2 pointerPosition = base.ConvertPosition(mousePosition);
+        if (this.rect.Contains(pointerPosition) && this.elementCount > 0 && this._LachedFinger < 0)
         {
-            bool flag2 = Input.GetAxis("Mouse ScrollWheel") > 0f && this._value > 0f;
-            if (flag2)
+            if (Input.GetAxis("Mouse ScrollWheel") > 0f && this._value > 0f)
             {
                 this._startValue = Mathf.Max(Mathf.Round(this._value - 1f), 0f);
-                this._coef = aMGUIListGun.GetCoef3(0f, this._value - this._startValue);
+                this._coef = this.GetCoef3(0f, this._value - this._startValue);
                 // Each wheel notch moves one row. The target row is also sent to the manager with
                 // the same negative packing used by SendMsg.
-                amGUIElement._manager.Click(this.elementID, (int)(-(int)this._startValue - 1));
+                amGUIElement._manager.Click(this.elementID, -(int)this._startValue - 1);
             }
-            bool flag3 = Input.GetAxis("Mouse ScrollWheel") < 0f && this._value < (float)(this.elementCount - 1);
-            if (flag3)
+            if (Input.GetAxis("Mouse ScrollWheel") < 0f && this._value < this.elementCount - 1)
             {
-                this._startValue = Mathf.Min(Mathf.Round(this._value + 1f), (float)(this.elementCount - 1));
-                this._coef = aMGUIListGun.GetCoef3(0f, this._value - this._startValue);
-                amGUIElement._manager.Click(this.elementID, (int)(-(int)this._startValue - 1));
+                this._startValue = Mathf.Min(Mathf.Round(this._value + 1f), this.elementCount - 1);
+                this._coef = this.GetCoef3(0f, this._value - this._startValue);
+                amGUIElement._manager.Click(this.elementID, -(int)this._startValue - 1);
             }
         }
         // Buttons light yellow only while a finger is down over them and the box is open.
-        bool flag4 = sureBox == 1;
-        if (flag4)
+        if (sureBox == 1)
         {
-            bool flag5 = vector2.y - this.rect.y > 130f && vector2.x - this.rect.x < 300f;
-            if (flag5)
+            if (pointerPosition.y - this.rect.y > 130f && pointerPosition.x - this.rect.x < 300f)
             {
-                bool flag6 = this._LachedFinger > -1;
-                if (flag6)
+                if (this._LachedFinger > -1)
                 {
                     this.frameRectColor8 = Color.yellow;
                 }
@@ -667,11 +634,9 @@ public class amGUIListGun : amGUIElement
             {
                 this.frameRectColor8 = Color.white;
             }
-            bool flag7 = vector2.y - this.rect.y > 130f && vector2.x - this.rect.x > 300f;
-            if (flag7)
+            if (pointerPosition.y - this.rect.y > 130f && pointerPosition.x - this.rect.x > 300f)
             {
-                bool flag8 = this._LachedFinger > -1;
-                if (flag8)
+                if (this._LachedFinger > -1)
                 {
                     this.frameRectColor9 = Color.yellow;
                 }
@@ -689,15 +654,13 @@ public class amGUIListGun : amGUIElement
         {
             this.frameRectColor9 = Color.white;
         }
-        bool flag9 = this._deltaTime > 0f;
-        if (flag9)
+        if (this._deltaTime > 0f)
         {
             this._deltaTime -= deltaTime;
             // Cubic ease toward _startValue: with t the time left, value = start - (a*t - b)*t*t,
             // using a and b from GetCoef3. At t = 0 the value lands exactly on _startValue.
             this._value = this._startValue - (this._coef[0] * this._deltaTime - this._coef[1]) * this._deltaTime * this._deltaTime;
-            bool flag10 = this._deltaTime < 0f;
-            if (flag10)
+            if (this._deltaTime < 0f)
             {
                 this._deltaTime = 0f;
                 this._value = this._startValue;
@@ -748,15 +711,15 @@ public class amGUIListGun : amGUIElement
         panelFrame.y = this.frameRect.height * 14f;
         panelFrame.height = 136.53f;
         panelFrame.width = 320f;
-        buttonFrame.x = (float)(330 * visualButtons);
-        buttonFrame.y = this.frameRect.height * 14f * (float)visualButtons;
-        buttonFrame.height = 90.53f * (float)visualButtons;
-        buttonFrame.width = (float)(182 * visualButtons);
+        buttonFrame.x = 330 * visualButtons;
+        buttonFrame.y = this.frameRect.height * 14f * visualButtons;
+        buttonFrame.height = 90.53f * visualButtons;
+        buttonFrame.width = 182 * visualButtons;
         // Quads 6 to 8 use vertex slots 24, 28 and 32, after the six grid cells (0 to 20), inside
         // the 36-vertex and 54-index buffers.
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f, this.rect.y + 40f, (float)(450 * sureBox), (float)(200 * sureBox)), panelFrame, Color.white, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 24, this._triangles, 36);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f + 40f, this.rect.y + 150f, (float)(190 * sureBox), (float)(70 * sureBox)), buttonFrame, this.frameRectColor8, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 28, this._triangles, 42);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f + 250f, this.rect.y + 150f, (float)(190 * sureBox), (float)(70 * sureBox)), buttonFrame, this.frameRectColor9, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 32, this._triangles, 48);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f, this.rect.y + 40f, 450 * sureBox, 200 * sureBox), panelFrame, Color.white, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 24, this._triangles, 36);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f + 40f, this.rect.y + 150f, 190 * sureBox, 70 * sureBox), buttonFrame, this.frameRectColor8, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 28, this._triangles, 42);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 120f + 250f, this.rect.y + 150f, 190 * sureBox, 70 * sureBox), buttonFrame, this.frameRectColor9, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 32, this._triangles, 48);
         this.UpdateMesh();
         bool flag2 = bankState == 1;
         if (flag2)
@@ -781,8 +744,7 @@ public class amGUIListGun : amGUIElement
             {
                 this.lables[0].SetText(RuntimeServices.op_Addition("\n", " Connecting ... Wait"));
             }
-            bool flag7 = visualButtons == 0;
-            if (flag7)
+            if (visualButtons == 0)
             {
                 this.lables[1].SetText(string.Empty);
                 this.lables[2].SetText(string.Empty);
@@ -797,8 +759,7 @@ public class amGUIListGun : amGUIElement
         if (flag8)
         {
             this.lables[0].SetText(RuntimeServices.op_Addition("\n", " Connecting ... Wait"));
-            bool flag9 = visualButtons == 0;
-            if (flag9)
+            if (visualButtons == 0)
             {
                 this.lables[1].SetText(string.Empty);
                 this.lables[2].SetText(string.Empty);
@@ -819,11 +780,9 @@ public class amGUIListGun : amGUIElement
         bool flag11 = bankState == 0;
         if (flag11)
         {
-            bool flag12 = sureBox != 0;
-            if (flag12)
+            if (sureBox != 0)
             {
-                bool flag13 = noMoneyText == 1;
-                if (flag13)
+                if (noMoneyText == 1)
                 {
                     this.lables[0].SetText("Not eonough money");
                     this.lables[1].SetText("GET $");
@@ -848,7 +807,7 @@ public class amGUIListGun : amGUIElement
     private void InitMesh()
     {
         Texture mainTexture = amGUIElement._manager.materialList[this.materialID].mainTexture;
-        this._mulUV = new Vector2(1f / (float)mainTexture.width, 1f / (float)mainTexture.height);
+        this._mulUV = new Vector2(1f / mainTexture.width, 1f / mainTexture.height);
         this._mesh = new Mesh();
         this._vertices = new Vector3[36];
         this._colors = new Color[36];
@@ -862,37 +821,32 @@ public class amGUIListGun : amGUIElement
         bool flag = true;
         // Publishes the holding finger (-1 when none) for other elements that read "finger".
         PlayerPrefs.SetInt("finger", this._LachedFinger);
-        bool flag2 = this.elementOffset == 0;
-        if (flag2)
+        if (this.elementOffset == 0)
         {
             this.offsetAdd = 0;
         }
         else
         {
-            bool flag3 = this.elementOffset == 7;
-            if (flag3)
+            if (this.elementOffset == 7)
             {
                 this.offsetAdd = 8;
             }
             else
             {
-                bool flag4 = this.elementOffset == 10;
-                if (flag4)
+                if (this.elementOffset == 10)
                 {
                     this.offsetAdd = 12;
                 }
                 else
                 {
-                    bool flag5 = this.elementOffset == 11;
-                    if (flag5)
+                    if (this.elementOffset == 11)
                     {
                         this.offsetAdd = 14;
                     }
                 }
             }
         }
-        bool flag6 = this.elementCount <= 0;
-        if (flag6)
+        if (this.elementCount <= 0)
         {
             this._mesh.Clear();
             return;
@@ -900,16 +854,16 @@ public class amGUIListGun : amGUIElement
         // Clamps to the last whole row so that row + 2 at most reaches elementCount + 1 inside
         // elementFrame. The caller must make sure the arrays cover that range plus offsetAdd and
         // +17.
-        this._value = Mathf.Clamp(this._value, 0f, (float)(this.elementCount - 1));
+        this._value = Mathf.Clamp(this._value, 0f, this.elementCount - 1);
         // The fraction sets how far the top row is scrolled off. Example: _value 3.25 shows 75% of
         // row 3, all of row 4 and 25% of row 5.
-        float num = this._value % 1f;
-        Rect item = this.frameRect;
-        Rect item2 = this.frameRect;
-        Rect item3 = this.frameRect;
-        Rect item4 = this.frameRect;
-        Rect item5 = this.frameRect;
-        Rect item6 = this.frameRect;
+        float fraction = this._value % 1f;
+        Rect topLeftFrame = this.frameRect;
+        Rect topRightFrame = this.frameRect;
+        Rect middleLeftFrame = this.frameRect;
+        Rect middleRightFrame = this.frameRect;
+        Rect bottomLeftFrame = this.frameRect;
+        Rect bottomRightFrame = this.frameRect;
         Color color = default(Color);
         Color color2 = default(Color);
         Color color3 = default(Color);
@@ -927,8 +881,7 @@ public class amGUIListGun : amGUIElement
         array = STORE._gray;
         // For these index ranges the left and right texture halves (x 0 or 256) swap places for
         // the top row; line 864 does the same for the lower rows.
-        bool flag7 = (num8 <= 0.9f && num8 >= 0f) || (num8 <= 8.9f && num8 >= 8f) || (num8 <= 12.9f && num8 >= 12f) || (num8 <= 17.9f && num8 >= 14f);
-        if (flag7)
+        if ((num8 <= 0.9f && num8 >= 0f) || (num8 <= 8.9f && num8 >= 8f) || (num8 <= 12.9f && num8 >= 12f) || (num8 <= 17.9f && num8 >= 14f))
         {
             this.movex = 0;
             this.movex2 = 256;
@@ -938,8 +891,7 @@ public class amGUIListGun : amGUIElement
             this.movex = 256;
             this.movex2 = 0;
         }
-        bool flag8 = (num4 >= 15f && num4 <= 17f) || (num6 >= 15f && num6 <= 17f) || (num4 >= 13f && num4 <= 13.9f);
-        if (flag8)
+        if ((num4 >= 15f && num4 <= 17f) || (num6 >= 15f && num6 <= 17f) || (num4 >= 13f && num4 <= 13.9f))
         {
             this.movex3 = 0;
             this.movex4 = 256;
@@ -953,9 +905,9 @@ public class amGUIListGun : amGUIElement
             this.movex5 = 256;
             this.movex6 = 0;
         }
-        item.x = (float)this.movex;
-        item.y = this.frameRect.y + this.frameRect.height * num + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num2]);
-        item.height = this.frameRect.height * (1f - num);
+        topLeftFrame.x = this.movex;
+        topLeftFrame.y = this.frameRect.y + this.frameRect.height * fraction + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num2]);
+        topLeftFrame.height = this.frameRect.height * (1f - fraction);
         // flag is always true, so this is the same test as the plain array checks below.
         bool flag9 = array[(int)num2] == flag;
         if (flag9)
@@ -966,9 +918,9 @@ public class amGUIListGun : amGUIElement
         {
             color = Color.white;
         }
-        item2.x = (float)this.movex2;
-        item2.y = this.frameRect.y + this.frameRect.height * num + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num2]);
-        item2.height = this.frameRect.height * (1f - num);
+        topRightFrame.x = this.movex2;
+        topRightFrame.y = this.frameRect.y + this.frameRect.height * fraction + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num2]);
+        topRightFrame.height = this.frameRect.height * (1f - fraction);
         bool flag10 = array[(int)num3];
         if (flag10)
         {
@@ -978,9 +930,9 @@ public class amGUIListGun : amGUIElement
         {
             color2 = Color.white;
         }
-        item3.x = (float)this.movex3;
-        item3.y = this.frameRect.y + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num4]);
-        item3.height = this.frameRect.height;
+        middleLeftFrame.x = this.movex3;
+        middleLeftFrame.y = this.frameRect.y + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num4]);
+        middleLeftFrame.height = this.frameRect.height;
         bool flag11 = array[(int)num4];
         if (flag11)
         {
@@ -990,9 +942,9 @@ public class amGUIListGun : amGUIElement
         {
             color3 = Color.white;
         }
-        item4.x = (float)this.movex4;
-        item4.y = this.frameRect.y + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num4]);
-        item4.height = this.frameRect.height;
+        middleRightFrame.x = this.movex4;
+        middleRightFrame.y = this.frameRect.y + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num4]);
+        middleRightFrame.height = this.frameRect.height;
         bool flag12 = array[(int)num5];
         if (flag12)
         {
@@ -1002,9 +954,9 @@ public class amGUIListGun : amGUIElement
         {
             color4 = Color.white;
         }
-        item5.x = (float)this.movex5;
-        item5.y = this.frameRect.y + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num6]);
-        item5.height = this.frameRect.height * num;
+        bottomLeftFrame.x = this.movex5;
+        bottomLeftFrame.y = this.frameRect.y + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num6]);
+        bottomLeftFrame.height = this.frameRect.height * fraction;
         bool flag13 = array[(int)num6];
         if (flag13)
         {
@@ -1014,9 +966,9 @@ public class amGUIListGun : amGUIElement
         {
             color5 = Color.white;
         }
-        item6.x = (float)this.movex6;
-        item6.y = this.frameRect.y + this.frameRect.height * Mathf.Floor((float)this.elementFrame[(int)num6]);
-        item6.height = this.frameRect.height * num;
+        bottomRightFrame.x = this.movex6;
+        bottomRightFrame.y = this.frameRect.y + this.frameRect.height * Mathf.Floor(this.elementFrame[(int)num6]);
+        bottomRightFrame.height = this.frameRect.height * fraction;
         bool flag14 = array[(int)num7];
         if (flag14)
         {
@@ -1026,14 +978,14 @@ public class amGUIListGun : amGUIElement
         {
             color6 = Color.white;
         }
-        // Each cell is 300 x 130 px and rows are 135 px apart. The top cell shrinks by 130*num
+        // Each cell is 300 x 130 px and rows are 135 px apart. The top cell shrinks by 130*fraction
         // while the bottom cell grows by the same amount.
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y, 300f, 130f - 130f * num), item, color, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 12, this._triangles, 18);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y, 300f, 130f - 130f * num), item2, color2, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 0, this._triangles, 0);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y + 135f - 130f * num, 300f, 130f), item3, color3, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 16, this._triangles, 24);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y + 135f - 130f * num, 300f, 130f), item4, color4, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 4, this._triangles, 6);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y + 270f - 130f * num, 300f, 0f + 130f * num), item5, color5, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 20, this._triangles, 30);
-        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y + 270f - 130f * num, 300f, 0f + 130f * num), item6, color6, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 8, this._triangles, 12);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y, 300f, 130f - 130f * fraction), topLeftFrame, color, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 12, this._triangles, 18);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y, 300f, 130f - 130f * fraction), topRightFrame, color2, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 0, this._triangles, 0);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y + 135f - 130f * fraction, 300f, 130f), middleLeftFrame, color3, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 16, this._triangles, 24);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y + 135f - 130f * fraction, 300f, 130f), middleRightFrame, color4, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 4, this._triangles, 6);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 40f, this.rect.y + 270f - 130f * fraction, 300f, 0f + 130f * fraction), bottomLeftFrame, color5, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 20, this._triangles, 30);
+        amGUIElement.CreatePicture1x1MeshPart(new Rect(this.rect.x + 320f + 40f, this.rect.y + 270f - 130f * fraction, 300f, 0f + 130f * fraction), bottomRightFrame, color6, this._depth - 0.1f, this._mulUV, this._vertices, this._colors, this._uv, 8, this._triangles, 12);
         // The arrays are assigned again every update so the mesh picks up the new vertex, colour
         // and UV data.
         this._mesh.vertices = this._vertices;
@@ -1044,16 +996,14 @@ public class amGUIListGun : amGUIElement
 
     public override void SendMsg(int elementID, int value)
     {
-        bool flag = elementID == this.elementID;
-        if (flag)
+        if (elementID == this.elementID)
         {
             this._deltaTime = 0f;
-            bool flag2 = value >= 0;
-            if (flag2)
+            if (value >= 0)
             {
                 // A value of zero or more is an absolute item index, moved down by elementOffset
                 // and clamped to the valid rows. It stops any snap animation that is running.
-                this._value = (float)Mathf.Clamp(value - this.elementOffset, 0, this.elementCount - 1);
+                this._value = Mathf.Clamp(value - this.elementOffset, 0, this.elementCount - 1);
             }
             else
             {

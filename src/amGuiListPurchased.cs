@@ -230,7 +230,7 @@ public class amGUIListPurchased : amGUIElement
 		Color vklg = new Color(0.3f,0.3f,0.3f,0.7f);
 		
 		float gg2 = 0;
-		float gg4 = 0;
+		float thirdIndicatorScale = 0;
 		
 		if (elementOffset == 0)
 		{
@@ -263,7 +263,7 @@ public class amGUIListPurchased : amGUIElement
 			else bu[7] = false;
 			
 			gg2 = 0;
-			gg4 = 0;
+			thirdIndicatorScale = 0;
 			
 			fff7 = (float)_value+1;
 			fff8 = (float)_value+2;
@@ -333,15 +333,15 @@ public class amGUIListPurchased : amGUIElement
 			if (delta < 0.3f)
 			{
 				gg2 = 0;
-				gg4 = 0;
+				thirdIndicatorScale = 0;
 			if (bu[checked((int)(fff5+1))]) color9 = new Color (1,1,1,1); else color9 = new Color(0.3f,0.3f,0.3f,0.7f); 
 			}
 			
 			if (delta > 0.7f) 
 			{
 				// Past 0.7 of a row the third indicator gets full height. Below 0.3 it is hidden.
-				// Between those values gg4 stays 0.
-				gg4 = 1;
+				// Between those values thirdIndicatorScale stays 0.
+				thirdIndicatorScale = 1;
 				if (bu[checked((int)(fff5+1))]) color9 = new Color (1,1,1,1 * gg2); else color9 = new Color(0.3f,0.3f,0.3f,0.7f * gg2);
 			}
 			// The top indicator fades out twice as fast as the row scrolls, becoming fully
@@ -352,9 +352,9 @@ public class amGUIListPurchased : amGUIElement
 			// The last argument pairs are fixed slot offsets of 4 vertices and 6 indices per quad.
 			// Each of the 9 quads must keep its own slot or it will overwrite another quad's
 			// geometry.
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * gg4), texRect7, color7, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * thirdIndicatorScale), texRect7, color7, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
 			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 + 135 * 1 - 135 * delta, 70, 27.8166f), texRect8, color8, _depth-0.1f, _mulUV, vertices, colors, uv, 7 * 4, triangles, 7 * 6);
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * gg4), texRect9, color9, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * thirdIndicatorScale), texRect9, color9, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
 			
 			CreatePicture1x1MeshPart(new Rect(rect.x + 40, rect.y, 300, 130 - 130 * delta), texRect1, color1, _depth-0.1f, _mulUV, vertices, colors, uv, 3 * 4, triangles, 3 * 6);
 			CreatePicture1x1MeshPart(new Rect(rect.x + 320 + 40, rect.y, 300, 130 - 130 * delta), texRect2, color2, _depth-0.1f, _mulUV, vertices, colors, uv, 0 * 4, triangles, 0 * 6);
@@ -441,9 +441,9 @@ public class amGUIListPurchased : amGUIElement
 			// whatever geometry they held before.
 			CreatePicture1x1MeshPart(new Rect(rect.x + 40, rect.y, 300, 130), texRect1, color1, _depth-0.1f, _mulUV, vertices, colors, uv, 4 * 4, triangles, 3 * 6);
 			CreatePicture1x1MeshPart(new Rect(rect.x + 320 + 40, rect.y, 300, 130), texRect2, color2, _depth-0.1f, _mulUV, vertices, colors, uv, 1 * 4, triangles, 0 * 6);
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * gg4), texRect7, arrowColor1, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * thirdIndicatorScale), texRect7, arrowColor1, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
 			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 + 135 * 1 - 135 * delta, 70, 27.8166f), texRect8, Color.white, _depth-0.1f, _mulUV, vertices, colors, uv, 7 * 4, triangles, 7 * 6);
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * gg4), texRect9, arrowColor3, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * thirdIndicatorScale), texRect9, arrowColor3, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
 			
 			
 			if(elementpur.gameObject.active == dd)
@@ -484,9 +484,9 @@ public class amGUIListPurchased : amGUIElement
 			texRect9.height = 0f;
 			texRect9.width = 0f;
 			
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * gg4), texRect7, arrowColor1, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 - 135 * delta, 70, 27.8166f - 27.8166f * thirdIndicatorScale), texRect7, arrowColor1, _depth-0.1f, _mulUV, vertices, colors, uv, 6 * 4, triangles, 6 * 6);
 			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 60 + 135 * 1 - 135 * delta, 70, 27.8166f), texRect8, Color.white, _depth-0.1f, _mulUV, vertices, colors, uv, 7 * 4, triangles, 7 * 6);
-			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * gg4), texRect9, arrowColor3, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
+			CreatePicture1x1MeshPart(new Rect(rect.x + 480 - 45 + 85, rect.y + 270 - 75 * gg2, 70, 27.8166f * thirdIndicatorScale), texRect9, arrowColor3, _depth-0.1f, _mulUV, vertices, colors, uv, 8 * 4, triangles, 8 * 6);
 			
 			
 			
