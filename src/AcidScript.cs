@@ -25,8 +25,7 @@ public class AcidScript: MonoBehaviour {
         // The target list is captured once at Start. Targets that appear later are not damaged by
         // this pool.
         if(NetworkOptions.isNetworkGame){
-            NetworkManager NM = GameSingleton.NM;
-            GameObject[] gos = NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN);
+            GameObject[] gos = GameSingleton.NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN);
             if(gos==null)
                 gos = new GameObject[0];
             targetsObjects = (Transform[])new UnityScript.Lang.Array(gos.Length).ToBuiltin(typeof(Transform));
@@ -54,27 +53,27 @@ public class AcidScript: MonoBehaviour {
 	        if(!targetsObjects[i] || targetsObjects[i].gameObject.active==false)
 				continue;
 				
-	        BallHealthSystem ball1 = (BallHealthSystem)targetsObjects[i].gameObject.GetComponent(typeof(BallHealthSystem));
-	        if(ball1.healthPoints<=0)
+	        BallHealthSystem ball = (BallHealthSystem)targetsObjects[i].gameObject.GetComponent(typeof(BallHealthSystem));
+	        if(ball.healthPoints<=0)
 				continue;
 	        else if(BaseAStarAlgorythm.DistanceIn2D(transform.position, targetsObjects[i].position) > GamePlayOptions.acidDamageRadius)
 				continue;
 	        else if(targetsObjects[i].gameObject.tag=="Enemy"){
 	            // A bot standing in acid is switched into turning movement even when it takes no
 	            // damage below.
-	            BaseAI script = (BaseAI)targetsObjects[i].gameObject.GetComponent(typeof(BaseAI));
-	            if(script.startTurningMovement==false)
-	                script.StartTurningMovement();
+	            BaseAI bot = (BaseAI)targetsObjects[i].gameObject.GetComponent(typeof(BaseAI));
+	            if(bot.startTurningMovement==false)
+	                bot.StartTurningMovement();
                 //for hard bot don't damage itself
-	            if(script.BotComplexity==BOT_COMPLEXITY_TYPES.HARD_BOT && targetsObjects[i].gameObject==emmiter)
+	            if(bot.BotComplexity==BOT_COMPLEXITY_TYPES.HARD_BOT && targetsObjects[i].gameObject==emmiter)
 	                continue;
 	        }
 	        // Damage is per second scaled by frame time. With no emitter, the network call passes
 	        // an unassigned view ID.
 	        if(NetworkOptions.isNetworkGame)
-                ball1.NetApplyDamage(damageInSecond*Time.deltaTime, Vector3.zero, emmiter==null?NetworkViewID.unassigned:emmiter.networkView.viewID, (int)WEAPON_TYPES.ACID, true);
+                ball.NetApplyDamage(damageInSecond*Time.deltaTime, Vector3.zero, emmiter==null?NetworkViewID.unassigned:emmiter.networkView.viewID, (int)WEAPON_TYPES.ACID, true);
 	        else
-	            ball1.StartCoroutine(ball1.ApplyDamage(damageInSecond*Time.deltaTime, emmiter, (int)WEAPON_TYPES.ACID, true));
+	            ball.StartCoroutine(ball.ApplyDamage(damageInSecond*Time.deltaTime, emmiter, (int)WEAPON_TYPES.ACID, true));
 	    }
 	}
 }

@@ -507,12 +507,12 @@ public class BallHealthSystem : MonoBehaviour
 	{		
 		GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");//найти игроков с тагом враг
 		GameObject clone;
-		BaseAI bs;
+		BaseAI enemyAI;
 		
-		foreach(GameObject ene in enemys)//каждый враг в массиве
+		foreach(GameObject enemy in enemys)//каждый враг в массиве
 		{
-			bs = (BaseAI)ene.GetComponent(typeof(BaseAI));
-            bs.targetDie(transform);//ищем цель которуюю нужно убить если она мертва
+			enemyAI = (BaseAI)enemy.GetComponent(typeof(BaseAI));
+            enemyAI.targetDie(transform);//ищем цель которуюю нужно убить если она мертва
 		}
 		
 		//создаем эффект смерти
@@ -632,7 +632,7 @@ public class BallHealthSystem : MonoBehaviour
 		{
 			TaranApplyDamageTimer -= Time.deltaTime;
 		}
-		Transform[] taragets = null;
+		Transform[] targets = null;
 		if(hasTaran)
 		{
 			if(bodyObject.active)
@@ -642,47 +642,47 @@ public class BallHealthSystem : MonoBehaviour
 					if(!NetworkOptions.isNetworkGame)
 					{
 						if (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch)
-							taragets = AIM.getTargetsObjectsForTeam(teamNumber);
+							targets = AIM.getTargetsObjectsForTeam(teamNumber);
 						else
-							taragets = AIManager.targetsObjects;
+							targets = AIManager.targetsObjects;
 					}
 					else
 					{
-						GameObject[] tmp = NM.getTargetsObjectsForTeam(teamNumber);
-						taragets = new Transform[tmp.Length];
-						for (int i = 0; i < tmp.Length; i++)
+						GameObject[] targetObjects = NM.getTargetsObjectsForTeam(teamNumber);
+						targets = new Transform[targetObjects.Length];
+						for (int i = 0; i < targetObjects.Length; i++)
 						{
-							GameObject go = tmp[i];
+							GameObject go = targetObjects[i];
 							if (go != null)
 							{
-								taragets[i] = go.transform;
+								targets[i] = go.transform;
 							}
 						}
 					}
 
-                    for (int j = 0; j < taragets.Length; j++) 
+                    for (int j = 0; j < targets.Length; j++) 
 					{
-						if(taragets[j] != null)
+						if(targets[j] != null)
 						{
-                            BallHealthSystem bhr = (BallHealthSystem)taragets[j].gameObject.GetComponent(typeof(BallHealthSystem));
+                            BallHealthSystem targetHealth = (BallHealthSystem)targets[j].gameObject.GetComponent(typeof(BallHealthSystem));
                            
-                            if(taragets[j] != transform && bhr.healthPoints > 0)
+                            if(targets[j] != transform && targetHealth.healthPoints > 0)
 							{
-								if(bhr.TaranApplyDamageTimer <= 0)
+								if(targetHealth.TaranApplyDamageTimer <= 0)
 								{
-									if(Vector3.Distance(transform.position, taragets[j].position) < GamePlayOptions.taranRadius)
+									if(Vector3.Distance(transform.position, targets[j].position) < GamePlayOptions.taranRadius)
 									{
-										bhr.TaranApplyDamageTimer = GamePlayOptions.taranApplyTimer;
+										targetHealth.TaranApplyDamageTimer = GamePlayOptions.taranApplyTimer;
 										if(NetworkOptions.isNetworkGame)
 										{
-											bhr.NetApplyDamage(GamePlayOptions.taranDamage, transform.position, networkView.viewID, 9);
+											targetHealth.NetApplyDamage(GamePlayOptions.taranDamage, transform.position, networkView.viewID, (int)WEAPON_TYPES.TARAN);
 					
-											Network.Instantiate(taranEffectAnimation, taragets[j].position, taranEffectAnimation.transform.rotation, 0);
+											Network.Instantiate(taranEffectAnimation, targets[j].position, taranEffectAnimation.transform.rotation, 0);
 										}
 										else 
 										{
-											bhr.ApplyDamage(GamePlayOptions.taranDamage, gameObject, 9);
-                                            Instantiate(taranEffectAnimation, taragets[j].position, taranEffectAnimation.transform.rotation);
+											targetHealth.ApplyDamage(GamePlayOptions.taranDamage, gameObject, (int)WEAPON_TYPES.TARAN);
+                                            Instantiate(taranEffectAnimation, targets[j].position, taranEffectAnimation.transform.rotation);
 										}
 									}
 								}

@@ -11,8 +11,7 @@ public class PlayerWeaponScript : MonoBehaviour {
 	/// never read here.
 	/// </summary>
 	public void Shoot () {
-		Rigidbody		newBullet = null;
-		newBullet = (Rigidbody)Instantiate (bullet, transform.position, transform.rotation);
+		Rigidbody		newBullet = (Rigidbody)Instantiate (bullet, transform.position, transform.rotation);
 		newBullet.name = "Shot";
 		newBullet.velocity = transform.TransformDirection(Vector3.forward * Velocity);
 		Debug.Log("Was Shooten");

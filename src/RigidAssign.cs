@@ -47,7 +47,7 @@ public class RigidAssign : MonoBehaviour
 		shoots = new Array();
 		remoteShoots = new Array();
 		// Starts empty; updateWarBalls fills it.
-		warBalls = (GameObject[])(object)new Array().ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])new Array().ToBuiltin(typeof(GameObject));
 		character = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
 		lastSentPosition = Vector3.zero;
 		lastSentRotation = Quaternion.identity;
@@ -71,21 +71,20 @@ public class RigidAssign : MonoBehaviour
 	public virtual void Start()
 	{
 		// Holding spot until SetInitiallPosition supplies the real respawn point.
-		transform.position = new Vector3((float) 0, (float) 10, (float) 0);
-		float i = default(float);
-		i = (float) 0.1000000014901161;
+		transform.position = new Vector3(0, 10, 0);
+		float sendInterval = (float) 0.1000000014901161;
 		if (networkView.isMine)
 		{
-			sendCounter = (long) 0;
+			sendCounter = 0;
 			if (Network.isServer)
 			{
 				// First send after 1.5 s, then every 0.1 s. The host sends for clients and a
 				// client sends for the host.
-				InvokeRepeating("SendPositionsByNetToClients", (float) 1.5, i);
+				InvokeRepeating("SendPositionsByNetToClients", (float) 1.5, sendInterval);
 			}
 			else
 			{
-				InvokeRepeating("SendPositionsByNetForServer", (float) 1.5, i);
+				InvokeRepeating("SendPositionsByNetForServer", (float) 1.5, sendInterval);
 			}
 			Invoke("SetInitiallPosition", (float) 0.2000000029802322);
 		}
@@ -144,7 +143,7 @@ public class RigidAssign : MonoBehaviour
 	public virtual void updateWarBalls()
 	{
 		// Replaces the whole list, so later relays only reach balls returned here.
-		warBalls = (GameObject[])(object)new Array((IEnumerable)NM.getTargetsObjectsForTeam((int) 0)).ToBuiltin(typeof(GameObject));
+		warBalls = (GameObject[])new Array((IEnumerable)NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN)).ToBuiltin(typeof(GameObject));
 	}
 
 	public virtual void SendPositionsByNetToClients()
@@ -152,7 +151,7 @@ public class RigidAssign : MonoBehaviour
 		SendInformation sendInfo = null;
 		// Queue a packet only after moving more than EPS (0.1) or turning more than 3 degrees
 		// since the last queued one.
-		if (Vector3.Distance(lastSentPosition, transform.position) > EPS || !(((float) Quaternion.Angle(lastSentRotation, transform.rotation)) <= ((float) 3)))
+		if (Vector3.Distance(lastSentPosition, transform.position) > EPS || !(Quaternion.Angle(lastSentRotation, transform.rotation) <= 3))
 		{
 			// Each queued position carries the next counter value; checked arithmetic throws on
 			// overflow.
@@ -265,7 +264,7 @@ public class RigidAssign : MonoBehaviour
 		// Only the owner's copy sends.
 		if (networkView.isMine)
 		{
-			if (Vector3.Distance(lastSentPosition, transform.position) > EPS || !(((float) Quaternion.Angle(lastSentRotation, transform.rotation)) <= ((float) 3)))
+			if (Vector3.Distance(lastSentPosition, transform.position) > EPS || !(Quaternion.Angle(lastSentRotation, transform.rotation) <= 3))
 			{
 				sendCounter = checked(sendCounter + 1);
 				sendInfo = new SendInformation(networkView.viewID.ToString(), transform.position, transform.rotation.eulerAngles, character.velocity, sendCounter);
@@ -339,10 +338,9 @@ public class RigidAssign : MonoBehaviour
 		Rigidbody newObj = null;
 		CleanUp destroy = null;
 		NetCleanUp netDestroy = null;
-		float tmpEulX;
-		Vector3 tmpEulAngle;
+		Vector3 bulletAngles;
 		// Weapon 4 has no shot sound; shotsSounds and Bullets are indexed by weapType.
-		if (weapType != 4)
+		if (weapType != (int)WEAPON_TYPES.ROCKET)
 		{
 			Instantiate(GameSingleton.SM.shotsSounds[weapType], weaponScript.transform.position, Quaternion.identity);
 		}
@@ -350,11 +348,11 @@ public class RigidAssign : MonoBehaviour
 		{
 			// Weapons 3 and 5 are high shots. The explosion plays at this ball, and the projectile
 			// flies toward pos, the target, with finishPosition set to it; rot is ignored.
-			case 5 :
-			case 3 :
+			case (int)WEAPON_TYPES.ACID :
+			case (int)WEAPON_TYPES.GRENADE :
 				GameObject explosion = null;
 				Vector3 realExplRotation = default(Vector3);
-				if (weapType == 5)
+				if (weapType == (int)WEAPON_TYPES.ACID)
 				{
 					explosion = weaponScript.acidExplosion;
 				}
@@ -363,19 +361,18 @@ public class RigidAssign : MonoBehaviour
 					explosion = weaponScript.grenadeExplosion;
 				}
 				realExplRotation = weaponScript.transform.rotation.eulerAngles;
-				realExplRotation.x = (float) 270;
+				realExplRotation.x = 270;
 				GameObject explosionObj = (GameObject)Instantiate(explosion, transform.position, Quaternion.Euler(realExplRotation));
-				CharacterController tmpCC = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
+				CharacterController ballController = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
 				// The explosion prefab needs a Rigidbody; it moves with the ball's current
 				// velocity.
-				explosionObj.rigidbody.velocity = tmpCC.velocity;
-				newObj = (Rigidbody)Instantiate(weaponScript.Bullets[weapType], transform.position + new Vector3((float) 0, (float) 0.5, (float) 0), transform.rotation);
-				((UnityEngine.Object) newObj).name = "HighNetShot";
+				explosionObj.rigidbody.velocity = ballController.velocity;
+				newObj = (Rigidbody)Instantiate(weaponScript.Bullets[weapType], transform.position + new Vector3(0, (float) 0.5, 0), transform.rotation);
+				newObj.name = "HighNetShot";
 				newObj.transform.rotation = Quaternion.LookRotation(pos - transform.position);
-				tmpEulX = 270f;
-				tmpEulAngle = newObj.transform.eulerAngles;
-				tmpEulAngle.x = tmpEulX;
-				newObj.transform.eulerAngles = tmpEulAngle;
+				bulletAngles = newObj.transform.eulerAngles;
+				bulletAngles.x = 270f;
+				newObj.transform.eulerAngles = bulletAngles;
 				// Every bullet prefab must carry both CleanUp and NetCleanUp, or the calls below
 				// throw.
 				destroy = (CleanUp)newObj.GetComponent("CleanUp");
@@ -388,7 +385,7 @@ public class RigidAssign : MonoBehaviour
 			default :
 				switch (weapType)
 				{
-					case 2 :
+					case (int)WEAPON_TYPES.SHOTGUN :
 						Quaternion originalRot = transform.rotation;
 						// The ball turns to face rot so TransformDirection uses that heading, and
 						// it is restored after the loop.
@@ -398,46 +395,42 @@ public class RigidAssign : MonoBehaviour
 						{
 							// Angles 105, 97.5, 90, 82.5 and 75 degrees give a 30-degree fan. At
 							// 90, (cos, 0, sin) = (0, 0, 1), which is straight ahead.
-							float angle = (float) 105 - (float) 7.5 * (float) i;
+							float angle = 105 - (float) 7.5 * i;
 							// The constant converts degrees to radians.
-							Vector3 rotatedDir = transform.TransformDirection(new Vector3(Mathf.Cos(angle * (float) 0.01745329238474369), (float) 0, Mathf.Sin(angle * (float) 0.01745329238474369)));
+							Vector3 rotatedDir = transform.TransformDirection(new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad), 0, Mathf.Sin(angle * Mathf.Deg2Rad)));
 							newObj = (Rigidbody)Instantiate(weaponScript.Bullets[weapType], pos, transform.rotation);
-							((UnityEngine.Object) newObj).name = "NetShot";
+							newObj.name = "NetShot";
 							newObj.transform.rotation = Quaternion.LookRotation(-rotatedDir);
-							tmpEulX = 270f;
-							tmpEulAngle = newObj.transform.eulerAngles;
-							tmpEulAngle.x = tmpEulX;
-							newObj.transform.eulerAngles = tmpEulAngle;
+							bulletAngles = newObj.transform.eulerAngles;
+							bulletAngles.x = 270f;
+							newObj.transform.eulerAngles = bulletAngles;
 							destroy = (CleanUp)newObj.GetComponent(typeof(CleanUp));
 							Destroy(destroy);
 							netDestroy = (NetCleanUp)newObj.GetComponent("NetCleanUp");
 							netDestroy.enabled = true;
 							netDestroy.weaponType = weapType;
 							netDestroy.Emmiter = transform;
-							float bSpeed = netDestroy.bulletVelocity;
 							// The model faces -rotatedDir while the velocity runs along
 							// +rotatedDir.
-							newObj.velocity = rotatedDir * bSpeed;
+							newObj.velocity = rotatedDir * netDestroy.bulletVelocity;
 						}
 						transform.rotation = originalRot;
 						break;
 					default :
 						newObj = (Rigidbody)Instantiate(weaponScript.Bullets[weapType], pos, transform.rotation);
-						((UnityEngine.Object) newObj).name = "NetShot";
+						newObj.name = "NetShot";
 						newObj.transform.rotation = Quaternion.LookRotation(-rot);
-						tmpEulX = 270f;
-						tmpEulAngle = newObj.transform.eulerAngles;
-						tmpEulAngle.x = tmpEulX;
-						newObj.transform.eulerAngles = tmpEulAngle;
+						bulletAngles = newObj.transform.eulerAngles;
+						bulletAngles.x = 270f;
+						newObj.transform.eulerAngles = bulletAngles;
 						destroy = (CleanUp)newObj.GetComponent(typeof(CleanUp));
 						Destroy(destroy);
 						netDestroy = (NetCleanUp)newObj.GetComponent("NetCleanUp");
 						netDestroy.enabled = true;
 						netDestroy.weaponType = weapType;
 						netDestroy.Emmiter = transform;
-						float bSpeedValue = netDestroy.bulletVelocity;
 						// rot is not normalised, so its length scales the bullet speed.
-						newObj.velocity = rot * bSpeedValue;
+						newObj.velocity = rot * netDestroy.bulletVelocity;
 						break;
 				}
 				break;
@@ -478,7 +471,7 @@ public class RigidAssign : MonoBehaviour
 		if (!isWarmUp || gameObject.tag == "Enemy")
 		{
 			Debug.Log("Not warmUp in RPCSetHaloToTeam!!!");
-			if (teamNumber == (int) 1)
+			if (teamNumber == 1)
 			{
 				Destroy(transform.Find("Body").Find("halo_blue").gameObject);
 				transform.Find("Body").Find("halo_red").gameObject.active = true;
@@ -491,7 +484,7 @@ public class RigidAssign : MonoBehaviour
 		}
 		else
 		{
-			if (teamNumber == (int) 1)
+			if (teamNumber == 1)
 			{
 				transform.Find("Body").Find("halo_blue").gameObject.active = false;
 				transform.Find("Body").Find("halo_red").gameObject.active = true;

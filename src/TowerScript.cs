@@ -24,23 +24,22 @@ public class TowerScript : MonoBehaviour
 	public virtual void Shoot () {
 	if (isShoot == false) return;
 	GameObject currentShot = null;
-		CleanUp bc;
+		CleanUp cleanUpScript;
 		// A high shot spawns at height 100 and is given a finish point 2 up and 10 along world z
 		// from the tower. It returns before the low-shot code runs.
 		if (isHighShot)
 		{
-			Vector3 eulerAngles = new Vector3();
-			eulerAngles = this.transform.rotation.eulerAngles;
+			Vector3 eulerAngles = this.transform.rotation.eulerAngles;
 			eulerAngles.x = 270;
 			GameObject newExplosion = (GameObject)(Instantiate(shotExplosion, transform.position + Vector3.forward, Quaternion.Euler(eulerAngles)));
 			newExplosion.rigidbody.velocity = Vector3.forward;
 
 			currentShot = (GameObject)(Instantiate(bulletPrefab, new Vector3(0, 100, 0), bulletPrefab.transform.rotation));
 			currentShot.name = "ShotHigh";
-			bc = (CleanUp)currentShot.GetComponent("CleanUp");
-			bc.Emmiter = this.transform;
-			bc.finishPosition = this.transform.position + new Vector3(0, 2, 10);
-			bc.dontDamage = true;
+			cleanUpScript = (CleanUp)currentShot.GetComponent("CleanUp");
+			cleanUpScript.Emmiter = this.transform;
+			cleanUpScript.finishPosition = this.transform.position + new Vector3(0, 2, 10);
+			cleanUpScript.dontDamage = true;
 			return;
 		}
 		//is LOW SHOT
@@ -51,16 +50,14 @@ public class TowerScript : MonoBehaviour
 		Vector3 rot = Vector3.forward;
 		currentShot.transform.rotation = Quaternion.LookRotation(-rot);
 
-		float newY = 270;
 		Vector3 oldAngles = currentShot.transform.eulerAngles;
-		oldAngles.x = newY;
+		oldAngles.x = 270;
 		currentShot.transform.eulerAngles = oldAngles;
-		bc = (CleanUp) currentShot.GetComponent("CleanUp");
-		bc.Emmiter = this.transform;
-		bc.dontDamage = true;
+		cleanUpScript = (CleanUp) currentShot.GetComponent("CleanUp");
+		cleanUpScript.Emmiter = this.transform;
+		cleanUpScript.dontDamage = true;
 
-		float v = bc.bulletVelocity;
-		currentShot.rigidbody.velocity = rot * v;
+		currentShot.rigidbody.velocity = rot * cleanUpScript.bulletVelocity;
 	}
 
 	public virtual void Main()

@@ -265,8 +265,6 @@ public class WeaponScript : MonoBehaviour
 
     public virtual void changeWeaponTo(int newWeapon)
     {
-        int[] vector = null;
-        vector = (new int[] {weaponType, newWeapon});
         weaponType = newWeapon;
         if (this.gameObject.tag == "PlayerWeapon")
             GameElements.@object.SelectWeapon(weaponType - 1);
@@ -835,8 +833,7 @@ public class WeaponScript : MonoBehaviour
 
     public virtual void makeOneSimpleShootInDirection(Vector3 shootDirection,Rigidbody _bullet)
     {
-        Rigidbody bullet = null;
-        bullet = (Rigidbody)Instantiate(_bullet, 
+        Rigidbody bullet = (Rigidbody)Instantiate(_bullet, 
                   transform.position, 
                   transform.rotation);
         bullet.name = "Shot";
@@ -846,12 +843,10 @@ public class WeaponScript : MonoBehaviour
         Vector3 bulletAngles = bullet.transform.eulerAngles;
         bulletAngles.x = 270;
         bullet.transform.eulerAngles = bulletAngles;
-        CleanUp cleanUpScript = null;
-        cleanUpScript = (CleanUp)bullet.GetComponent("CleanUp");
+        CleanUp cleanUpScript = (CleanUp)bullet.GetComponent("CleanUp");
         cleanUpScript.Emmiter = transform.parent;
         cleanUpScript.emmiterHasQuad = hasQuad;
-        float speed = cleanUpScript.bulletVelocity;
-        bullet.velocity = shootDirection * speed;
+        bullet.velocity = shootDirection * cleanUpScript.bulletVelocity;
         // Weapon 3 is left out here because the spread reports one shot for the whole volley after
         // its loop, not one per pellet.
         if (NetworkOptions.isNetworkGame && weaponType != 3)
@@ -875,7 +870,6 @@ public class WeaponScript : MonoBehaviour
 
     public virtual void makeOneHighShootBy(Rigidbody _bullet,Vector3 targetPosition)
     {
-        Rigidbody bullet = null;
         GameObject shootBoomObject = null;
         Vector3 angles;
         if (weaponType == 6)
@@ -892,7 +886,7 @@ public class WeaponScript : MonoBehaviour
        
         // The muzzle effect takes on the shooter's velocity so it moves along with the shooter.
         expl.rigidbody.velocity = ch.velocity;
-        bullet = (Rigidbody)Instantiate(_bullet, 
+        Rigidbody bullet = (Rigidbody)Instantiate(_bullet, 
                                         transform.position + new Vector3(0, 0.5f, 0), 
                                         _bullet.transform.rotation);
         bullet.name = "ShotHigh";
@@ -900,8 +894,7 @@ public class WeaponScript : MonoBehaviour
         Vector3 bulletAngles = bullet.transform.eulerAngles;
         bulletAngles.x = 270;
         bullet.transform.eulerAngles = bulletAngles;
-        CleanUp cleanUpScript = null;
-        cleanUpScript = (CleanUp)bullet.GetComponent("CleanUp");
+        CleanUp cleanUpScript = (CleanUp)bullet.GetComponent("CleanUp");
         cleanUpScript.Emmiter = transform.parent;
         // The landing point is raised by 1 unit, and the same point is sent in the network report.
         cleanUpScript.finishPosition = targetPosition + new Vector3(0, 1f, 0);
@@ -1170,8 +1163,7 @@ public class WeaponScript : MonoBehaviour
     /// </summary>
     public static string[] GetTagNamesForWeapon(int weap)
     {
-        string[] result = null;
-        result = (new string[2]);
+        string[] result = (new string[2]);
         switch (weap)
         {
             case 2:
