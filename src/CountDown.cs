@@ -20,7 +20,7 @@ public class CountDown : MonoBehaviour
     {
         this._pict = (amGUIPictire)  this.GetComponent( typeof( amGUIPictire) ); 
         // Alpha is time divided by the starting duration, so each step fades from 1 to 0.
-        this._mul = (float) 1 / this.time;
+        this._mul = 1 / this.time;
     }
 
     public virtual void Update()
@@ -32,7 +32,7 @@ public class CountDown : MonoBehaviour
         {
             this.time++;
             this.counter--;
-            this._pict.SetUV( new Rect( ((int) 832) + ((int) 48) * (((int) 2) - ((int) this.counter)), 176, 48, 48 ) );
+            this._pict.SetUV( new Rect( 832 + 48 * (2 - this.counter), 176, 48, 48 ) );
         }
         // The third expiry drives counter to -1, which removes the object after about 3 seconds.
         // The rest of this Update still runs in that frame.

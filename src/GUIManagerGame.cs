@@ -54,18 +54,18 @@ public class GUIManagerGame : amGUIManager
     public override void InitElements()
     {
         // Half the screen height is turned into local units, so element 7 sits at the top edge.
-        float num = (float)((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.PIXEL_SIZE * amGUIManager.iPhoneMul);
+        float topY = (float)((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.PIXEL_SIZE * amGUIManager.iPhoneMul);
         amGUIElement element = base.GetElement(7);
-        int num2 = 0;
+        int sideOffset = 0;
         int num3 = 0;
-        Vector3 vector = ((Component)element).transform.localPosition;
-        vector.y = num;
-        ((Component)element).transform.localPosition = vector;
+        Vector3 topPosition = element.transform.localPosition;
+        topPosition.y = topY;
+        element.transform.localPosition = topPosition;
         // The iPad layouts keep zero side offset. Non-iPad screens shift elements 11 and 12 inward
         // by 32.
         if (!amGUIManager.iPad)
         {
-            num2 = 32;
+            sideOffset = 32;
             num3 = 64;
         }
         else if (!(amGUIManager.SCREEN_HEIGHT >= 700))
@@ -85,21 +85,20 @@ public class GUIManagerGame : amGUIManager
         if (element != null)
         {
             element.rect.y = (float)(-((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.iPhoneMul) + 80.0);
-            element.rect.x += num2;
+            element.rect.x += sideOffset;
         }
         element = base.GetElement(12);
         if (element != null)
         {
             element.rect.y = (float)(-((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.iPhoneMul) + 80.0);
-            element.rect.x -= num2;
+            element.rect.x -= sideOffset;
         }
         element = base.GetElement(13);
         if (element != null)
         {
-            float num6 = (float)((-((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.iPhoneMul) + 160.0) * (double)amGUIManager.PIXEL_SIZE);
-            Vector3 vector4 = ((Component)element).transform.localPosition;
-            vector4.y = num6;
-            ((Component)element).transform.localPosition = vector4;
+            Vector3 lowerPosition = element.transform.localPosition;
+            lowerPosition.y = (float)((-((double)((float)amGUIManager.SCREEN_HEIGHT * 0.5f) * amGUIManager.iPhoneMul) + 160.0) * (double)amGUIManager.PIXEL_SIZE);
+            element.transform.localPosition = lowerPosition;
         }
         base.InitElements();
         _pauseManagerScript = (PauseManagerScript)GameObject.Find("PauseManagerScript").GetComponent(typeof(PauseManagerScript));
@@ -139,7 +138,6 @@ public class GUIManagerGame : amGUIManager
     /// </summary>
     public override void Click(int elementID, int value)
     {
-        GUIManagerGame gUIManagerGame = this;
         switch (elementID)
         {
             case 10:
@@ -171,11 +169,11 @@ public class GUIManagerGame : amGUIManager
                 Click();
                 break;
             case 63:
-                gUIManagerGame.ShowPrevHint();
+                ShowPrevHint();
                 Click();
                 break;
             case 62:
-                gUIManagerGame.ShowNextHint();
+                ShowNextHint();
                 Click();
                 break;
         }
@@ -183,7 +181,6 @@ public class GUIManagerGame : amGUIManager
 
     public override void PauseGame()
     {
-        GUIManagerGame gUIManagerGame = this;
         // Free-for-all uses menu 2 and its elements 32–37. The team modes use menu 1 and elements
         // 30–36.
         if (_gameType == 0)
@@ -204,7 +201,7 @@ public class GUIManagerGame : amGUIManager
             Active.SetRecursive(GetElement(34), false);
             Active.SetRecursive(GetElement(36), false);
         }
-        gUIManagerGame.UpdateStatistic(0);
+        UpdateStatistic(0);
         // Only a local game stops the simulation. A networked match keeps running for other
         // players, so here only the joysticks are hidden.
         if (_netType == 0)
@@ -237,8 +234,7 @@ public class GUIManagerGame : amGUIManager
 
     public override void RestartCampaignLevel()
     {
-        GUIManagerGame gUIManagerGame = this;
-        gUIManagerGame.ActivateLoading();
+        ActivateLoading();
         int campaignLevel = GUIManagerMainScene.GetCampaignLevel();
         AsyncOperation asyncOperation = GameManager.StartCampaign(campaignLevel);
         print("level to load = " + campaignLevel + " : " + asyncOperation);
@@ -246,66 +242,63 @@ public class GUIManagerGame : amGUIManager
 
     public override void NextCampaignLevel()
     {
-        GUIManagerGame gUIManagerGame = this;
-        gUIManagerGame.ActivateLoading();
+        ActivateLoading();
         // The level number is saved before loading, so a later restart reloads this new level.
         int campaignLevel = checked(GUIManagerMainScene.GetCampaignLevel() + 1);
         GUIManagerMainScene.SetCampaignLevel(campaignLevel);
-        AsyncOperation asyncOperation = GameManager.StartCampaign(campaignLevel);
+        GameManager.StartCampaign(campaignLevel);
     }
 
     public override void LeaveGame()
     {
-        GUIManagerGame gUIManagerGame = this;
         Screen.showCursor = true;
-        gUIManagerGame.ActivateLoading();
+        ActivateLoading();
         if (_netType == 0)
         {
             _pauseManagerScript.ExitGame();
         }
         else if (checked(_netType < 3))
         {
-            UDPConnectionGUI uDPConnectionGUI = (UDPConnectionGUI)UnityEngine.Object.FindObjectOfType(typeof(UDPConnectionGUI));
-            uDPConnectionGUI.DisconnectFromGame();
+            UDPConnectionGUI connectionGUI = (UDPConnectionGUI)UnityEngine.Object.FindObjectOfType(typeof(UDPConnectionGUI));
+            connectionGUI.DisconnectFromGame();
         }
     }
 
     public override void StartGame()
     {
-        GUIManagerGame gUIManagerGame = this;
         Active.Set(GetElement(11), false);
         Active.Set(GetElement(12), false);
         Active.Set(GetElement(13), false);
         Active.Set(GetElement(14), true);
-        StartCoroutine_Auto(gUIManagerGame.ActivateCountDown());
+        StartCoroutine_Auto(ActivateCountDown());
         _isStarted = true;
         if (NetworkOptions.isNetworkGame)
         {
             // Broadcasting stops so the match is no longer advertised. Every peer is then told to
             // start.
-            UDPConnectionGUI uDPConnectionGUI = (UDPConnectionGUI)UnityEngine.Object.FindObjectOfType(typeof(UDPConnectionGUI));
-            uDPConnectionGUI.StopBroadcast();
+            UDPConnectionGUI connectionGUI = (UDPConnectionGUI)UnityEngine.Object.FindObjectOfType(typeof(UDPConnectionGUI));
+            connectionGUI.StopBroadcast();
             NetworkLevelLoad networkLevelLoad = (NetworkLevelLoad)UnityEngine.Object.FindObjectOfType(typeof(NetworkLevelLoad));
-            NetworkView networkView = (NetworkView)((Component)networkLevelLoad).GetComponent(typeof(NetworkView));
+            NetworkView networkView = (NetworkView)networkLevelLoad.GetComponent(typeof(NetworkView));
             networkView.RPC("StartNetworkGame", RPCMode.All);
         }
     }
 
     public override void ChangeTeam()
     {
-        int num = GamePlayOptions.playerTeamNumber;
+        int previousTeam = GamePlayOptions.playerTeamNumber;
         // This toggles between 1 and -1. Any value other than 1, including 0, becomes 1.
-        GamePlayOptions.playerTeamNumber = ((num == 1) ? (-1) : 1);
+        GamePlayOptions.playerTeamNumber = ((previousTeam == 1) ? (-1) : 1);
         if (NetworkOptions.isNetworkGame)
         {
             NetworkLevelLoad networkLevelLoad = (NetworkLevelLoad)UnityEngine.Object.FindObjectOfType(typeof(NetworkLevelLoad));
-            NetworkView networkView = (NetworkView)((Component)networkLevelLoad).GetComponent(typeof(NetworkView));
+            NetworkView networkView = (NetworkView)networkLevelLoad.GetComponent(typeof(NetworkView));
             // Both the old and the new team are sent to every peer, so receivers can move the
             // player from one team to the other.
-            networkView.RPC("SetPlayersTeamsForServer", RPCMode.All, num, GamePlayOptions.playerTeamNumber);
+            networkView.RPC("SetPlayersTeamsForServer", RPCMode.All, previousTeam, GamePlayOptions.playerTeamNumber);
         }
         NetPlayerRelativeControl netPlayerRelativeControl = (NetPlayerRelativeControl)UnityEngine.Object.FindObjectOfType(typeof(NetPlayerRelativeControl));
-        RigidAssign rigidAssign = (RigidAssign)((Component)netPlayerRelativeControl.warBall).gameObject.GetComponent(typeof(RigidAssign));
+        RigidAssign rigidAssign = (RigidAssign)netPlayerRelativeControl.warBall.gameObject.GetComponent(typeof(RigidAssign));
         rigidAssign.SetHaloToTeam(GamePlayOptions.playerTeamNumber);
         GameElements gameElements = (GameElements)GetElement(7);
         gameElements.ChangeTeam(GamePlayOptions.playerTeamNumber);
@@ -341,8 +334,7 @@ public class GUIManagerGame : amGUIManager
             Active.SetRecursive(GetElement(34), GamePlayOptions.isCampaignGame && isPlayerWon);
             Active.SetRecursive(GetElement(36), GamePlayOptions.isCampaignGame && !isPlayerWon);
         }
-        GUIManagerGame gUIManagerGame = this;
-        gUIManagerGame.UpdateStatistic(isPlayerWon ? 1 : 2);
+        UpdateStatistic(isPlayerWon ? 1 : 2);
     }
 
     /// <summary>
@@ -354,135 +346,130 @@ public class GUIManagerGame : amGUIManager
     {
         for (int i = 0; i < checked(names.Length - 1); i = checked(i + 1))
         {
-            int num = i;
-            int num2 = checked(i + 1);
-            while (num2 < names.Length)
+            int maxIndex = i;
+            int j = checked(i + 1);
+            while (j < names.Length)
             {
-                if (points[num2] > points[num])
+                if (points[j] > points[maxIndex])
                 {
-                    num = num2;
+                    maxIndex = j;
                 }
-                num2 = checked(num2 + 1);
+                j = checked(j + 1);
             }
-            int num3 = points[i];
-            points[i] = points[num];
-            points[num] = num3;
-            string text = names[i];
-            names[i] = names[num];
-            names[num] = text;
+            int swappedPoints = points[i];
+            points[i] = points[maxIndex];
+            points[maxIndex] = swappedPoints;
+            string swappedName = names[i];
+            names[i] = names[maxIndex];
+            names[maxIndex] = swappedName;
         }
     }
 
     private void UpdateStatistic(int isPlayerWon)
     {
         string text = string.Empty;
-        amGUIPictire aMGUIPictire = null;
+        amGUIPictire resultBanner = null;
         if (_gameType == 0)
         {
             string[] players = GameSingleton.GetPlayers();
             int[] frags = GameSingleton.GetFrags();
             SortStatistic(players, frags);
-            amGUILabel aMGUILabel = (amGUILabel)GetElement(52);
-            amGUILabel aMGUILabel2 = (amGUILabel)GetElement(53);
-            string text2 = string.Empty;
+            amGUILabel namesLabel = (amGUILabel)GetElement(52);
+            amGUILabel fragsLabel = (amGUILabel)GetElement(53);
+            string fragsText = string.Empty;
             int i = 0;
             while (i < players.Length)
             {
                 // The first rank is written " 1" so it lines up with later numbers. Frags use two
                 // digits, so 7 shows as "07".
                 text = text + ((i != 0 ? checked(i + 1).ToString() : " 1") + ". " + players[i] + "\n");
-                text2 = text2 + (" " + frags[i].ToString("00") + "\n");
+                fragsText = fragsText + (" " + frags[i].ToString("00") + "\n");
                 i = checked(i + 1);
             }
-            aMGUIPictire = (amGUIPictire)GetElement(56);
+            resultBanner = (amGUIPictire)GetElement(56);
             switch (isPlayerWon)
             {
                 case 0:
-                    aMGUIPictire.SetUV(new Rect(512f, 384f, 512f, 96f));
+                    resultBanner.SetUV(new Rect(512f, 384f, 512f, 96f));
                     break;
                 case 1:
-                    aMGUIPictire.SetUV(new Rect(512f, 288f, 512f, 96f));
+                    resultBanner.SetUV(new Rect(512f, 288f, 512f, 96f));
                     break;
                 case 2:
-                    aMGUIPictire.SetUV(new Rect(512f, 192f, 512f, 96f));
+                    resultBanner.SetUV(new Rect(512f, 192f, 512f, 96f));
                     break;
             }
-            aMGUILabel.SetText(text);
-            aMGUILabel2.SetText(text2);
+            namesLabel.SetText(text);
+            fragsLabel.SetText(fragsText);
             return;
         }
-        string[] players2 = GameSingleton.GetPlayers(1);
-        int[] frags2 = GameSingleton.GetFrags(1);
-        SortStatistic(players2, frags2);
-        string[] players3 = GameSingleton.GetPlayers(-1);
-        int[] frags3 = GameSingleton.GetFrags(-1);
-        SortStatistic(players3, frags3);
-        amGUILabel aMGUILabel3 = (amGUILabel)GetElement(50);
-        amGUILabel aMGUILabel4 = (amGUILabel)GetElement(51);
-        amGUILabel aMGUILabel5 = (amGUILabel)GetElement(54);
-        amGUILabel aMGUILabel6 = (amGUILabel)GetElement(55);
-        aMGUIPictire = (amGUIPictire)GetElement(57);
+        string[] team1Players = GameSingleton.GetPlayers(1);
+        int[] team1Frags = GameSingleton.GetFrags(1);
+        SortStatistic(team1Players, team1Frags);
+        string[] teamMinus1Players = GameSingleton.GetPlayers(-1);
+        int[] teamMinus1Frags = GameSingleton.GetFrags(-1);
+        SortStatistic(teamMinus1Players, teamMinus1Frags);
+        amGUILabel team1NamesLabel = (amGUILabel)GetElement(50);
+        amGUILabel teamMinus1NamesLabel = (amGUILabel)GetElement(51);
+        amGUILabel team1ScoreLabel = (amGUILabel)GetElement(54);
+        amGUILabel teamMinus1ScoreLabel = (amGUILabel)GetElement(55);
+        resultBanner = (amGUIPictire)GetElement(57);
         switch (isPlayerWon)
         {
             case 0:
-                aMGUIPictire.SetUV(new Rect(512f, 384f, 512f, 96f));
+                resultBanner.SetUV(new Rect(512f, 384f, 512f, 96f));
                 break;
             case 1:
-                aMGUIPictire.SetUV(new Rect(512f, 96f, 512f, 96f));
+                resultBanner.SetUV(new Rect(512f, 96f, 512f, 96f));
                 break;
             case 2:
-                aMGUIPictire.SetUV(new Rect(512f, 0f, 512f, 96f));
+                resultBanner.SetUV(new Rect(512f, 0f, 512f, 96f));
                 break;
         }
-        aMGUILabel3.height = 50;
-        aMGUILabel4.height = 50;
+        team1NamesLabel.height = 50;
+        teamMinus1NamesLabel.height = 50;
         // Team deathmatch pads to two digits after a space and domination to three. For example, 7
         // shows as " 07" or as "007".
-        aMGUILabel5.SetText(GameSingleton.GetTeamFrags(1).ToString((_gameType != 1) ? "000" : " 00"));
-        aMGUILabel6.SetText(GameSingleton.GetTeamFrags(-1).ToString((_gameType != 1) ? "000" : " 00"));
+        team1ScoreLabel.SetText(GameSingleton.GetTeamFrags(1).ToString((_gameType != 1) ? "000" : " 00"));
+        teamMinus1ScoreLabel.SetText(GameSingleton.GetTeamFrags(-1).ToString((_gameType != 1) ? "000" : " 00"));
         int j = 0;
-        while (j < players2.Length)
+        while (j < team1Players.Length)
         {
-            text = text + ((j != 0 ? checked(j + 1).ToString() : " 1") + ". " + players2[j] + "\n");
+            text = text + ((j != 0 ? checked(j + 1).ToString() : " 1") + ". " + team1Players[j] + "\n");
             j = checked(j + 1);
         }
-        aMGUILabel3.SetText(text);
+        team1NamesLabel.SetText(text);
         text = string.Empty;
         int k = 0;
-        while (k < players3.Length)
+        while (k < teamMinus1Players.Length)
         {
-            text = text + ((k != 0 ? checked(k + 1).ToString() : " 1") + ". " + players3[k] + "\n");
+            text = text + ((k != 0 ? checked(k + 1).ToString() : " 1") + ". " + teamMinus1Players[k] + "\n");
             k = checked(k + 1);
         }
-        aMGUILabel4.SetText(text);
+        teamMinus1NamesLabel.SetText(text);
         // For team -1 the two team panels sit at x 3.7 and -3.7. Otherwise both are reset to 0.
         if (GamePlayOptions.playerTeamNumber < 0)
         {
-            float num = 3.7f;
-            Vector3 vector = ((Component)aMGUILabel3).transform.parent.parent.localPosition;
-            vector.x = num;
-            ((Component)aMGUILabel3).transform.parent.parent.localPosition = vector;
-            float num2 = -3.7f;
-            Vector3 vector4 = ((Component)aMGUILabel4).transform.parent.parent.localPosition;
-            vector4.x = num2;
-            ((Component)aMGUILabel4).transform.parent.parent.localPosition = vector4;
+            Vector3 team1Panel = team1NamesLabel.transform.parent.parent.localPosition;
+            team1Panel.x = 3.7f;
+            team1NamesLabel.transform.parent.parent.localPosition = team1Panel;
+            Vector3 teamMinus1Panel = teamMinus1NamesLabel.transform.parent.parent.localPosition;
+            teamMinus1Panel.x = -3.7f;
+            teamMinus1NamesLabel.transform.parent.parent.localPosition = teamMinus1Panel;
         }
         else
         {
-            float num3 = 0;
-            Vector3 vector7 = ((Component)aMGUILabel4).transform.parent.parent.localPosition;
-            vector7.x = num3;
-            ((Component)aMGUILabel4).transform.parent.parent.localPosition = vector7;
-            float num4 = num3;
-            Vector3 vector10 = ((Component)aMGUILabel3).transform.parent.parent.localPosition;
-            vector10.x = num4;
-            ((Component)aMGUILabel3).transform.parent.parent.localPosition = vector10;
+            Vector3 teamMinus1Panel = teamMinus1NamesLabel.transform.parent.parent.localPosition;
+            teamMinus1Panel.x = 0;
+            teamMinus1NamesLabel.transform.parent.parent.localPosition = teamMinus1Panel;
+            Vector3 team1Panel = team1NamesLabel.transform.parent.parent.localPosition;
+            team1Panel.x = 0;
+            team1NamesLabel.transform.parent.parent.localPosition = team1Panel;
         }
     }
 
     public override void Render(float deltaTime)
     {
-        GUIManagerGame gUIManagerGame = this;
         // In a networked game the countdown starts once, on the first frame after warm-up ends,
         // unless StartGame already started it. Setting _isStarted first keeps this from firing
         // again on later frames.
@@ -490,12 +477,12 @@ public class GUIManagerGame : amGUIManager
         {
             _isStarted = true;
             Debug.Log("Bad behaviour in Render()");
-            StartCoroutine_Auto(gUIManagerGame.ActivateCountDown());
+            StartCoroutine_Auto(ActivateCountDown());
         }
         base.Render(deltaTime);
         // Escape is ignored while element 5 (if present), 28 or 3 is visible. This keeps the key
         // from toggling pause under those screens.
-        if (!Input.GetKeyDown(KeyCode.Escape) || ((bool)GetElement(5) && ((Component)GetElement(5)).gameObject.active) || ((Component)GetElement(28)).gameObject.active || ((Component)GetElement(3)).gameObject.active)
+        if (!Input.GetKeyDown(KeyCode.Escape) || ((bool)GetElement(5) && GetElement(5).gameObject.active) || GetElement(28).gameObject.active || GetElement(3).gameObject.active)
         {
             return;
         }
@@ -578,62 +565,59 @@ public class GUIManagerGame : amGUIManager
 
     private void ActivateHintMenu()
     {
-        GUIManagerGame gUIManagerGame = this;
         ActivateMenu(3);
-        gUIManagerGame.UpdateHint();
+        UpdateHint();
     }
 
     private void UpdateHint()
     {
-        amGUIHintIcon aMGUIHintIcon = (amGUIHintIcon)GetElement(61);
-        amGUILabel aMGUILabel = (amGUILabel)GetElement(60);
-        amGUILabel aMGUILabel2 = (amGUILabel)GetElement(64);
-        aMGUIHintIcon.SetIcon(CampaignHints.GetHintIconId(levelNumber, _currentHintId));
-        aMGUILabel.SetText(CampaignHints.GetHintCaption(levelNumber, _currentHintId));
-        aMGUILabel2.SetText(CampaignHints.GetHintContent(levelNumber, _currentHintId));
-        amGUIButtonColor aMGUIButtonColor = (amGUIButtonColor)GetElement(63);
-        amGUIButtonColor aMGUIButtonColor2 = (amGUIButtonColor)GetElement(62);
+        amGUIHintIcon hintIcon = (amGUIHintIcon)GetElement(61);
+        amGUILabel captionLabel = (amGUILabel)GetElement(60);
+        amGUILabel contentLabel = (amGUILabel)GetElement(64);
+        hintIcon.SetIcon(CampaignHints.GetHintIconId(levelNumber, _currentHintId));
+        captionLabel.SetText(CampaignHints.GetHintCaption(levelNumber, _currentHintId));
+        contentLabel.SetText(CampaignHints.GetHintContent(levelNumber, _currentHintId));
+        amGUIButtonColor prevButton = (amGUIButtonColor)GetElement(63);
+        amGUIButtonColor nextButton = (amGUIButtonColor)GetElement(62);
         // Previous is hidden on the first hint and Next on the last one. This keeps _currentHintId
         // within 0 to count-1, since ShowNextHint and ShowPrevHint do not check bounds.
         if (_currentHintId <= 0)
         {
-            Active.Set(aMGUIButtonColor, false);
+            Active.Set(prevButton, false);
         }
         else
         {
-            Active.Set(aMGUIButtonColor, true);
+            Active.Set(prevButton, true);
         }
         if (_currentHintId >= checked(CampaignHints.GetLevelHintCount(levelNumber) - 1))
         {
-            Active.Set(aMGUIButtonColor2, false);
+            Active.Set(nextButton, false);
         }
         else
         {
-            Active.Set(aMGUIButtonColor2, true);
+            Active.Set(nextButton, true);
         }
-        amGUIPictire aMGUIPictire = (amGUIPictire)GetElement(666);
+        amGUIPictire hintPicture = (amGUIPictire)GetElement(666);
         if (_currentHintId == 0)
         {
-            aMGUIPictire.SetUV(new Rect(674f, 468f, 266f, 44f));
+            hintPicture.SetUV(new Rect(674f, 468f, 266f, 44f));
         }
         else
         {
-            aMGUIPictire.SetUV(new Rect(674f, 424f, 266f, 44f));
+            hintPicture.SetUV(new Rect(674f, 424f, 266f, 44f));
         }
     }
 
     private void ShowNextHint()
     {
-        GUIManagerGame gUIManagerGame = this;
         _currentHintId = checked(_currentHintId + 1);
-        gUIManagerGame.UpdateHint();
+        UpdateHint();
     }
 
     private void ShowPrevHint()
     {
-        GUIManagerGame gUIManagerGame = this;
         _currentHintId = checked(_currentHintId - 1);
-        gUIManagerGame.UpdateHint();
+        UpdateHint();
     }
 
     public override void Main()

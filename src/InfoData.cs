@@ -12,15 +12,15 @@ public class InfoData
 
     public ACHIEVEMENT achievement;
 
-    private bool cd;
+    private bool initialized;
 
     public InfoData(bool amIMurderer, string name) {
-        // cd starts false on every new object, so this block always runs; the fields it sets are
+        // initialized starts false on every new object, so this block always runs; the fields it sets are
         // overwritten right after.
-        if (!cd) {
+        if (!initialized) {
             this.name = string.Empty;
             this.achievement = ACHIEVEMENT.DEFAULT;
-            this.cd = true;
+            this.initialized = true;
         }
         this.amIMurderer = amIMurderer;
         this.name = name;
@@ -28,10 +28,10 @@ public class InfoData
     }
 
     public InfoData(ACHIEVEMENT achievement) {
-        if (!cd) {
+        if (!initialized) {
             this.name = string.Empty;
             this.achievement = ACHIEVEMENT.DEFAULT;
-            this.cd = true;
+            this.initialized = true;
         }
         this.amIMurderer = false;
         this.name = string.Empty;

@@ -30,18 +30,16 @@ public class KillInfo : MonoBehaviour
     }
 
     public void Start() {
-        float xx;
-        xx = 4.8F;
         Vector3 value = transform.localPosition;
-        float num = value.x = xx;
-        Vector3 vector = transform.localPosition = value;
+        value.x = 4.8F;
+        transform.localPosition = value;
         float xx2;
         // Places the banner near the top edge: half the screen height in world units, less a fixed
         // margin.
         xx2 = amGUIManager.PIXEL_SIZE * amGUIManager.SCREEN_HEIGHT * 0.5F * amGUIManager.iPhoneMul - 1.3F;
         Vector3 value5 = transform.localPosition;
-        float num6 = value5.y = xx2;
-        Vector3 vector7 = transform.localPosition = value5;
+        value5.y = xx2;
+        transform.localPosition = value5;
         _object = this;
         text = (amGUILabel) GetComponent(typeof(amGUILabel));
         System.Collections.IEnumerator enumerator = transform.GetEnumerator();
@@ -69,12 +67,10 @@ public class KillInfo : MonoBehaviour
             text.SetColor(color);
         } else if (_queue.length > 0) {
             InfoData info = (InfoData) _queue.Shift();
-            float yy;
             if (info.achievement == ACHIEVEMENT.DEFAULT) {
-                yy = 0.24F;
                 Vector3 value = icon.transform.localPosition;
-                float num = value.y = yy;
-                Vector3 vector = icon.transform.localPosition = value;
+                value.y = 0.24F;
+                icon.transform.localPosition = value;
                 // Mathf.Floor(8) is row 8 of the 146x112 icon atlas, the kill icon.
                 icon.SetUV(new Rect(0f, 112f * Mathf.Floor(8), 146f, 112f));
                 _color = new Color(0.5176471F, 1.0F, 0.3137255F, 1.0F);
@@ -82,27 +78,26 @@ public class KillInfo : MonoBehaviour
                     text.SetTextRight("YOU      " + info.name, Color.white);
                     float xx = text.GetCenterX() * amGUIManager.PIXEL_SIZE * 2.4F + 0.66F;
                     Vector3 value2 = icon.transform.localPosition;
-                    float num2 = value2.x = xx;
-                    Vector3 vector2 = icon.transform.localPosition = value2;
+                    value2.x = xx;
+                    icon.transform.localPosition = value2;
                 } else {
                     text.SetTextRight(info.name + "      YOU", Color.white);
-                    float xx2 = -1.72F;
                     Vector3 value3 = icon.transform.localPosition;
-                    float num3 = value3.x = xx2;
-                    Vector3 vector3 = icon.transform.localPosition = value3;
+                    value3.x = -1.72F;
+                    icon.transform.localPosition = value3;
                 }
             } else {
                 int icnID = (int) info.achievement;
                 // Achievement icons sit seven per row: e.g. id 9 is column 2, row 1, so its UV
                 // origin is (292, 112).
-                icon.SetUV(new Rect(146f * (icnID % 7), 112f * Mathf.Floor((int) (icnID / 7)), 146f, 112f));
+                icon.SetUV(new Rect(146f * (icnID % 7), 112f * Mathf.Floor(icnID / 7), 146f, 112f));
                 _color = new Color(0.6431373F, 0.9529412F, 1.0F, 1.0F);
                 text.SetTextRight(PlayerProgress.GetAchievementTitle((int) info.achievement), Color.white);
                 float xx3;
                 xx3 = text.GetCenterX() * amGUIManager.PIXEL_SIZE * 2.4F - 1.1F;
                 Vector3 value4 = icon.transform.localPosition;
-                float num4 = value4.x = xx3;
-                Vector3 vector4 = icon.transform.localPosition = value4;
+                value4.x = xx3;
+                icon.transform.localPosition = value4;
             }
             // Shows a notice 3 s when it is the last one queued, only 1 s when more are waiting.
             _time = _queue.length != 0 ? 1 : 3;
