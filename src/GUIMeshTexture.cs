@@ -49,7 +49,6 @@ public class GUIMeshTexture : MonoBehaviour {
 		
 		//prepare texture
 		var texture = this.renderer.sharedMaterial.mainTexture;
-		var textureSize = new Vector2( texture.width, texture.height );
 		
 		// Pixel rect to 0..1 UV space. For example, x = 64 and width = 32 on a 256-wide texture
 		// gives 0.25 and 0.125. The vertices below are half of textureRect on each side, so the

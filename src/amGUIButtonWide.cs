@@ -96,24 +96,24 @@ public class amGUIButtonWide : amGUIElement
 		// Twelve colours, one per vertex; the array lengths must stay equal to the vertex count.
 		mesh.colors = new Color[] { color, color, color, color, color, color, color, color, color, color, color, color };
 		
-		var r = new Rect(buttonRect.x * _mulUV.x, buttonRect.y * _mulUV.y, buttonRect.width * _mulUV.x, buttonRect.height * _mulUV.y);
-		var r2 = new Rect(textRect.x * _mulUV.x, textRect.y * _mulUV.y, textRect.width * _mulUV.x, textRect.height * _mulUV.y);
+		var buttonUV = new Rect(buttonRect.x * _mulUV.x, buttonRect.y * _mulUV.y, buttonRect.width * _mulUV.x, buttonRect.height * _mulUV.y);
+		var textUV = new Rect(textRect.x * _mulUV.x, textRect.y * _mulUV.y, textRect.width * _mulUV.x, textRect.height * _mulUV.y);
 
 		// V is flipped with 1 - y because rect rows are counted from the top of the texture while
 		// UVs start at the bottom.
 		mesh.uv = new Vector2[] {
-					new Vector2(r.xMin, 1 - r.yMax), 
-				    new Vector2 (r.xMin, 1 - r.yMin), 
-					new Vector2 (r.xMin + r.width * 0.5f + centerOffset.x * _mulUV.x, 1 - r.yMax), 
-					new Vector2 (r.xMin + r.width * 0.5f + centerOffset.x * _mulUV.x, 1 - r.yMin), 
-					new Vector2 (r.xMax - r.width * 0.5f + centerOffset.x * _mulUV.x, 1 - r.yMax), 
-					new Vector2 (r.xMax - r.width * 0.5f + centerOffset.x * _mulUV.x, 1 - r.yMin), 
-					new Vector2(r.xMax, 1 - r.yMax), 
-					new Vector2 (r.xMax, 1 - r.yMin),
-			  		new Vector2 (r2.xMin, 1 - r2.yMax),
-					new Vector2 (r2.xMin, 1 - r2.yMin),
-					new Vector2 (r2.xMax, 1 - r2.yMin),
-					new Vector2 (r2.xMax, 1 - r2.yMax) };
+					new Vector2(buttonUV.xMin, 1 - buttonUV.yMax), 
+				    new Vector2 (buttonUV.xMin, 1 - buttonUV.yMin), 
+					new Vector2 (buttonUV.xMin + buttonUV.width * 0.5f + centerOffset.x * _mulUV.x, 1 - buttonUV.yMax), 
+					new Vector2 (buttonUV.xMin + buttonUV.width * 0.5f + centerOffset.x * _mulUV.x, 1 - buttonUV.yMin), 
+					new Vector2 (buttonUV.xMax - buttonUV.width * 0.5f + centerOffset.x * _mulUV.x, 1 - buttonUV.yMax), 
+					new Vector2 (buttonUV.xMax - buttonUV.width * 0.5f + centerOffset.x * _mulUV.x, 1 - buttonUV.yMin), 
+					new Vector2(buttonUV.xMax, 1 - buttonUV.yMax), 
+					new Vector2 (buttonUV.xMax, 1 - buttonUV.yMin),
+			  		new Vector2 (textUV.xMin, 1 - textUV.yMax),
+					new Vector2 (textUV.xMin, 1 - textUV.yMin),
+					new Vector2 (textUV.xMax, 1 - textUV.yMin),
+					new Vector2 (textUV.xMax, 1 - textUV.yMax) };
 		
 		// Three button quads and one text quad, each split into two triangles.
 		mesh.triangles = new int[] { 0,1,3, 3,2,0, 2,3,5, 5,4,2, 4,5,7, 7,6,4, 8,9,10, 10,11,8 };

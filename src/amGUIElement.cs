@@ -109,7 +109,7 @@ public class amGUIElement : MonoBehaviour
 
 	public virtual void UpdateMesh() {}
 	public virtual void UpdateArrows() {}
-	public virtual void setWorkingTo(bool flag) {}
+	public virtual void setWorkingTo(bool working) {}
 	public virtual void Bank(int types, int boxbank) {}
 	public virtual void Start() {}
 	public virtual void OnEnable() {}

@@ -4,7 +4,7 @@ using UnityEngine;
 public class amGUISliderDiscret : amGUIElement 
 {
 	public bool isWorking = true;
-	public override void setWorkingTo(bool flag) { this.isWorking = flag; }
+	public override void setWorkingTo(bool working) { this.isWorking = working; }
 
 	public Rect arrowRect;
 	public Rect elementRect;
