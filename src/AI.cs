@@ -154,25 +154,25 @@ public class AI : BaseAI
 			Transform currentTransform = (Transform)playersPositionsArray[0];
 			currentHealthSystem = (BallHealthSystem)currentTransform.gameObject.GetComponent(typeof(BallHealthSystem));
 	
-			float minDistance = (float)currentHealthSystem.getHealthPercents();
-			int _target = 0;
+			float lowestHealth = currentHealthSystem.getHealthPercents();
+			int lowestHealthIndex = 0;
 	
 			for (int i = 1; i < playersPositionsArray.length; i++)
 			{
 				currentTransform = (Transform)playersPositionsArray[i];
 				currentHealthSystem = (BallHealthSystem)currentTransform.gameObject.GetComponent(typeof(BallHealthSystem));
 	
-				float distToTarget = currentHealthSystem.getHealthPercents();
+				float health = currentHealthSystem.getHealthPercents();
 
 				// Chooses the lowest health percentage; with >=, a tie goes to the later entry.
-				if (minDistance >= distToTarget)
+				if (lowestHealth >= health)
 				{
-					_target = i;
-					minDistance= distToTarget;
+					lowestHealthIndex = i;
+					lowestHealth= health;
 				}
 			}
 	
-			target = (Transform)playersPositionsArray[_target];
+			target = (Transform)playersPositionsArray[lowestHealthIndex];
 			playerWeapon.targetTransform = target;
 			lastVisiblePlayerPosition = target.position;
 	

@@ -134,8 +134,8 @@ public class AIManager : BaseAIManager
         }
 
         // Angles are measured in the XZ plane around pos with Atan2, so they fall in -PI..PI.
-        Vector3 pos1 = currentTarget.position - pos;
-        float angle = Mathf.Atan2(pos1.z, pos1.x);
+        Vector3 toTarget = currentTarget.position - pos;
+        float angle = Mathf.Atan2(toTarget.z, toTarget.x);
         // Starting at PI means a candidate must be less than half a turn away in the chosen
         // direction, and one behind the current target in it is passed over. For example, with the
         // current target at angle 0 and candidates at 0.5, 1.2 and -0.3, clockwise 0.5 is chosen.
@@ -143,13 +143,13 @@ public class AIManager : BaseAIManager
         Transform closestTarget = null;
         foreach (Transform curTarget in nextTargets)
         {
-            pos1 = curTarget.position - pos;
-            float _angle = Mathf.Atan2(pos1.z, pos1.x);
-            if (((isCW && _angle - angle > 0 && _angle - angle < closestAngle) || (!isCW && angle - _angle > 0 && !(angle - _angle >= closestAngle))))
+            toTarget = curTarget.position - pos;
+            float targetAngle = Mathf.Atan2(toTarget.z, toTarget.x);
+            if (((isCW && targetAngle - angle > 0 && targetAngle - angle < closestAngle) || (!isCW && angle - targetAngle > 0 && !(angle - targetAngle >= closestAngle))))
             {
                 // The sign makes closestAngle a positive offset in the search direction, so later
                 // candidates must come closer than it.
-                closestAngle = (isCW ? 1 : -1) * (_angle - angle);
+                closestAngle = (isCW ? 1 : -1) * (targetAngle - angle);
                 closestTarget = curTarget;
             }
         }

@@ -123,8 +123,7 @@ public class DominationPoint   : MonoBehaviour {
 		float offset = -value *0.33f; 
 		ownMaterial.SetTextureOffset("_MainTex",new Vector2(offset,0));
 		
-		Color c = default(Color);
-		return c;
+		return default(Color);
 	}
 	
 	//updating owning and checking for units inside
@@ -185,7 +184,7 @@ public class DominationPoint   : MonoBehaviour {
 		//check net units inside here!
 		else
 		{
-			GameObject[] team = GameSingleton.NM.getTargetsObjectsForTeam(0);
+			GameObject[] team = GameSingleton.NM.getTargetsObjectsForTeam((int)TEAM.FOR_WIN);
 			if (team == null) return;
 			
 	    	foreach (GameObject currUnderControl in team)
@@ -255,14 +254,14 @@ public class DominationPoint   : MonoBehaviour {
 			{
 				if (owning > 0)
 				{	
-					var opp = owning - Time.deltaTime*speedOfChangingToNull;
-					owning = Mathf.Max(opp,0);
+					var decayedOwning = owning - Time.deltaTime*speedOfChangingToNull;
+					owning = Mathf.Max(decayedOwning,0);
 					setColorForOwning(owning);
 				}
 				else
 				{
-					var opp = owning + Time.deltaTime*speedOfChangingToNull;
-					owning = Mathf.Min(0, opp);
+					var decayedOwning = owning + Time.deltaTime*speedOfChangingToNull;
+					owning = Mathf.Min(0, decayedOwning);
 					setColorForOwning(owning);
 				}
 			} 

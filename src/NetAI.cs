@@ -35,8 +35,8 @@ public class NetAI : BaseAI
 					{
 						if (myPartner == null) continue;
 						BallHealthSystem otherHealthCompoenet = (BallHealthSystem)myPartner.GetComponent(typeof(BallHealthSystem));
-						float distance = BaseAStarAlgorythm.DistanceIn2D(((Component)this).transform.position, myPartner.transform.position);
-						if (myPartner.transform != ((Component)this).transform && myPartner != null && myPartner.active && otherHealthCompoenet.bodyObject.active && (!(distance >= GamePlayOptions.taranSearchEnemyRadius)) && (!(distance >= closestDistance)))
+						float distance = BaseAStarAlgorythm.DistanceIn2D(transform.position, myPartner.transform.position);
+						if (myPartner.transform != transform && myPartner != null && myPartner.active && otherHealthCompoenet.bodyObject.active && (!(distance >= GamePlayOptions.taranSearchEnemyRadius)) && (!(distance >= closestDistance)))
 						{
 							taranTarget = myPartner.transform;
 							closestDistance = distance;
@@ -57,7 +57,7 @@ public class NetAI : BaseAI
 					FindPathTo(taranTarget.position, true);
 				}
 			}
-			else if (Physics.Linecast(((Component)this).transform.position, taranTarget.position, out rayCastHitInfo, layerMask) && rayCastHitInfo.transform != taranTarget)
+			else if (Physics.Linecast(transform.position, taranTarget.position, out rayCastHitInfo, layerMask) && rayCastHitInfo.transform != taranTarget)
 			{
 				AIState = 2;
 			}
@@ -78,22 +78,22 @@ public class NetAI : BaseAI
 		{
 			UnityScript.Lang.Array targetsInRange = new UnityScript.Lang.Array();
 			UnityScript.Lang.Array targetsInShotRange = new UnityScript.Lang.Array();
-			foreach (GameObject myPartner2 in myPartners)
+			foreach (GameObject candidate in myPartners)
 			{
 				// A partner counts as visible when the linecast hits nothing or hits that partner
 				// first; one at exactly this position is skipped.
-				if (myPartner2 != null && myPartner2.active && (myPartner2.transform.position != ((Component)this).transform.position) && (!Physics.Linecast(((Component)this).transform.position, myPartner2.transform.position, out rayCastHitInfo, layerMask) || rayCastHitInfo.transform == myPartner2.transform))
+				if (candidate != null && candidate.active && (candidate.transform.position != transform.position) && (!Physics.Linecast(transform.position, candidate.transform.position, out rayCastHitInfo, layerMask) || rayCastHitInfo.transform == candidate.transform))
 				{
-					float distance = Vector3.Distance(((Component)this).transform.position, myPartner2.transform.position);
+					float distance = Vector3.Distance(transform.position, candidate.transform.position);
 					if (!(distance >= attackRange))
 					{
-						targetsInRange.Add((object)myPartner2.transform);
+						targetsInRange.Add(candidate.transform);
 					}
 					// Shot range is open at both ends: a distance equal to either radius is
 					// excluded.
 					if (!(distance >= playerWeapon.currentShotMaxRadius) && !(distance <= playerWeapon.currentShotMinRadius))
 					{
-						targetsInShotRange.Add((object)myPartner2.transform);
+						targetsInShotRange.Add(candidate.transform);
 					}
 				}
 			}
@@ -117,12 +117,12 @@ public class NetAI : BaseAI
 				}
 				else if (AIState == 4)
 				{
-					if ((null != target) && (((Component)target).tag == "Enemy"))
+					if ((null != target) && (target.tag == "Enemy"))
 					{
 						// An "Enemy"-tagged target is assumed to carry NetAI, so it can drop this
 						// bot from its attacker list.
-						netAI = (NetAI)((Component)target).gameObject.GetComponent(typeof(NetAI));
-						netAI.NetRemoveFromAtackingMe(((Component)this).transform);
+						netAI = (NetAI)target.gameObject.GetComponent(typeof(NetAI));
+						netAI.NetRemoveFromAtackingMe(transform);
 					}
 					target = null;
 					AIState = 3;
@@ -137,15 +137,15 @@ public class NetAI : BaseAI
 					targetsInRange.Clear();
 					targetsInRange = targetsInShotRange;
 				}
-				BallHealthSystem otherHealthCompoenet2 = null;
+				BallHealthSystem candidateHealth = null;
 				object firstTarget = targetsInRange[0];
 				if (!(firstTarget is Transform))
 				{
 					firstTarget = Boo.Lang.Runtime.RuntimeServices.Coerce(firstTarget, typeof(Transform));
 				}
 				Transform otherTransform = (Transform)firstTarget;
-				otherHealthCompoenet2 = (BallHealthSystem)((Component)otherTransform).gameObject.GetComponent(typeof(BallHealthSystem));
-				float lowestHealth = otherHealthCompoenet2.getHealthPercents();
+				candidateHealth = (BallHealthSystem)otherTransform.gameObject.GetComponent(typeof(BallHealthSystem));
+				float lowestHealth = candidateHealth.getHealthPercents();
 				int lowestHealthIndex = 0;
 				// Pick the lowest health percentage; on a tie the earlier entry wins, since only a
 				// strictly lower value replaces it.
@@ -157,31 +157,30 @@ public class NetAI : BaseAI
 						currentTarget = Boo.Lang.Runtime.RuntimeServices.Coerce(currentTarget, typeof(Transform));
 					}
 					otherTransform = (Transform)currentTarget;
-					otherHealthCompoenet2 = (BallHealthSystem)((Component)otherTransform).gameObject.GetComponent(typeof(BallHealthSystem));
-					float health = otherHealthCompoenet2.getHealthPercents();
+					candidateHealth = (BallHealthSystem)otherTransform.gameObject.GetComponent(typeof(BallHealthSystem));
+					float health = candidateHealth.getHealthPercents();
 					if (!(lowestHealth <= health))
 					{
 						lowestHealthIndex = i;
 						lowestHealth = health;
 					}
 				}
-				NetAI thisAI = this;
 				object chosenTarget = targetsInRange[lowestHealthIndex];
 				if (!(chosenTarget is Transform))
 				{
 					chosenTarget = Boo.Lang.Runtime.RuntimeServices.Coerce(chosenTarget, typeof(Transform));
 				}
-				thisAI.target = (Transform)chosenTarget;
+				target = (Transform)chosenTarget;
 				playerWeapon.targetTransform = target;
 				lastVisiblePlayerPosition = target.position;
 				// Entering attack from states 0 or 2 registers as an attacker and switches polling
 				// to the attack rate; state 3 moves to 4 without changing the rate.
 				if (AIState == 0 || AIState == 2)
 				{
-					if (((Component)target).tag == "Enemy")
+					if (target.tag == "Enemy")
 					{
-						netAI = (NetAI)((Component)target).gameObject.GetComponent(typeof(NetAI));
-						netAI.NetAddToAtackingMe(((Component)this).transform);
+						netAI = (NetAI)target.gameObject.GetComponent(typeof(NetAI));
+						netAI.NetAddToAtackingMe(transform);
 					}
 					CancelInvoke("CanSeeTarget");
 					InvokeRepeating("CanSeeTarget", 1f / seeTargetPFInAttackPlayer, 1f / seeTargetPFInAttackPlayer);
@@ -192,10 +191,10 @@ public class NetAI : BaseAI
 				}
 				else if (AIState == 3)
 				{
-					if (((Component)target).tag == "Enemy")
+					if (target.tag == "Enemy")
 					{
-						netAI = (NetAI)((Component)target).gameObject.GetComponent(typeof(NetAI));
-						netAI.NetAddToAtackingMe(((Component)this).transform);
+						netAI = (NetAI)target.gameObject.GetComponent(typeof(NetAI));
+						netAI.NetAddToAtackingMe(transform);
 					}
 					AIState = 4;
 				}
@@ -210,10 +209,10 @@ public class NetAI : BaseAI
 		{
 			if (AIState == 0 || AIState == 2)
 			{
-				if ((null != target) && (((Component)target).tag == "Enemy"))
+				if ((null != target) && (target.tag == "Enemy"))
 				{
-					netAI = (NetAI)((Component)target).gameObject.GetComponent(typeof(NetAI));
-					netAI.NetRemoveFromAtackingMe(((Component)this).transform);
+					netAI = (NetAI)target.gameObject.GetComponent(typeof(NetAI));
+					netAI.NetRemoveFromAtackingMe(transform);
 				}
 				target = null;
 				AIState = 3;
@@ -242,11 +241,11 @@ public class NetAI : BaseAI
 		seeTargetPFInPatrol = aiManager.seeTargetPFInPatrol;
 		seeTargetPFInAttackPlayer = aiManager.seeTargetPFInAttackPlayer;
 		seeTargetPFInSearchPlayer = aiManager.seeTargetPFInSearchPlayer;
-		float num;
+		float timesPerSecond;
 		if (!GamePlayOptions.isDominationGame)
 		{
-			num = aiManager.seeForBonusPerSecond;
-			InvokeRepeating("SearchForBonus", 1f / num, 1f / num);
+			timesPerSecond = aiManager.seeForBonusPerSecond;
+			InvokeRepeating("SearchForBonus", 1f / timesPerSecond, 1f / timesPerSecond);
 			AIState = 0;
 		}
 		else
@@ -254,22 +253,22 @@ public class NetAI : BaseAI
 			AIState = 3;
 			dominationMakeDecisionRate = DominationManager.MakeDecisionRate;
 		}
-		InvokeRepeating("weaponMakeDecision", (float)1, (float)1);
-		Character = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+		InvokeRepeating("weaponMakeDecision", 1, 1);
+		Character = (CharacterController)GetComponent(typeof(CharacterController));
 		lastVisitedWayPoint = null;
 		RoundingState = 0;
-		curWayPoint = AutoWayPoint.FindClosest(((Component)this).transform.position);
+		curWayPoint = AutoWayPoint.FindClosest(transform.position);
 		aStarAlgorythm = new BaseAStarResult();
 		FindBonusObjects();
 		flagIsLowAmountForBonus = false;
 		startTurningMovement = false;
-		num = seeTargetPFInPatrol;
+		timesPerSecond = seeTargetPFInPatrol;
 		// Polling starts at the patrol rate; CanSeeTarget later switches it to the attack or
 		// search rate.
-		InvokeRepeating("CanSeeTarget", 1f / num, 1f / num);
+		InvokeRepeating("CanSeeTarget", 1f / timesPerSecond, 1f / timesPerSecond);
 		flagOfStopingTranslation = true;
 		changingClosestPointRate = 0;
-		currentClosestPoint = RoundPointsManager.roundPointList[BaseAStarAlgorythm.FindClosestPointToPosition(((Component)this).transform.position, this)];
+		currentClosestPoint = RoundPointsManager.roundPointList[BaseAStarAlgorythm.FindClosestPointToPosition(transform.position, this)];
 		isWorking = false;
 	}
 
@@ -279,7 +278,7 @@ public class NetAI : BaseAI
 		// once per peer.
 		if (NetworkOptions.isNetworkGame)
 		{
-			if (!((Component)this).networkView.isMine)
+			if (!networkView.isMine)
 			{
 				return;
 			}

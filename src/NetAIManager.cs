@@ -25,44 +25,41 @@ public class NetAIManager : BaseAIManager
 	public override GameObject InstantiateNewEnemy(int botIndex)
 	{
 		int randIndex = UnityEngine.Random.Range(0, enemyPrefabs.Length);
-		GameObject cur = null;
-		cur = ((UnityEngine.Network.Instantiate(enemyPrefabs[randIndex], Vector3.zero, Quaternion.identity, 0)) as GameObject);
-		return cur;
+		return ((UnityEngine.Network.Instantiate(enemyPrefabs[randIndex], Vector3.zero, Quaternion.identity, 0)) as GameObject);
 	}
 
 	public override string BotNewName(BOT_COMPLEXITY_TYPES botComplexity)
 	{
 		string botName = null;
-		UnityScript.Lang.Array botsArray = null;
-		var complexity = botComplexity;
-		if (BOT_COMPLEXITY_TYPES.EASY_BOT == complexity)
+		UnityScript.Lang.Array namesArray = null;
+		if (BOT_COMPLEXITY_TYPES.EASY_BOT == botComplexity)
 		{
-			botsArray = easyNamesArray;
+			namesArray = easyNamesArray;
 		}
 		else
 		{
-			if (BOT_COMPLEXITY_TYPES.MEDIUM_BOT == complexity)
+			if (BOT_COMPLEXITY_TYPES.MEDIUM_BOT == botComplexity)
 			{
-				botsArray = mediumNamesArray;
+				namesArray = mediumNamesArray;
 			}
 			else
 			{
-				if (BOT_COMPLEXITY_TYPES.HARD_BOT == complexity)
+				if (BOT_COMPLEXITY_TYPES.HARD_BOT == botComplexity)
 				{
-					botsArray = hardNamesArray;
+					namesArray = hardNamesArray;
 				}
 			}
 		}
 		// Names are drawn without replacement, so each bot in a session gets a distinct name; an
 		// empty list, or a complexity other than the three handled, fails here.
-		int randIndex = UnityEngine.Random.Range(0, botsArray.length);
-		object o = botsArray[randIndex];
+		int randIndex = UnityEngine.Random.Range(0, namesArray.length);
+		object o = namesArray[randIndex];
 		if (!(o is string))
 		{
 			o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(string));
 		}
 		botName = (string)o;
-		botsArray.RemoveAt(randIndex);
+		namesArray.RemoveAt(randIndex);
 		return botName;
 	}
 
@@ -89,10 +86,10 @@ public class NetAIManager : BaseAIManager
 		// holds.
 		if (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch)
 		{
-			int i2 = 0;
-			while (i2 < botsCount)
+			int botIndex = 0;
+			while (botIndex < botsCount)
 			{
-				cur = InstantiateNewEnemy(i2);
+				cur = InstantiateNewEnemy(botIndex);
 				if (redBots > 0)
 				{
 					teamNumber = 1;
@@ -107,7 +104,7 @@ public class NetAIManager : BaseAIManager
 				curAssign = (RigidAssign)cur.GetComponent(typeof(RigidAssign));
 				curAssign.SetHaloToTeam(teamNumber);
 				enemysArray.Push(cur);
-				i2 = i2 + 1;
+				botIndex = botIndex + 1;
 			}
 		}
 		else
@@ -124,11 +121,11 @@ public class NetAIManager : BaseAIManager
 		// Builds an array sized to the tagged teleport objects, then fills it from each one's
 		// TeleportScript.
 		BaseAIManager.teleportsObjects = ((TeleportScript[])(new UnityScript.Lang.Array(TeleportsTmpArray.Length)).ToBuiltin(typeof(TeleportScript)));
-		int m = 0;
-		while (m < BaseAIManager.teleportsObjects.Length)
+		int teleportIndex = 0;
+		while (teleportIndex < BaseAIManager.teleportsObjects.Length)
 		{
-			BaseAIManager.teleportsObjects[m] = ((TeleportScript)TeleportsTmpArray[m].GetComponent(typeof(TeleportScript)));
-			m = m + 1;
+			BaseAIManager.teleportsObjects[teleportIndex] = ((TeleportScript)TeleportsTmpArray[teleportIndex].GetComponent(typeof(TeleportScript)));
+			teleportIndex = teleportIndex + 1;
 		}
 		createBonusesPositions();
 		if (NetworkOptions.isNetworkGame)
@@ -139,7 +136,7 @@ public class NetAIManager : BaseAIManager
 				netCommonBotManager.UpdateWarBalls();
 			}
 		}
-		RigidAssign curBot = null;
+		RigidAssign botAssign = null;
 		bool allBotsPlaced = false;
 		// Waits one frame per pass until every bot's RigidAssign reports initialPositionSet;
 		// initialization and the main loop start only after that.
@@ -154,8 +151,8 @@ public class NetAIManager : BaseAIManager
 					o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(GameObject));
 				}
 				cur = (GameObject)o;
-				curBot = (RigidAssign)cur.GetComponent(typeof(RigidAssign));
-				if (!curBot.initialPositionSet)
+				botAssign = (RigidAssign)cur.GetComponent(typeof(RigidAssign));
+				if (!botAssign.initialPositionSet)
 				{
 					break;
 				}
@@ -166,9 +163,9 @@ public class NetAIManager : BaseAIManager
 			allBotsPlaced = j == enemysArray.length;
 			yield return null;
 		}
-		foreach (GameObject curBotObjects in enemysArray)
+		foreach (GameObject botObject in enemysArray)
 		{
-			cur = (GameObject)curBotObjects;
+			cur = botObject;
 			CommonBotInitialization(cur);
 		}
 		if (GamePlayOptions.isDominationGame)

@@ -13,8 +13,8 @@ public class NetInfoForDomination : BaseInfoForDomination
 	{
 		// Components are cached in Awake so that GetMyPartners and the AI can use them before any
 		// Start runs.
-		healthSystem = (BallHealthSystem)((Component)this).gameObject.GetComponent(typeof(BallHealthSystem));
-		aiComponent = (NetAI)((Component)this).gameObject.GetComponent(typeof(NetAI));
+		healthSystem = (BallHealthSystem)gameObject.GetComponent(typeof(BallHealthSystem));
+		aiComponent = (NetAI)gameObject.GetComponent(typeof(NetAI));
 		NM = (NetworkManager)UnityEngine.Object.FindObjectOfType(typeof(NetworkManager));
 	}
 
@@ -26,11 +26,9 @@ public class NetInfoForDomination : BaseInfoForDomination
 	{
 		UnityScript.Lang.Array result = new UnityScript.Lang.Array();
 		GameObject[] myPartners = NM.getTargetsObjectsForTeam(healthSystem.teamNumber);
-		GameObject ua;
 		foreach (GameObject partnerObject in myPartners)
 		{
-			ua = partnerObject;
-			NetInfoForDomination netInfoForDomination = (NetInfoForDomination)ua.GetComponent(typeof(NetInfoForDomination));
+			NetInfoForDomination netInfoForDomination = (NetInfoForDomination)partnerObject.GetComponent(typeof(NetInfoForDomination));
 			result.Add(netInfoForDomination);
 		}
 		return result;
