@@ -34,13 +34,13 @@ public class Blob
     {
         // The result has length slots but is filled by values.Length, so it relies on the two
         // being equal, as after Reset.
-        var values = new string[length];
+        var keys = new string[length];
         for (var i = 0; i < this.values.Length; i++)
         {
-            values[i] = this.GetForOFKey(i);
+            keys[i] = this.GetForOFKey(i);
         }
         
-        return values;
+        return keys;
     }
     
     public virtual void Reset()

@@ -56,16 +56,15 @@ public class CleanUp : MonoBehaviour
 		}
 	
 		// Weapons 3 and 5 fly a scripted arc and ignore triggers until it ends.
-		dontTrigger = (weaponType == 3 || weaponType == 5) ? true : false;
+		dontTrigger = (weaponType == (int)WEAPON_TYPES.GRENADE || weaponType == (int)WEAPON_TYPES.ACID) ? true : false;
 		if (dontTrigger)
 		{
-			float h = transform.position.y;	
 			// The height is y = a*t*t + b*t + c with a = -4H and b = 4H. It peaks at t = 0.5 with
 			// c + H and comes back to c at t = 1. For H = 3 the peak is -3 + 6 = 3 above launch
 			// height.
-			aOfHighShoot = -4*((weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH);
-			bOfHighShoot = 4*((weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH);
-			cOfHighShoot = h;
+			aOfHighShoot = -4*((weaponType != (int)WEAPON_TYPES.GRENADE) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH);
+			bOfHighShoot = 4*((weaponType != (int)WEAPON_TYPES.GRENADE) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH);
+			cOfHighShoot = transform.position.y;
 			tOfHighShoot = 0;
 			// The horizontal start point is stored so Update can lerp from it to finishPosition.
 			firstPointOfHightShot = new Vector2(transform.position.x, transform.position.z);
@@ -89,7 +88,7 @@ public class CleanUp : MonoBehaviour
 		{
 			// t runs from 0 to 1 over acidShotDeltaTime or grenadeShotDeltaTime seconds, whatever
 			// the distance.
-			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
+			tOfHighShoot += Time.deltaTime / ((weaponType != (int)WEAPON_TYPES.GRENADE) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
 			if (tOfHighShoot < 1)
 			{
 				Vector2 secondPointOfHightShot = new Vector2(finishPosition.x, finishPosition.z);
@@ -144,9 +143,9 @@ public class CleanUp : MonoBehaviour
 		}
 		else if (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch)
 		{
-			AIManager aIManager = (AIManager) FindObjectOfType(typeof(AIManager));
+			AIManager aiManager = (AIManager) FindObjectOfType(typeof(AIManager));
 			
-			var balls = new UnityScript.Lang.Array(aIManager.getTargetsObjectsForTeam(teamNumber));
+			var balls = new UnityScript.Lang.Array(aiManager.getTargetsObjectsForTeam(teamNumber));
 			balls.Add(Emmiter);
 			return (Transform[])balls.ToBuiltin(typeof(Transform));
 		}
@@ -167,7 +166,7 @@ public class CleanUp : MonoBehaviour
 		//That means on animation time
 		
 	    BallHealthSystem   bHS;
-		Transform[] BallHealthSystemsForDestroying;
+		Transform[] ballsForDamage;
 		
 		// Effects spawn half a unit below the contact point for balls and half a unit above it
 		// otherwise.
@@ -176,7 +175,7 @@ public class CleanUp : MonoBehaviour
 		
 		// Weapon 6 passes through everything except gravi walls and balls. It always deals the
 		// maximum damage.
-		if (weaponType == 6)
+		if (weaponType == (int)WEAPON_TYPES.GRAVY)
 		{
 			if (hit.transform != Emmiter)
 				if (hit.tag == "WallsForGravi" || hit.tag == "Enemy" || hit.tag == "Player")
@@ -200,7 +199,7 @@ public class CleanUp : MonoBehaviour
 		}
 		else if (hit.transform != Emmiter) 	
 			if (hit.tag == "Player" || hit.tag == "Enemy" || hit.tag == "CollidingWall") 
-				if (weaponType == 7)
+				if (weaponType == (int)WEAPON_TYPES.PLASMA)
 				{
 					if (hit.tag == "Enemy" || hit.tag == "Player")
 						ApplyPlazmaDamage(hit.gameObject);	
@@ -211,7 +210,7 @@ public class CleanUp : MonoBehaviour
 					Instantiate(GameSingleton.SM.plasmaExplosion, transform.position, Quaternion.identity);					
 					StartCoroutine(PlasmaExplosion());
 				}
-				else if (weaponType == 5)
+				else if (weaponType == (int)WEAPON_TYPES.ACID)
 				{
 					Instantiate(acidExplosionPrefab, transform.position + yChange, acidExplosionPrefab.transform.rotation);
 	
@@ -223,7 +222,7 @@ public class CleanUp : MonoBehaviour
 					
 					DestroyBullet();
 				}
-				else if (weaponType == 3) //grenade
+				else if (weaponType == (int)WEAPON_TYPES.GRENADE) //grenade
 				{
 					// The grenade measures distance from the raised or lowered explosion point,
 					// not from the shot itself.
@@ -232,9 +231,9 @@ public class CleanUp : MonoBehaviour
 					{
 					
 						bHS = (BallHealthSystem) Emmiter.gameObject.GetComponent(typeof(BallHealthSystem));
-						BallHealthSystemsForDestroying = getBallsForDamage(bHS.teamNumber);
+						ballsForDamage = getBallsForDamage(bHS.teamNumber);
 						
-						foreach (Transform ts in BallHealthSystemsForDestroying) 
+						foreach (Transform ts in ballsForDamage) 
 						if (ts.gameObject.active)
 					{
 						var dist = Vector3.Distance(ts.position, upExpPos);
@@ -263,14 +262,14 @@ public class CleanUp : MonoBehaviour
 					Instantiate(explosionPrefab, transform.position + yChange, explosionPrefab.transform.rotation);
 					DestroyBullet();
 				}
-				else if (weaponType == 4) 
+				else if (weaponType == (int)WEAPON_TYPES.ROCKET) 
 				{
 					if (!dontDamage)
 					{
 						bHS = (BallHealthSystem) Emmiter.gameObject.GetComponent(typeof(BallHealthSystem));
-						BallHealthSystemsForDestroying = getBallsForDamage(bHS.teamNumber);
+						ballsForDamage = getBallsForDamage(bHS.teamNumber);
 						
-						foreach (Transform ts in BallHealthSystemsForDestroying) 
+						foreach (Transform ts in ballsForDamage) 
 							if (ts.gameObject.active)
 						{
 						var dist = Vector3.Distance(ts.position, transform.position);

@@ -46,7 +46,7 @@ public class DatabaseInterface
 			SaveNetwork(new DatabaseCell(0, 8500, "bot7", GAME_MODS.DM, "Sonny"));
 			SaveNetwork(new DatabaseCell(0, 7000, "bot8", GAME_MODS.DM, "Gilly"));
 			SaveNetwork(new DatabaseCell(0, 5000, "bot9", GAME_MODS.DM, "Dummy"));
-			SaveNetwork(new DatabaseCell(0, PlayerProgressIronWars.GetScoreValue(32), UID, GAME_MODS.DM, "ME"));
+			SaveNetwork(new DatabaseCell(0, PlayerProgressIronWars.GetScoreValue(SCORECODES.MULTIPLAYER_POINTS), UID, GAME_MODS.DM, "ME"));
 		}
 	}
 
@@ -55,8 +55,8 @@ public class DatabaseInterface
 		// Only a better level score is stored. The cell then carries the sum of all 32 level
 		// scores as a CAMPAIGN entry; for example, levels scoring 300 and 200 with the rest at 0
 		// rank as 500.
-		int val = PlayerProgressIronWars.GetScoreValue(cell.levelNumber);
-		if (cell.points > val)
+		int bestLevelPoints = PlayerProgressIronWars.GetScoreValue(cell.levelNumber);
+		if (cell.points > bestLevelPoints)
 		{
 			//record for level	
 			PlayerPrefs.SetInt(COMPAIGN_NAME_KEY + "Level_" + cell.levelNumber, cell.points);
@@ -99,11 +99,11 @@ public class DatabaseInterface
 		return 11;
 	}
 
-	public virtual void SaveCampaignCellAtIndex ( DatabaseCell cell, int numB  )
+	public virtual void SaveCampaignCellAtIndex ( DatabaseCell cell, int index  )
 	{
-		PlayerPrefs.SetString(COMPAIGN_NAME_KEY + "NAME_" + numB, cell.playerName);
-		PlayerPrefs.SetString(COMPAIGN_NAME_KEY + "ID_" + numB, cell.playerID);
-		PlayerPrefs.SetInt(COMPAIGN_NAME_KEY + "PONTS_" + numB, cell.points);
+		PlayerPrefs.SetString(COMPAIGN_NAME_KEY + "NAME_" + index, cell.playerName);
+		PlayerPrefs.SetString(COMPAIGN_NAME_KEY + "ID_" + index, cell.playerID);
+		PlayerPrefs.SetInt(COMPAIGN_NAME_KEY + "PONTS_" + index, cell.points);
 	}
 
 	public virtual DatabaseCell GetNetworkCellAtIndex ( int index  )
@@ -144,11 +144,11 @@ public class DatabaseInterface
 		return resultArray;
     }
 
-	public virtual void SaveNetworkCellAtIndex ( DatabaseCell cell, int numB  )
+	public virtual void SaveNetworkCellAtIndex ( DatabaseCell cell, int index  )
 	{
-		PlayerPrefs.SetString(NETWORK_NAME_KEY + "NAME_" + numB, cell.playerName);
-		PlayerPrefs.SetString(NETWORK_NAME_KEY + "ID_" + numB, cell.playerID);
-		PlayerPrefs.SetInt(NETWORK_NAME_KEY + "PONTS_" + numB, cell.points);
+		PlayerPrefs.SetString(NETWORK_NAME_KEY + "NAME_" + index, cell.playerName);
+		PlayerPrefs.SetString(NETWORK_NAME_KEY + "ID_" + index, cell.playerID);
+		PlayerPrefs.SetInt(NETWORK_NAME_KEY + "PONTS_" + index, cell.points);
 	}
 
 	public virtual void SaveTenCellsToBD ( DatabaseCell[] resultArray )
@@ -161,7 +161,7 @@ public class DatabaseInterface
             else
             {
                 if (resultArray[i].playerID == UID)
-					PlayerProgressIronWars.SetScoreValue(32, resultArray[i].points);
+					PlayerProgressIronWars.SetScoreValue(SCORECODES.MULTIPLAYER_POINTS, resultArray[i].points);
 				SaveNetworkCellAtIndex(resultArray[i], i);
             }
 	}
@@ -173,22 +173,22 @@ public class DatabaseInterface
 
 	public virtual void SaveCellToBD ( DatabaseCell cell  )
 	{
-		float someFloat = 0;
+		float emptyPoints = 0;
 		GAME_MODS mode = cell.gameMode;
-		DatabaseCell[] array = null;
+		DatabaseCell[] cells = null;
 		// Slots 0 to 10 hold the stored rows, and slot 11 is spare for a new entry.
-		array = (DatabaseCell[])(new UnityScript.Lang.Array(12)).ToBuiltin(typeof(DatabaseCell));
+		cells = (DatabaseCell[])(new UnityScript.Lang.Array(12)).ToBuiltin(typeof(DatabaseCell));
 		int n;
 		for (n = 0; n < 11; n++)
 		{
 			if (mode == GAME_MODS.CAMPAIGN)
-				array[n] = GetCampaignCellAtIndex(n, mode);
+				cells[n] = GetCampaignCellAtIndex(n, mode);
 			else
-				array[n] = GetNetworkCellAtIndex(n, mode);
+				cells[n] = GetNetworkCellAtIndex(n, mode);
 		}
 		n = 11;
-		array[n] = new DatabaseCell(0, (int)Mathf.Floor(someFloat), "", mode);
-		DatabaseCell myCell = new DatabaseCell(0, (int)Mathf.Floor(someFloat), "", mode);
+		cells[n] = new DatabaseCell(0, (int)Mathf.Floor(emptyPoints), "", mode);
+		DatabaseCell myCell = new DatabaseCell(0, (int)Mathf.Floor(emptyPoints), "", mode);
 		// myCell keeps the player's own row so it can be put back if sorting pushes it out of the
 		// top ten.
 		if (cell.playerID == UID)
@@ -201,25 +201,25 @@ public class DatabaseInterface
 		for (int i = 0; i < 12; i++)
 		{
 			// A matching ID only ever gains points, but its name is always replaced.
-			if (array[i].playerID == cell.playerID)
+			if (cells[i].playerID == cell.playerID)
 			{
-				if (cell.points > array[i].points)
-					array[i] = CopyCellFrom(cell);
-				array[i].playerName = cell.playerName;
+				if (cell.points > cells[i].points)
+					cells[i] = CopyCellFrom(cell);
+				cells[i].playerName = cell.playerName;
 				incomingIsAlreadyInArray = true;
 			}
-			if (array[i].playerID == UID)
+			if (cells[i].playerID == UID)
 			{
 				if (cell.playerID == UID)
-					array[i].playerName = cell.playerName;
-				myCell = CopyCellFrom(array[i]);
+					cells[i].playerName = cell.playerName;
+				myCell = CopyCellFrom(cells[i]);
 			}
 
 		}
 		if (!incomingIsAlreadyInArray)
 		{
 			n = 11;
-			array[11] = CopyCellFrom(cell);
+			cells[11] = CopyCellFrom(cell);
 		}
 		bool isNeedLoop = true;
 		// Bubble sort by points, highest first, repeated until a pass makes no swap. Because the
@@ -229,11 +229,11 @@ public class DatabaseInterface
 			isNeedLoop = false;
 			for (int j = 10; j >= 0; j--)
 			{
-				if (array[j].points < array[j + 1].points)
+				if (cells[j].points < cells[j + 1].points)
 				{
-					DatabaseCell buffer = CopyCellFrom(array[j]);
-					array[j] = CopyCellFrom(array[j + 1]);
-					array[j + 1] = CopyCellFrom(buffer);
+					DatabaseCell buffer = CopyCellFrom(cells[j]);
+					cells[j] = CopyCellFrom(cells[j + 1]);
+					cells[j + 1] = CopyCellFrom(buffer);
 					isNeedLoop = true;
 				}
 			}
@@ -242,13 +242,13 @@ public class DatabaseInterface
 		// If the player is outside indices 0 to 9, slot 10 gets their row. Slot 11 is never saved,
 		// so the lowest extra entry drops out.
 		for (int j = 0; j < 10; j++)
-            if (array[j].playerID == UID)
+            if (cells[j].playerID == UID)
                 incomingIsAlreadyInArray = true;
         if (!incomingIsAlreadyInArray)
         {
-			array[10] = myCell;
+			cells[10] = myCell;
         }
-		SaveTenCellsToBD(array);
+		SaveTenCellsToBD(cells);
 	}
 
 }

@@ -239,13 +239,13 @@ public class FragsSystemScript : MonoBehaviour
             }
             GamePlayOptions.currentGamePoints += onNewScore;
         }
-        GAME_MODS cgm;
+        GAME_MODS gameMode;
         if (GamePlayOptions.isDominationGame)
-            cgm = GAME_MODS.DOM;
+            gameMode = GAME_MODS.DOM;
         else if (GamePlayOptions.isTeamDeathmatch)
-            cgm = GAME_MODS.TDM;
+            gameMode = GAME_MODS.TDM;
         else
-            cgm = GAME_MODS.DM;
+            gameMode = GAME_MODS.DM;
 
         DatabaseCell dbCell=null;
 
@@ -255,18 +255,18 @@ public class FragsSystemScript : MonoBehaviour
             dbCell = GamePlayOptions.database.GetNetworkCellAtIndex(myPos);
 
             dbCell.playerID = DatabaseInterface.UID;
-            dbCell.points = PlayerProgressIronWars.GetScoreValue(SCORECODES.MULTIPLAYER_GAMES_COUNT) + GamePlayOptions.currentGamePoints;
+            dbCell.points = PlayerProgressIronWars.GetScoreValue(SCORECODES.MULTIPLAYER_POINTS) + GamePlayOptions.currentGamePoints;
             dbCell.playerName = GUIManagerMainScene.GetPlayerName();
 
             GamePlayOptions.database.SaveNetwork(dbCell);
             PlayerProgressIronWars.SubmitNetwork(dbCell.points);
             // Results go to the shared network store only when score sharing is enabled.
             if(GUIManagerMainScene.GetScoreSharing())
-                GameSingleton.NM.SaveToDBNetResult(dbCell.points, DatabaseInterface.UID, GUIManagerMainScene.GetPlayerName(), cgm);
+                GameSingleton.NM.SaveToDBNetResult(dbCell.points, DatabaseInterface.UID, GUIManagerMainScene.GetPlayerName(), gameMode);
         }
         else if (GamePlayOptions.isCampaignGame)
         {
-            dbCell = new DatabaseCell(GamePlayOptions.currentCampaignLevelNumber, GamePlayOptions.currentGamePoints, DatabaseInterface.UID, cgm, GUIManagerMainScene.GetPlayerName());
+            dbCell = new DatabaseCell(GamePlayOptions.currentCampaignLevelNumber, GamePlayOptions.currentGamePoints, DatabaseInterface.UID, gameMode, GUIManagerMainScene.GetPlayerName());
             GamePlayOptions.database.SaveCampaign(dbCell);
             PlayerProgressIronWars.SubmitCampaign(dbCell.points);
         }
@@ -335,7 +335,7 @@ public class FragsSystemScript : MonoBehaviour
                 
                 if (GamePlayOptions.isTeamDeathmatch)
                 {
-                    BallHealthSystem x = null;
+                    BallHealthSystem ballHealth = null;
                     var trs = new Transform[0];
 
                     int tmpLeftValue = 0, tmpRightValue = 0;
@@ -343,14 +343,14 @@ public class FragsSystemScript : MonoBehaviour
                     trs = AIM.getTargetsObjectsForTeam(-1);
                     foreach (Transform tr in trs)
                     {
-                        x = (BallHealthSystem)tr.gameObject.GetComponent(typeof(BallHealthSystem));
-                        tmpLeftValue += x.fragCount;
+                        ballHealth = (BallHealthSystem)tr.gameObject.GetComponent(typeof(BallHealthSystem));
+                        tmpLeftValue += ballHealth.fragCount;
                     }
                     trs = AIM.getTargetsObjectsForTeam(1);
                     foreach (Transform tr in trs)
                     {
-                        x = (BallHealthSystem)tr.gameObject.GetComponent(typeof(BallHealthSystem));
-                        tmpRightValue += x.fragCount;
+                        ballHealth = (BallHealthSystem)tr.gameObject.GetComponent(typeof(BallHealthSystem));
+                        tmpRightValue += ballHealth.fragCount;
                     }
                     SetGUIFragsOrPoints(tmpLeftValue, tmpRightValue);
                     leftValue = tmpLeftValue;
@@ -372,12 +372,12 @@ public class FragsSystemScript : MonoBehaviour
                     var gos = new GameObject[0];
                     // The right value is the best enemy frag count, or 0 with no enemies.
                     gos = GameSingleton.AIM.getEnemysArray();
-                    BallHealthSystem x = null;
+                    BallHealthSystem ballHealth = null;
                     foreach(var tmpGO in gos)
                     {
-                        x = (BallHealthSystem)tmpGO.GetComponent(typeof(BallHealthSystem));
-                        if (x.fragCount > tmpRightValue)
-                            tmpRightValue = x.fragCount;
+                        ballHealth = (BallHealthSystem)tmpGO.GetComponent(typeof(BallHealthSystem));
+                        if (ballHealth.fragCount > tmpRightValue)
+                            tmpRightValue = ballHealth.fragCount;
                     }
                     
                     SetGUIFragsOrPoints(tmpLeftValue, tmpRightValue);

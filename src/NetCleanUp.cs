@@ -31,8 +31,8 @@ public class NetCleanUp : MonoBehaviour
 	public virtual void Start()
 	{
 		secondsLeft = GamePlayOptions.BulletsLifeTime[weaponType];
-		dontTrigger = weaponType == 3 || weaponType == 5;
-		heightOfHighShoot = (weaponType != 3) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH;
+		dontTrigger = weaponType == (int)WEAPON_TYPES.GRENADE || weaponType == (int)WEAPON_TYPES.ACID;
+		heightOfHighShoot = (weaponType != (int)WEAPON_TYPES.GRENADE) ? GamePlayOptions.acidShotH : GamePlayOptions.grenadeShotH;
 		startOfHighShoot = transform.position;
 	}
 
@@ -41,7 +41,7 @@ public class NetCleanUp : MonoBehaviour
 		timer += Time.deltaTime;
 		if (dontTrigger)
 		{
-			tOfHighShoot += Time.deltaTime / ((weaponType != 3) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
+			tOfHighShoot += Time.deltaTime / ((weaponType != (int)WEAPON_TYPES.GRENADE) ? GamePlayOptions.acidShotDeltaTime : GamePlayOptions.grenadeShotDeltaTime);
 			if (tOfHighShoot < 1)
 			{
 				// Across to where it lands, 4 h t (1 - t) above the start, the peak h at t = 0.5.
@@ -64,7 +64,7 @@ public class NetCleanUp : MonoBehaviour
 		if (!enabled || dontTrigger || hit.transform == Emmiter || hit.tag == "BulletTag") return;
 		bool ball = hit.tag == "Player" || hit.tag == "Enemy";
 		// Weapon 6 passes through everything but gravi walls and balls, as in CleanUp.
-		if (ball || (weaponType == 6 ? hit.tag == "WallsForGravi" : hit.tag == "CollidingWall"))
+		if (ball || (weaponType == (int)WEAPON_TYPES.GRAVY ? hit.tag == "WallsForGravi" : hit.tag == "CollidingWall"))
 			Destroy(gameObject);
 	}
 }

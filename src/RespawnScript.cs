@@ -65,10 +65,10 @@ public class RespawnScript : MonoBehaviour {
 		GameObject[] 	RespawnPointsGO = GameObject.FindGameObjectsWithTag("BallRespawnPoint");
 		foreach (GameObject obj in RespawnPointsGO) {
 			RespawnPoints.Add (obj.transform);
-			RespawnPoint	RPC = obj.GetComponent(typeof(RespawnPoint)) as RespawnPoint;
-			if (RPC.commandNumber == 0) { 
+			RespawnPoint	respawnPoint = obj.GetComponent(typeof(RespawnPoint)) as RespawnPoint;
+			if (respawnPoint.commandNumber == 0) { 
 				activeNeytralPoints.Add (obj.transform);
-			} else if (RPC.commandNumber == -1) {
+			} else if (respawnPoint.commandNumber == -1) {
 				activeBluePoints.Add (obj.transform);
 			} else {
 				activeRedPoints.Add (obj.transform);
@@ -93,10 +93,10 @@ public class RespawnScript : MonoBehaviour {
 			// UpdateRespawnQueueWithPosition looks it up at once.
 			getNextRespawnNETPointFor (ballObject.networkView.viewID);
 		} else { // если не сетевая игра
-			var		newObjectRespInfo2					  = new RespawnInfo();
-			newObjectRespInfo2.@object = ballObject;
-			newObjectRespInfo2.timer = 0;
-			respawnQueue.Add(newObjectRespInfo2); // добавляем новый объект в очередь
+			var		newObjectRespInfo					  = new RespawnInfo();
+			newObjectRespInfo.@object = ballObject;
+			newObjectRespInfo.timer = 0;
+			respawnQueue.Add(newObjectRespInfo); // добавляем новый объект в очередь
 		}
 	}
 	
@@ -108,7 +108,7 @@ public class RespawnScript : MonoBehaviour {
 	
 		// Team 1 uses neutral plus red points, -1 uses neutral plus blue, anything else uses all
 		// of them.
-		Array	listOfgroundPoints = new Array((IEnumerable)activeNeytralPoints); // объединяем в стартовый список нейтральные поинты воспавна
+		Array	listOfgroundPoints = new Array(activeNeytralPoints); // объединяем в стартовый список нейтральные поинты воспавна
 		
 		// выбираем тип поиска точки
 		if (teamNumber == 1) { // иначе список будет состоять из активных Красных поинтов
@@ -120,7 +120,7 @@ public class RespawnScript : MonoBehaviour {
 		}
 	
 		// Full list kept so the choice can fall back to it if every point is near a player.
-		Array	listAllGroundPoints = new Array((IEnumerable)listOfgroundPoints);
+		Array	listAllGroundPoints = new Array(listOfgroundPoints);
 		
 
 		
@@ -136,11 +136,11 @@ public class RespawnScript : MonoBehaviour {
 		Array	totalGos = new Array ();
 		totalGos = totalGos.Concat(gos, enemyGos); // soединяем массивы игроков и ботов
 		
-		foreach (GameObject rpos in totalGos) { // перебираем объекты в массиве
+		foreach (GameObject ball in totalGos) { // перебираем объекты в массиве
 		
 			// Every point within deletionForRespawnRadius of a player or bot is removed.
 			for(int i = 0; i < listOfgroundPoints.length; i ++) {
-				if (Vector3.Distance(rpos.transform.position, (listOfgroundPoints[i] as Transform).position) < GamePlayOptions.deletionForRespawnRadius) {					
+				if (Vector3.Distance(ball.transform.position, (listOfgroundPoints[i] as Transform).position) < GamePlayOptions.deletionForRespawnRadius) {					
 					listOfgroundPoints.RemoveAt(i);
 					i--;
 				}
@@ -151,7 +151,7 @@ public class RespawnScript : MonoBehaviour {
 		
 		if (listOfgroundPoints.length == 0) { // если delete неправильно отработал с этим условием, то восстанавливаем groundPoints перед его использованием
 			Debug.Log ("NO TEAM POINTS FOR RESPAWN!!!!!");
-			listOfgroundPoints = new Array((IEnumerable)listAllGroundPoints);
+			listOfgroundPoints = new Array(listAllGroundPoints);
 		}
 		
 		int		randomIndex = Random.Range(0, listOfgroundPoints.length);
@@ -174,35 +174,35 @@ public class RespawnScript : MonoBehaviour {
 		}
 	}
 	
-	public void _instantiateNewObject (GameObject enemyObject, RespawnInfo respInfo) {
-		if (enemyObject == null) return; // если обьект удален (например, отключен от сервера клиент) - выходим из создания
+	public void _instantiateNewObject (GameObject ballObject, RespawnInfo respInfo) {
+		if (ballObject == null) return; // если обьект удален (например, отключен от сервера клиент) - выходим из создания
 		
 		if (!NetworkOptions.isNetworkGame) { // если сетевая игра не выбрана
 			if (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch) {// если игра в режиме "Захвати и Удержи"
 				
-				BallHealthSystem BallHS = enemyObject.GetComponent(typeof(BallHealthSystem)) as BallHealthSystem;
-				enemyObject.transform.position = getNextPointForTeam (BallHS.teamNumber); // point of creation regarding team
+				BallHealthSystem BallHS = ballObject.GetComponent(typeof(BallHealthSystem)) as BallHealthSystem;
+				ballObject.transform.position = getNextPointForTeam (BallHS.teamNumber); // point of creation regarding team
 				
 			} else {
-				enemyObject.transform.position = getNextPointForTeam (0); // нейтральные точки без установки командного признака
+				ballObject.transform.position = getNextPointForTeam (0); // нейтральные точки без установки командного признака
 			}
 			
-		} else if (enemyObject.networkView.isMine) { // в сетевой игре запускаем только объекты владельца, так как остальные объекты синхронизируются через сервер
+		} else if (ballObject.networkView.isMine) { // в сетевой игре запускаем только объекты владельца, так как остальные объекты синхронизируются через сервер
 			if ((respInfo as NetRespawnInfo).positionReceived) { // если координаты уже полученны
-				enemyObject.transform.position = (respInfo as NetRespawnInfo).newPosition;
+				ballObject.transform.position = (respInfo as NetRespawnInfo).newPosition;
 			} else { // если не полученны, то запрашиваем
-				Debug.Log (enemyObject.name + " don't receive position from server");	
+				Debug.Log (ballObject.name + " don't receive position from server");	
 			}
 		}
 		
 		// если сетевая игра, то рожденгие мячика происходит через Rebirth
-		if (enemyObject.tag == "Enemy") { // если Бот
-			GameSingleton.AIM.addEnemyObject (enemyObject); // добавляем в список AIManager
-			GameSingleton.FM.CreateFade (enemyObject.transform.position + new Vector3(0, 0.7f, 0), enemyObject.transform);
+		if (ballObject.tag == "Enemy") { // если Бот
+			GameSingleton.AIM.addEnemyObject (ballObject); // добавляем в список AIManager
+			GameSingleton.FM.CreateFade (ballObject.transform.position + new Vector3(0, 0.7f, 0), ballObject.transform);
 		} else { // если это игрок
 			if (NetworkOptions.isNetworkGame) { // если сетевая игра
-				NetWarBallManager	NM = GameObject.FindObjectOfType(typeof(NetWarBallManager)) as NetWarBallManager;
-				NM.StartCoroutine(NM.Rebirth(enemyObject));
+				NetWarBallManager	NWBM = GameObject.FindObjectOfType(typeof(NetWarBallManager)) as NetWarBallManager;
+				NWBM.StartCoroutine(NWBM.Rebirth(ballObject));
 				
 			} else { // если это одиночный режим
 				WarBallManager		WBM = GameObject.FindObjectOfType(typeof(WarBallManager)) as WarBallManager;
@@ -211,9 +211,9 @@ public class RespawnScript : MonoBehaviour {
 		}
 		// Needs "Body" with fx_shuriken, fx_devil and fx_god children, or this throws after
 		// respawn.
-		enemyObject.transform.Find ("Body").Find("fx_shuriken").gameObject.active = false; // ныключаем эффекты способностей, если они остались включенными
-		enemyObject.transform.Find ("Body").Find("fx_devil").gameObject.active = false;
-		enemyObject.transform.Find ("Body").Find("fx_god").gameObject.active = false;
+		ballObject.transform.Find ("Body").Find("fx_shuriken").gameObject.active = false; // ныключаем эффекты способностей, если они остались включенными
+		ballObject.transform.Find ("Body").Find("fx_devil").gameObject.active = false;
+		ballObject.transform.Find ("Body").Find("fx_god").gameObject.active = false;
 	}
 	
 	
