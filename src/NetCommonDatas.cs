@@ -29,22 +29,22 @@ public virtual void UpdateAllBalls (GameObject[] warBalls)
 {
 	Array curBalls = new Array(AllBalls);
 
-	foreach (GameObject w in warBalls) 
+	foreach (GameObject warBall in warBalls) 
 	{
-		NetworkViewID wID = w.networkView.viewID;
+		NetworkViewID viewID = warBall.networkView.viewID;
 
 		bool newBall = true;
 		foreach(PlayerInformation ball in curBalls)
 		{
-			if (ball.networkViewID == wID) {
+			if (ball.networkViewID == viewID) {
 				newBall = false;
 				break;
 			}
 		}
 
 		if (newBall) {
-			BallHealthSystem bhs = (BallHealthSystem)w.GetComponent(typeof(BallHealthSystem));
-			PlayerInformation newball = new PlayerInformation(wID, (w.tag=="Player"), bhs);
+			BallHealthSystem bhs = (BallHealthSystem)warBall.GetComponent(typeof(BallHealthSystem));
+			PlayerInformation newball = new PlayerInformation(viewID, (warBall.tag=="Player"), bhs);
 			AllBalls.Add(newball);
 		}
 	}

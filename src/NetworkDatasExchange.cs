@@ -35,11 +35,11 @@ public class NetworkDatasExchange : MonoBehaviour
         	NetworkPlayer player = (NetworkPlayer)playersToSend.Shift();
             DatabaseCell[] cells = GamePlayOptions.database.GetTenCellsFromDB (GAME_MODS.DM);
             for (int i=0; i<10; i++) 
-                networkView.RPC("SaveToDBDatas", RPCMode.All, player, cells[i].points, cells[i].playerID, 0, cells[i].playerName);
+                networkView.RPC("SaveToDBDatas", RPCMode.All, player, cells[i].points, cells[i].playerID, (int)GAME_MODS.DM, cells[i].playerName);
 
             cells = GamePlayOptions.database.GetTenCellsFromDB (GAME_MODS.CAMPAIGN);
             for (int i=0; i<10; i++) 
-                networkView.RPC("SaveToDBDatas", RPCMode.All, player, cells[i].points, cells[i].playerID, 3, cells[i].playerName);
+                networkView.RPC("SaveToDBDatas", RPCMode.All, player, cells[i].points, cells[i].playerID, (int)GAME_MODS.CAMPAIGN, cells[i].playerName);
         }
 	}
 

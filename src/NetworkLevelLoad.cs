@@ -13,8 +13,8 @@ public virtual void OnServerInitialized ()
         if (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch) networkView.RPC("SetPlayersTeamsForServer", RPCMode.All, 0, GamePlayOptions.playerTeamNumber);
 		GameObject curGO = (GameObject)Instantiate(ServerUDPM, Vector3.zero, Quaternion.identity);
 		GameSingleton.ServerUDPM = (ServerUDPManager)curGO.GetComponent(typeof(ServerUDPManager));
-		UDPConnectionGUI u = (UDPConnectionGUI)gameObject.GetComponent(typeof(UDPConnectionGUI));
-		u.playerName = GUIManagerMainScene.GetPlayerName();	
+		UDPConnectionGUI connectionGUI = (UDPConnectionGUI)gameObject.GetComponent(typeof(UDPConnectionGUI));
+		connectionGUI.playerName = GUIManagerMainScene.GetPlayerName();	
 	}
 	
 	public virtual void OnConnectedToServer ()

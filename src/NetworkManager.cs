@@ -30,22 +30,22 @@ public class NetworkManager : MonoBehaviour
 	
 	public virtual void FindAllWarBalls()
 	{
-			GameObject[] ball= null;
+			GameObject[] bots= null;
 			//bots:
-			ball = GameObject.FindGameObjectsWithTag("Enemy");
+			bots = GameObject.FindGameObjectsWithTag("Enemy");
 			if (allBots==null) 
-				allBots = new UnityScript.Lang.Array(ball).ToBuiltin(typeof(GameObject)) as GameObject[];
-			else if (UnityScript.Lang.Extensions.get_length(allBots) != UnityScript.Lang.Extensions.get_length(ball))
+				allBots = new UnityScript.Lang.Array(bots).ToBuiltin(typeof(GameObject)) as GameObject[];
+			else if (UnityScript.Lang.Extensions.get_length(allBots) != UnityScript.Lang.Extensions.get_length(bots))
 			{
-					bool i = false;
-					foreach(GameObject obj in ball)
+					bool known = false;
+					foreach(GameObject bot in bots)
 					{
-						i=false;
-						foreach (GameObject obj1 in allBots)
-							if (obj == obj1) {i = true; break;}
+						known=false;
+						foreach (GameObject knownBot in allBots)
+							if (bot == knownBot) {known = true; break;}
 						
 					}
-					allBots = new UnityScript.Lang.Array(ball).ToBuiltin(typeof(GameObject)) as GameObject[];
+					allBots = new UnityScript.Lang.Array(bots).ToBuiltin(typeof(GameObject)) as GameObject[];
 			}
 
 			//war balls:
@@ -64,8 +64,8 @@ public class NetworkManager : MonoBehaviour
 				  UnityScript.Lang.Array blueTeam = new UnityScript.Lang.Array();
 				  foreach   (GameObject cur in warBalls)
 				  {
-					  BallHealthSystem ball1 = cur.GetComponent(typeof(BallHealthSystem)) as BallHealthSystem;
-					  if (ball1.teamNumber == 1) redTeam.Add(cur);
+					  BallHealthSystem health = cur.GetComponent(typeof(BallHealthSystem)) as BallHealthSystem;
+					  if (health.teamNumber == 1) redTeam.Add(cur);
 					  else blueTeam.Add(cur);
 				  }
 				  redBalls = redTeam.ToBuiltin(typeof(GameObject)) as GameObject[];
@@ -77,8 +77,8 @@ public class NetworkManager : MonoBehaviour
 			if (NetworkOptions.isNetworkGame && Network.isServer)
 				foreach(GameObject go in warBalls)
 				{
-					RigidAssign hs = go.GetComponent(typeof(RigidAssign)) as RigidAssign;
-					hs.updateWarBalls();
+					RigidAssign rigidAssign = go.GetComponent(typeof(RigidAssign)) as RigidAssign;
+					rigidAssign.updateWarBalls();
 				}
 
 			if (NetworkOptions.isNetworkGame)
@@ -107,26 +107,25 @@ public class NetworkManager : MonoBehaviour
 		}
 		else 
 		{
-		     GameObject[] myArray = null;
-		    if (teamNumber == 0) myArray = warBalls;
-		    else if (teamNumber == 1) myArray = blueBalls;
-		    else myArray = redBalls;
+		     GameObject[] targets = null;
+		    if (teamNumber == 0) targets = warBalls;
+		    else if (teamNumber == 1) targets = blueBalls;
+		    else targets = redBalls;
 		    float Minimum = float.PositiveInfinity;
 		    Transform minimumTransform = null;
-		    for (int i = 0; i < myArray.Length; i++)
+		    for (int i = 0; i < targets.Length; i++)
 		    {
-			    GameObject ball = myArray[i];
+			    GameObject ball = targets[i];
 			    if (ball != null)
 			    {
 				    BallHealthSystem health = ball.GetComponent(typeof(BallHealthSystem)) as BallHealthSystem;
 				    if (health.bodyObject.active)
 				    {
 					    float distance = Vector3.Distance(pos, ball.transform.position);
-					    float radius = distance;
-					    if (!(radius==0 || radius >= Minimum ))
+					    if (!(distance==0 || distance >= Minimum ))
 					    {
 						    minimumTransform = ball.transform;
-						    Minimum = radius;
+						    Minimum = distance;
 					    }
 				    }
 			    }
@@ -142,16 +141,16 @@ public class NetworkManager : MonoBehaviour
 	
 	public virtual Transform findClosestNextPlayer(Vector3 pos, float radiusForTargeting, Transform currentTarget, bool isCW, int teamNumber)
 	{
-			GameObject[] array = null;
-			if (teamNumber == 0) array = warBalls;
-			else if (teamNumber == 1) array = blueBalls;
-			else array = redBalls;
+			GameObject[] targets = null;
+			if (teamNumber == 0) targets = warBalls;
+			else if (teamNumber == 1) targets = blueBalls;
+			else targets = redBalls;
 		    UnityScript.Lang.Array availablePlayers = new UnityScript.Lang.Array(); 
 		    
-		    for (int i = 0; i < array.Length; i++) {
-		    	float distance = Vector3.Distance(pos, array[i].transform.position);
-				if (array[i].transform.position != currentTarget.position   && distance!=0	&& !(distance >= radiusForTargeting)) {
-					availablePlayers.Add(array[i].transform);
+		    for (int i = 0; i < targets.Length; i++) {
+		    	float distance = Vector3.Distance(pos, targets[i].transform.position);
+				if (targets[i].transform.position != currentTarget.position   && distance!=0	&& !(distance >= radiusForTargeting)) {
+					availablePlayers.Add(targets[i].transform);
 				}
 			}
 		    float minAngle = Mathf.PI;
@@ -205,8 +204,8 @@ public class NetworkManager : MonoBehaviour
 							"; NetworkOptions.redAll = " + NetworkOptions.redAll + "; NetworkOptions.redPlayers = " + NetworkOptions.redPlayers + 
 								"; NetworkOptions.blueAll = " + NetworkOptions.blueAll + "; NetworkOptions.bluePlayer = " + NetworkOptions.bluePlayers);
 
-					int bluePlayer= default(int);
-					int redPlayer= default(int);
+					int redBots= default(int);
+					int blueBots= default(int);
 
 				int restRedBots = NetworkOptions.redAll - NetworkOptions.redPlayers;
 				foreach (NetworkPlayer curNetPlayer in Network.connections)
@@ -214,25 +213,25 @@ public class NetworkManager : MonoBehaviour
 					if (restRedBots > botsOnPlayer) //If it's a rest of clan number of players and a remain number of players:
 					{
 							//and it's more than number of players commands:
-							bluePlayer = botsOnPlayer;
-							redPlayer = 0;
-							restRedBots -= bluePlayer;
+							redBots = botsOnPlayer;
+							blueBots = 0;
+							restRedBots -= redBots;
 					}
 					else if (restRedBots>0)
 					{
 							//Otherwise restRedBots rest number of bots will send to red clan command, and the reds rest will divided by the remain
-							bluePlayer = restRedBots;
-							redPlayer = botsOnPlayer - restRedBots;
+							redBots = restRedBots;
+							blueBots = botsOnPlayer - restRedBots;
 							restRedBots = 0;
 					}
 					else //If it's not a rest of clan number of players
 					{
 						//the task is to be equal clans number in global scale
-						bluePlayer = 0;
-						redPlayer = botsOnPlayer;
+						redBots = 0;
+						blueBots = botsOnPlayer;
 					}
 					
-					networkView.RPC("RPCInstantiateBots", curNetPlayer, botsOnPlayer, bluePlayer, redPlayer);
+					networkView.RPC("RPCInstantiateBots", curNetPlayer, botsOnPlayer, redBots, blueBots);
 					
 				}
 
@@ -240,25 +239,25 @@ public class NetworkManager : MonoBehaviour
 				if (restRedBots > botsOnServer) //If it's a rest of clan number of players and a remain number of players:
 				{
 						//and it's more than number of players commands:
-						bluePlayer = botsOnServer;
-						redPlayer = 0;
-						restRedBots -= bluePlayer;
+						redBots = botsOnServer;
+						blueBots = 0;
+						restRedBots -= redBots;
 				}
 				else if (restRedBots>0)
 				{
 						//Otherwise restRedBots rest number of bots will send to red clan command, and the reds rest will divided by the remain
-						bluePlayer = restRedBots;
-						redPlayer = botsOnServer - restRedBots;
+						redBots = restRedBots;
+						blueBots = botsOnServer - restRedBots;
 						restRedBots = 0;
 				}
 				else //If it's not a rest of clan number of players
 				{
 					//the task is to be equal clans number in global scale
-					bluePlayer = 0;
-					redPlayer = botsOnServer;
+					redBots = 0;
+					blueBots = botsOnServer;
 				}
 
-				NetAIM.StartCoroutine(NetAIM.CreateBotsInCount(botsOnServer, this, bluePlayer, redPlayer));
+				NetAIM.StartCoroutine(NetAIM.CreateBotsInCount(botsOnServer, this, redBots, blueBots));
 			}
 			else
 			{
@@ -305,14 +304,14 @@ public class NetworkManager : MonoBehaviour
 	{
 			Vector3 bonusPosition = new Vector3(bonusPositionX, bonusPositionY, bonusPositionZ);
 			Transform curTransform = null;
-			GameObject[] medBag = GameObject.FindGameObjectsWithTag(bonusTag);
+			GameObject[] bonuses = GameObject.FindGameObjectsWithTag(bonusTag);
 			
-			foreach (GameObject bag in medBag)
-				if (bag.transform.position == bonusPosition)
+			foreach (GameObject bonus in bonuses)
+				if (bonus.transform.position == bonusPosition)
 				{
-						BonusLogic logic = bag.GetComponent(typeof(BonusLogic)) as BonusLogic;
+						BonusLogic logic = bonus.GetComponent(typeof(BonusLogic)) as BonusLogic;
 						logic.SimpleDestroyBonus();
-						curTransform = bag.transform;
+						curTransform = bonus.transform;
 						break;
 				}
 	}
