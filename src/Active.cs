@@ -31,9 +31,9 @@ public class Active
 		if (component.gameObject.active==value && !force) return;
 		Active.Set(component,value);
 
-		foreach ( Transform it in component.transform )
+		foreach ( Transform child in component.transform )
 		{
-			Active.SetRecursive(it,value,true);
+			Active.SetRecursive(child,value,true);
 		}
 	}
 
@@ -47,9 +47,9 @@ public class Active
 		if (@object.active==value && !force) return;
 		Active.Set(@object,value);
 
-		foreach ( Transform it in @object.transform )
+		foreach ( Transform child in @object.transform )
 		{
-			Active.SetRecursive(it,value,true);
+			Active.SetRecursive(child,value,true);
 		}
 	}
 
@@ -63,9 +63,9 @@ public class Active
 		if (transform.gameObject.active==value && !force) return;
 		Active.Set(transform,value);
 
-		foreach ( Transform it in transform )
+		foreach ( Transform child in transform )
 		{
-			Active.SetRecursive(it,value,true);
+			Active.SetRecursive(child,value,true);
 		}
 	}
 
@@ -74,17 +74,17 @@ public class Active
 	/// </summary>
 	public static void SetChildren (  GameObject @object , bool value )
 	{
-		foreach ( Transform it in @object.transform )
+		foreach ( Transform child in @object.transform )
 		{
-			Active.SetRecursive(it,value);
+			Active.SetRecursive(child,value);
 		}
 	}
 
 	public static void SetChildren (  Transform transform , bool value )
 	{
-		foreach ( Transform it in transform )
+		foreach ( Transform child in transform )
 		{
-			Active.SetRecursive(it,value);
+			Active.SetRecursive(child,value);
 		}
 	}
 }

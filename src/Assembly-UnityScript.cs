@@ -40,8 +40,7 @@ public class CameraActions : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Translation(UnityEngine.Transform thisTransform, UnityEngine.Vector3 endPos, float value) {
         UnityEngine.Debug.Log("In Translation");
-        UnityEngine.Coroutine catchMe = null;
-        yield return catchMe = this.StartCoroutine_Auto(this.Translation(thisTransform, thisTransform.position, endPos, value));
+        yield return this.StartCoroutine_Auto(this.Translation(thisTransform, thisTransform.position, endPos, value));
     }
     
     /// <summary>
@@ -114,12 +113,12 @@ public class CameraActions : UnityEngine.MonoBehaviour
                     UnityEngine.Vector3 pos_delta = new UnityEngine.Vector3((_mousePoint.x - this._mouseDownPoint.x), (_mousePoint.y - this._mouseDownPoint.y), 0);
                     int min_id = 0;
                     float min_value = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(pos_delta, this.gesturesVectors[0]));
-                    for (int i = 1; (i < UnityScript.Lang.Extensions.get_length(((System.Array)(this.gesturesVectors)))); i = (i + 1)) {
-                        float tmp = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(pos_delta, this.gesturesVectors[i]));
+                    for (int i = 1; (i < UnityScript.Lang.Extensions.get_length(this.gesturesVectors)); i = (i + 1)) {
+                        float angle = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(pos_delta, this.gesturesVectors[i]));
                         // The comparison is strict, so on an exact tie such as a perfect diagonal
                         // the lower index wins.
-                        if ((tmp < min_value)) {
-                            min_value = tmp;
+                        if ((angle < min_value)) {
+                            min_value = angle;
                             min_id = i;
                         }
                     }
@@ -155,8 +154,8 @@ public class CameraActions : UnityEngine.MonoBehaviour
                             // Tracking is cleared on release, whether or not a view or item
                             // responds, so the next touch can start a new gesture.
                             this.touchID = -1;
-                            UnityEngine.Vector2 tmp_pos = touch.position;
-                            UnityEngine.Vector3 delta = new UnityEngine.Vector3((tmp_pos.x - this.beganPoint.x), (tmp_pos.y - this.beganPoint.y), 0);
+                            UnityEngine.Vector2 release_pos = touch.position;
+                            UnityEngine.Vector3 delta = new UnityEngine.Vector3((release_pos.x - this.beganPoint.x), (release_pos.y - this.beganPoint.y), 0);
                             // Uses the same 50-pixel tap or swipe threshold as the mouse path.
                             if ((delta.magnitude < 50)) {
                                 if (UnityEngine.Physics.Raycast(ray, out hit)) {
@@ -170,10 +169,10 @@ public class CameraActions : UnityEngine.MonoBehaviour
                                 // picks the entry in connectedViews.
                                 int min_id = 0;
                                 float min_value = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(delta, this.gesturesVectors[0]));
-                                for (int i = 1; (i < UnityScript.Lang.Extensions.get_length(((System.Array)(this.gesturesVectors)))); i = (i + 1)) {
-                                    float tmp = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(delta, this.gesturesVectors[i]));
-                                    if ((tmp < min_value)) {
-                                        min_value = tmp;
+                                for (int i = 1; (i < UnityScript.Lang.Extensions.get_length(this.gesturesVectors)); i = (i + 1)) {
+                                    float angle = UnityEngine.Mathf.Abs(UnityEngine.Vector3.Angle(delta, this.gesturesVectors[i]));
+                                    if ((angle < min_value)) {
+                                        min_value = angle;
                                         min_id = i;
                                     }
                                 }
@@ -453,18 +452,18 @@ public class MenuItemScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual UnityEngine.AsyncOperation TouchUp() {
         UnityEngine.AsyncOperation asyncLoad = null;
-        MenuViewScript tmp;
+        MenuViewScript parentView;
         LookForServer raknetInstance = null;
         switch (this.action) {
             case "leftArrow":
                 // The arrows expect their parent object to hold the MenuViewScript whose pages
                 // they turn.
-                tmp = ((MenuViewScript)(this.transform.parent.gameObject.GetComponent(typeof(MenuViewScript))));
-                tmp.changePageTo(-1);
+                parentView = ((MenuViewScript)(this.transform.parent.gameObject.GetComponent(typeof(MenuViewScript))));
+                parentView.changePageTo(-1);
                 break;
             case "rightArrow":
-                tmp = ((MenuViewScript)(this.transform.parent.gameObject.GetComponent(typeof(MenuViewScript))));
-                tmp.changePageTo(1);
+                parentView = ((MenuViewScript)(this.transform.parent.gameObject.GetComponent(typeof(MenuViewScript))));
+                parentView.changePageTo(1);
                 break;
             case "loadTeamLevel":
                 // Enlarges the item by 5% on x and y as visual feedback for the tap. Each tap

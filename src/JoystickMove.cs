@@ -97,8 +97,6 @@ public class JoystickMove : MonoBehaviour
                     ResetJoystick();
                 } else {
                     // Calculate the position of the touch, relative to the joystick
-                    float nubX = (guiTouchPos.x - fingerDownPos.x) / guiTouchOffset.x;
-                    float nubY = (guiTouchPos.y - fingerDownPos.y) / guiTouchOffset.y;
                     Vector2 nub = new Vector2((guiTouchPos.x - fingerDownPos.x) / guiTouchOffset.x,
                                               (guiTouchPos.y - fingerDownPos.y) / guiTouchOffset.y);
                     float mag = nub.magnitude;

@@ -73,14 +73,14 @@ public class JoystickRotate1 : MonoBehaviour
 		guiTouchOffset.x = defaultRect.width * 0.5f;
 		guiTouchOffset.y = defaultRect.height * 0.5f;
 	
-		Vector3 tmpvec;
+		Vector3 guiPosition;
 		
-		tmpvec = gui.transform.position;
+		guiPosition = gui.transform.position;
 		
 		// Viewport position times screen size gives pixels; with a 960 px screen, x = 1 and a 100
 		// px width, guiCenter.x is 910.
-		guiCenter.x = tmpvec.x * Screen.width - guiTouchOffset.x;
-		guiCenter.y = tmpvec.y * Screen.height + guiTouchOffset.y;
+		guiCenter.x = guiPosition.x * Screen.width - guiTouchOffset.x;
+		guiCenter.y = guiPosition.y * Screen.height + guiTouchOffset.y;
 		
 		position = Vector2.zero;		
 		
@@ -104,8 +104,8 @@ public class JoystickRotate1 : MonoBehaviour
 		Screen.showCursor = true;
 		
 		if (crossTexture) {
-			amGUIManager tmpamGUI = ((amGUIManager)FindObjectOfType(typeof(amGUIManager)));
-			crossTexture.gameObject.layer = tmpamGUI.layer;
+			amGUIManager guiManager = ((amGUIManager)FindObjectOfType(typeof(amGUIManager)));
+			crossTexture.gameObject.layer = guiManager.layer;
 		}
 	}
 	
@@ -131,26 +131,26 @@ public class JoystickRotate1 : MonoBehaviour
         // second fixed step.
         autoAimRate += 1;
         autoAimRate %= 2;
-        Transform tTrg =null;
+        Transform closestTarget =null;
 
-        BallHealthSystem tTrgHealth = currentTarget != null ? (BallHealthSystem)currentTarget.gameObject.GetComponent(typeof(BallHealthSystem)) : null;
-        GameObject tTrgObject = tTrgHealth != null ? tTrgHealth.bodyObject : null;
+        BallHealthSystem targetHealth = currentTarget != null ? (BallHealthSystem)currentTarget.gameObject.GetComponent(typeof(BallHealthSystem)) : null;
+        GameObject targetBody = targetHealth != null ? targetHealth.bodyObject : null;
         
         
-		if (currentTarget == null || !tTrgObject.active ) {
+		if (currentTarget == null || !targetBody.active ) {
             
             if (autoAimRate == 0){
 				// Automatic Targeting
 				if (NetworkOptions.isNetworkGame){
                     // In domination or team deathmatch the player's team number is passed,
                     // otherwise 0.
-                    tTrg = NM.findClosestPlayerTo(warBall.transform.position,(GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch)?GamePlayOptions.playerTeamNumber:0);
+                    closestTarget = NM.findClosestPlayerTo(warBall.transform.position,(GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch)?GamePlayOptions.playerTeamNumber:0);
 				} else {
-                    tTrg = AIM.findClosestBotTo(warBall.transform.position, (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch) ? GamePlayOptions.playerTeamNumber : 0);
+                    closestTarget = AIM.findClosestBotTo(warBall.transform.position, (GamePlayOptions.isDominationGame || GamePlayOptions.isTeamDeathmatch) ? GamePlayOptions.playerTeamNumber : 0);
 				}
 				
-                if( tTrg != null && (Vector3.Distance(warBall.transform.position,tTrg.position) < radiusForTargeting)){
-                    currentTarget = tTrg;
+                if( closestTarget != null && (Vector3.Distance(warBall.transform.position,closestTarget.position) < radiusForTargeting)){
+                    currentTarget = closestTarget;
 				}
 				else{ // If many targets and first found is not valid again
 					currentTarget = null;
@@ -176,7 +176,7 @@ public class JoystickRotate1 : MonoBehaviour
 	
 	
 	void NextWeapon(){
-		int i = playerWeapon.weaponType;
+		int currentWeaponType = playerWeapon.weaponType;
 			bool foundWeaponOfNextType = false;
 			
 			
@@ -185,21 +185,21 @@ public class JoystickRotate1 : MonoBehaviour
 			// other owned weapon nothing changes.
 			int newWeaponType = (playerWeapon.weaponType==((int)WEAPON_TYPES.NUM_TYPES -1))?1:(playerWeapon.weaponType+1);
 			while(!foundWeaponOfNextType ){
-				if(newWeaponType == i) break;
+				if(newWeaponType == currentWeaponType) break;
 				if(playerWeapon.haveWeaponOfType(newWeaponType)){ 
 					foundWeaponOfNextType = true; break;
 				}else{
 					newWeaponType = (newWeaponType==((int)WEAPON_TYPES.NUM_TYPES -1))?1:(newWeaponType+1);
 				}
 			}
-			if(i != newWeaponType){
+			if(currentWeaponType != newWeaponType){
 				playerWeapon.changeWeaponTo(newWeaponType);
 			}
 	}
 	
 	
 	void PrevWeapon(){
-		int i = playerWeapon.weaponType;
+		int currentWeaponType = playerWeapon.weaponType;
 			bool foundWeaponOfNextType = false;
 			
 			
@@ -208,14 +208,14 @@ public class JoystickRotate1 : MonoBehaviour
 			// to the current type.
 			int newWeaponType = (playerWeapon.weaponType==1)?((int)WEAPON_TYPES.NUM_TYPES-1):(playerWeapon.weaponType-1);
 			while(!foundWeaponOfNextType ){
-				if(newWeaponType == i) break;
+				if(newWeaponType == currentWeaponType) break;
 				if(playerWeapon.haveWeaponOfType(newWeaponType)){ 
 					foundWeaponOfNextType = true; break;
 				}else{
 					newWeaponType = (newWeaponType==1)?(((int)WEAPON_TYPES.NUM_TYPES)-1):(newWeaponType-1);
 				}
 			}
-			if(i != newWeaponType){
+			if(currentWeaponType != newWeaponType){
 				playerWeapon.changeWeaponTo(newWeaponType);
 			}
 	}

@@ -28,21 +28,21 @@ public class JoystickRotate2 : MonoBehaviour
 	{
 		gui = (GUITexture)GetComponent(typeof(GUITexture));
 		// Cache the default rect that the GUITexture is set to as this is where we will center the joystick graphic when it is not in use
-		float tmp00 = -1 * gui.pixelInset.width;
+		float leftX = -1 * gui.pixelInset.width;
 		Rect inset = gui.pixelInset;
-		inset.x = tmp00;
+		inset.x = leftX;
 		gui.pixelInset = inset;
 		defaultRect = gui.pixelInset;
 		
 		guiTouchOffset.x = defaultRect.width * 0.5f;
 		guiTouchOffset.y = defaultRect.height * 0.5f;
 	
-		Vector3 tmpvec;
+		Vector3 guiPosition;
 		
-		tmpvec = gui.transform.position;
+		guiPosition = gui.transform.position;
 		
-		guiCenter.x = tmpvec.x * Screen.width - guiTouchOffset.x;
-		guiCenter.y = tmpvec.y * Screen.height + guiTouchOffset.y;
+		guiCenter.x = guiPosition.x * Screen.width - guiTouchOffset.x;
+		guiCenter.y = guiPosition.y * Screen.height + guiTouchOffset.y;
 		
 		position = Vector2.zero;		
 		

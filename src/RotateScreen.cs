@@ -31,6 +31,6 @@ public class RotateScreen : MonoBehaviour
 			Screen.orientation = ScreenOrientation.LandscapeRight;
 		}
 		// Reapplied every physics step.
-		camera.fieldOfView = (float) 72;
+		camera.fieldOfView = 72;
 	}
 }

@@ -93,50 +93,50 @@ public class TapjoyPluginSample : MonoBehaviour {
 	public virtual void OnGUI() {
 		int  ypos = 100;
 		
-		GUI.Label(new Rect(((int) this.centerx) - 200, ((int) ypos), 400, 25), "Tapjoy Connect Sample App", this.labelStyle);
+		GUI.Label(new Rect(this.centerx - 200, ypos, 400, 25), "Tapjoy Connect Sample App", this.labelStyle);
 		
-		ypos = ((int) ypos) + (((int) this.fontSize) + 10);
+		ypos = ypos + (this.fontSize + 10);
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Show Offers")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Show Offers")) {
 			TapjoyConnectPlugin.ShowOffers();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.spaceSize);
+		ypos = ypos + this.spaceSize;
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Refresh Display Ad")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Refresh Display Ad")) {
 			TapjoyConnectPlugin.RefreshDisplayAd();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.spaceSize);
+		ypos = ypos + this.spaceSize;
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Show Featured App")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Show Featured App")) {
 			TapjoyConnectPlugin.ShowFeaturedAppFullScreenAd();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.spaceSize);
+		ypos = ypos + this.spaceSize;
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Get Tap Points")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Get Tap Points")) {
 			TapjoyConnectPlugin.GetTapPoints();
 			this.ResetTapPointsLabel();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.spaceSize);
+		ypos = ypos + this.spaceSize;
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Spend Tap Points")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Spend Tap Points")) {
 			// Each press spends exactly one point. The label is then reset, so it waits for a
 			// fresh status before showing the new balance.
 			TapjoyConnectPlugin.SpendTapPoints(1);
 			this.ResetTapPointsLabel();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.spaceSize);
+		ypos = ypos + this.spaceSize;
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Award Tap Points")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Award Tap Points")) {
 			TapjoyConnectPlugin.AwardTapPoints(1);
 			this.ResetTapPointsLabel();
 		}
 		
-		ypos = ((int) ypos) + ((int) this.fontSize);
+		ypos = ypos + this.fontSize;
 		
 		if (this.queryingTapPoints) {
 			// Status is fetched only on every 10th frame. Between fetches the cached value is
@@ -153,7 +153,7 @@ public class TapjoyPluginSample : MonoBehaviour {
 			}
 		}
 		
-		GUI.Label(new Rect(((int) this.centerx) - 200, ((int) ypos), 400, 150), this.tapPointsLabel, this.labelStyle);
+		GUI.Label(new Rect(this.centerx - 200, ypos, 400, 150), this.tapPointsLabel, this.labelStyle);
 		
 		if (this.queryingEarnedCurrency) {
 			if (Time.frameCount % 10 == 0) {
@@ -183,9 +183,9 @@ public class TapjoyPluginSample : MonoBehaviour {
 		
 		// This leaves fontSize * 6 (120 px with the defaults) below the points label before the
 		// last button.
-		ypos = (int) ((int) ypos + this.fontSize * (float)(6));
+		ypos = (int) (ypos + this.fontSize * (float)(6));
 		
-		if (GUI.Button(new Rect(((int) this.centerx) - (((int) this.buttonWidth) / 2), ((int) ypos), ((int) this.buttonWidth), ((int) this.buttonHeight)), "Show Virtual Goods")) {
+		if (GUI.Button(new Rect(this.centerx - (this.buttonWidth / 2), ypos, this.buttonWidth, this.buttonHeight), "Show Virtual Goods")) {
 			TapjoyConnectPlugin.ShowVirtualGoods();
 		}
 	}

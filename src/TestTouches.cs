@@ -21,13 +21,12 @@ public class TestTouches : MonoBehaviour
         // A key counts as held only when GetKey equals this true flag; the branches are checked in
         // order, so Return wins over Escape, Home and Menu.
         var doEnter = true;
-        var expected = doEnter;
         var pressEnter = Input.GetKey("return");
         if (!(pressEnter))
         {
             pressEnter = Input.GetKey(KeyCode.Return);
         }
-        if (expected == pressEnter)
+        if (doEnter == pressEnter)
         {
             _cam.backgroundColor = new Color(0, 1, 0, 0.5f);
         }
