@@ -201,8 +201,8 @@ public class RespawnScript : MonoBehaviour {
 			GameSingleton.FM.CreateFade (ballObject.transform.position + new Vector3(0, 0.7f, 0), ballObject.transform);
 		} else { // если это игрок
 			if (NetworkOptions.isNetworkGame) { // если сетевая игра
-				NetWarBallManager	NWBM = GameObject.FindObjectOfType(typeof(NetWarBallManager)) as NetWarBallManager;
-				NWBM.StartCoroutine(NWBM.Rebirth(ballObject));
+				NetWarBallManager	netWarBallManager = GameObject.FindObjectOfType(typeof(NetWarBallManager)) as NetWarBallManager;
+				netWarBallManager.StartCoroutine(netWarBallManager.Rebirth(ballObject));
 				
 			} else { // если это одиночный режим
 				WarBallManager		WBM = GameObject.FindObjectOfType(typeof(WarBallManager)) as WarBallManager;
